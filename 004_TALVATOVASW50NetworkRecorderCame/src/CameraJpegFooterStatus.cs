@@ -1,0 +1,11 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+	/// <summary>
+	/// CameraJpegFooterStatus
+	/// </summary>
+	public enum CameraJpegFooterStatus
+	{
+		NormalOnly,
+		AddPTZStatus
+	}
+}

@@ -1,0 +1,11 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+	/// <summary>
+	/// Definitionの概要説明です。
+	/// </summary>
+	public enum Definition
+	{
+		SD,
+		HD
+	}
+}

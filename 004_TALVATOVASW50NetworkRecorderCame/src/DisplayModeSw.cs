@@ -1,0 +1,10 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+	public enum DisplayModeSw
+	{
+		HD,
+		Standard,
+        JpegOnly,
+        H264Only
+	}
+}

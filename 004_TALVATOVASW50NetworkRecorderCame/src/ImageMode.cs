@@ -1,0 +1,8 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+    public enum ImageMode
+    {
+        NTSC,
+        PAL
+    }
+}

@@ -1,0 +1,11 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+	/// <summary>
+	/// ModelAudioProtocol
+	/// </summary>
+	public enum ModelAudioProtocol
+	{
+		ModelAudio_UDP			= 0,
+		ModelAudio_HTTP			= 1
+	}
+}

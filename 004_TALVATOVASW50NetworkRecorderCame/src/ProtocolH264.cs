@@ -1,0 +1,11 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+	/// <summary>
+	/// ProtocolH264
+	/// </summary>
+	public enum ProtocolH264
+	{
+		UdpUnicast = 0, 
+		Http = 1
+	}
+}

@@ -1,0 +1,11 @@
+namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
+{
+	/// <summary>
+	/// RtpProtocolType
+	/// </summary>
+	public enum RtpProtocolType
+	{
+		H264_OldProtocol	= 0,
+		H264_RtpProtocol	= 1
+	}
+}

@@ -1,0 +1,29 @@
+using System;
+using System.Net;
+using TALVATO.VASW50.NetworkRecorder.Recording.Store;
+
+namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
+{
+    struct SearchPacket
+    {
+        public byte[] Command;
+        public byte[] MACAddress;
+        public byte[] Seq;
+        public byte[] Version;
+        public byte[] PacketNo;
+        public byte[] TotalPacketCnt;
+        public byte[] Dummy;
+        public byte[] Data;
+    }
+
+
+    internal delegate void DiscoveryCamera(string mac, IPAddress ip);
+
+    internal delegate void SearchCompletion();
+
+    internal delegate void CancelNotify();
+
+    internal delegate void EditResultDelegate(string strMacAddress, string strIpAddress);
+
+
+}

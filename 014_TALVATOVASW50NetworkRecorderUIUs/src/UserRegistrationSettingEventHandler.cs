@@ -1,0 +1,9 @@
+using System;
+
+namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
+{
+    /// <summary>
+    /// EventHandler for UserRegistrationSetting
+    /// </summary>
+    public delegate void UserRegistrationSettingEventHandler();
+}
