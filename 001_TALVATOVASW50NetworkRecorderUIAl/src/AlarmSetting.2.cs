@@ -2,9 +2,6 @@ using System.Windows.Forms;
 
 
 using TALVATO.VASW50.NetworkRecorder.UI;
-using TALVATO.VASW50.NetworkRecorder.Management;
-using TALVATO.VASW50.NetworkRecorder.CameraSetting;
-using TALVATO.VASW50.NetworkRecorder.BaseMenu;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using System.Drawing.Text;
 

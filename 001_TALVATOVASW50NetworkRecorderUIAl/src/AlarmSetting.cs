@@ -6,11 +6,9 @@ using System.Threading;
 
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
-using TALVATO.VASW50.NetworkRecorder.CameraSetting;
 using TALVATO.VASW50.NetworkRecorder.UI.CameraSetting;
 using TALVATO.VASW50.NetworkRecorder.Recording;
 
-using BaseMenu;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 {
@@ -540,7 +538,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 					myUserControl[i].TabIndex = i;
 
 					//カメラ番号をカメラ設定から取ってきて、制御オブジェクトに反映する
-					int moji = ApplicationData.ApplicationData.CameraManager[i].ID-1;
+					int moji = ApplicationData.ApplicationData.CameraManager[i].ID;
 					moji ++; 
 					myUserControl[i].CameraNo = String.Format("{0:D3}", moji);
 					//カメラタイトルをカメラ設定から取ってきて、制御オブジェクトに反映する

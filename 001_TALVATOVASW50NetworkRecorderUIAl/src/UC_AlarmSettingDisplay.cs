@@ -95,9 +95,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
             //
             // alarmSetting1
             //
-            alarmSetting1.AlarmArea = 6;
-            alarmSetting1.AlarmDuration = -1;
-            alarmSetting1.AlarmEnabled = false;
             ((System.Windows.Forms.Control)alarmSetting1).BackColor = SystemColors.ControlText;
             ((System.Windows.Forms.Control)alarmSetting1).Location = new System.Drawing.Point(0, 30);
             ((System.Windows.Forms.Control)alarmSetting1).Name = "alarmSetting1";

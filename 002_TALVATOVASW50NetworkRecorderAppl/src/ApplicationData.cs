@@ -152,6 +152,9 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
             {
                 WatchDriveCapacity.Instance.IsRecStop = false;
             }
+            // The watcher checks the volume holding the storage folder now and then every tick.
+            WatchDriveCapacity.Instance.Drive = OtherSettings.DataStoragePath;    //ドライブ空き容量監視
+            WatchDriveCapacity.Instance.TimerEnabled = true;
         }
         /// <summary>
         /// 設定ファイルの読み込み(カメラ関係)

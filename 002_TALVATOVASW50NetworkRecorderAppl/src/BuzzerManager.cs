@@ -169,7 +169,7 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
             switch (we.State)
             {
                 case State.Rec:
-                case State.Stop:
+                case State.Error:
                 case State.Free:        //内容不足警告無し
                     DiskFullFlag = false;
                     break;

@@ -16,6 +16,7 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
 		/// 保存先ファイル名
 		/// </summary>
 		private const string SettingFileName = @".\SettingFiles\OtherSetting.config";
+		private const string SoapEnvelopeEnd = "</SOAP-ENV:Envelope>";
 		private const string SerialCheckFileName = @"\ServerSetting\scf.bin";
 
 		private string m_sBackupPath;
@@ -63,7 +64,14 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
 			Product,
 			Server,
 			Client,
-			Lite
+			Lite,
+			// 他の画面が分岐に使う型番 (CheckSoftwareModel はこれらを設定しない)
+			Pipeline,
+			VALT100U60C,
+			VASR50,
+			Basic,
+			EconomyModel,
+			FREE
 		}
 
 		#region コンストラクタ
@@ -865,7 +873,10 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
 		private void doDeserialize()
 		{
 			SoapFormatter Formatter = new SoapFormatter();
-			using (Stream s = new FileStream(SettingFileName, FileMode.Open))
+			// The file holds four SOAP envelopes; Mono's SoapFormatter reads a stream as one XML
+			// document, so each envelope is read from a stream of its own.
+			string[] envelopes = File.ReadAllText(SettingFileName).Split(new string[] { SoapEnvelopeEnd }, StringSplitOptions.None);
+			using (Stream s = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(envelopes[0] + SoapEnvelopeEnd)))
 			{
 				OtherSettings other = (OtherSettings)Formatter.Deserialize(s);
 				this.m_sDataStoragePath = other.m_sDataStoragePath;
@@ -901,9 +912,9 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
 				{
 					m_SoftwareModel = other.m_SoftwareModel;
 					m_sSerialKey = other.m_sSerialKey;
-					SoftModel_enum m = (SoftModel_enum)Formatter.Deserialize(s);
-					string sk = (string)Formatter.Deserialize(s);
-					m_iBackRangeIndex = (int)Formatter.Deserialize(s);
+					SoftModel_enum m = (SoftModel_enum)Formatter.Deserialize(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(envelopes[1] + SoapEnvelopeEnd)));
+					string sk = (string)Formatter.Deserialize(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(envelopes[2] + SoapEnvelopeEnd)));
+					m_iBackRangeIndex = (int)Formatter.Deserialize(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(envelopes[3] + SoapEnvelopeEnd)));
 				}
 				catch (XmlException)
 				{

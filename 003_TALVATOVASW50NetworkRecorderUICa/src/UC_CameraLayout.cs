@@ -7,7 +7,6 @@ using System.Text;
 using TALVATO.VASW50.NetworkRecorder;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
-using TALVATO.VASW50.NetworkRecorder.Viewport;
 using TALVATO.VASW50.NetworkRecorder.LayoutManagement;
 using TALVATO.VASW50.NetworkRecorder.UI;
 using TALVATO.VASW50.NetworkRecorder.UI.BaseMenu;

@@ -21,6 +21,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		SixteenMB,
 		TwentyFourMB,
 		ThirtyTwoMB,
-        SD_Memory
+        SD_Memory,
+		Overall = PC,
+		ShootingArea = PC,
+		Off = -1
 	}
 }

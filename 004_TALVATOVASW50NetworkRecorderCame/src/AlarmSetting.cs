@@ -269,6 +269,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 			this.RateNotPC_PAL = alarmSetting.RateNotPC_PAL;
 			this.Quality = alarmSetting.Quality;
 			this.ResolutionNTSC = alarmSetting.ResolutionNTSC;
+			this.ResolutionPAL = alarmSetting.ResolutionPAL;
 			// A plain AlarmSetting has no stored audio flag, so it is set false rather than read
 			// from the source.
 			this.EnableAudioAlarmRec = false;

@@ -11,6 +11,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		private static readonly int[] asValueSampling = {
 			8000,
 			11950,
+			16000,
 			24000,
 			32000,
 			44100,
@@ -37,7 +38,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 				// The fallback index must itself lie inside the table.
 				sampling = AudioSamplingHz.Hz12000;
 			}
-			// For example index 4 gives 44100.
+			// For example index 5 gives 44100.
 			return asValueSampling[(int)sampling];
 		}
 

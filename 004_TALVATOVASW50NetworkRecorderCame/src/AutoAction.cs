@@ -8,6 +8,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		OFF,
 		PAN,
 		SEQUENCE,
-		TOUR
+		TOUR,
+		Pan = PAN,
+		Sequence = SEQUENCE,
+		Tour = TOUR
 	}
 }

@@ -656,6 +656,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		        m_pCookieContainer = new CookieContainer();
 		        return false;
 	        }
+	        bRet = true;
 
 	        return bRet;
         }

@@ -3,10 +3,6 @@ using System.Drawing;
 using System.Threading;
 using System.Net.Sockets;
 
-using TALVATO.VASW50.NetworkRecorder.Configuration;
-using TALVATO.VASW50.NetworkRecorder.Video;
-using TALVATO.VASW50.NetworkRecorder.Csv;
-using TALVATO.VASW50.NetworkRecorder.Camera;
 
 namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 {
@@ -698,6 +694,53 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             return retVal;
             
             
+        }
+
+        /// <summary>
+        /// カメラへ操作コマンドを送る（cgi-bin/opecmd.cgi?command=番号[&引数]）
+        /// </summary>
+        private void ExecuteCameraCommand(CameraCommand command)
+        {
+            ExecuteCameraCommand(command, null);
+        }
+
+        private void ExecuteCameraCommand(CameraCommand command, string args)
+        {
+            if (m_pBaseUri.Host == "")
+                return;
+
+            UriBuilder uri;
+            lock (m_pBaseUri)
+            {
+                uri = new UriBuilder(m_pBaseUri.Uri);
+            }
+            uri.Path = UriCommandExecPath;
+            string query = "command=" + (int)command;
+            if (!string.IsNullOrEmpty(args))
+            {
+                query += args.StartsWith("&") ? args : "&" + args;
+            }
+            uri.Query = query;
+            try
+            {
+                using (System.Net.HttpWebResponse pResponse = cgibinRequestCommand(uri.Uri))
+                using (System.IO.Stream pStream = pResponse.GetResponseStream())
+                {
+                    byte[] lpBuffer = new byte[ImageStreamWindowSize];
+                    while (pStream.Read(lpBuffer, 0, lpBuffer.Length) > 0)
+                    {
+                    }
+                }
+            }
+            catch (ThreadInterruptedException ie)
+            {
+                LogOut.WriteLine(ie.ToString());
+                throw;
+            }
+            catch (Exception e)
+            {
+                LogOut.WriteLine("カメラ(" + m_pBaseUri.Host + ")コマンド送信で例外発生:" + e.Message);
+            }
         }
 
         private void OnFrameTimer(Object state)

@@ -16,156 +16,6 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	{
 
 		/// <summary>
-		/// Jpeg臃Gヘッダα?/summary>
-		private const string UriImagePath = "liveimg.cgi";
-
-		/// <summary>
-		/// Jpeg臃Gヘッダα?/summary>
-		private const string UriImagePath_Polling = "liveimg.cgi?pol=1";
-
-
-		/// <summary>
-		/// Demand型S信ヘッダBYTE?/summary>
-		public const int DemandReceiveHeaderSize = 12;
-
-		/// <summary>
-		///GヘッダのビットJu? /summary>
-		public const int BitsPerSample = 16;
-
-		/// <summary>
-		/// シ`ケンス最?/summary>
-		private const int MaxSequenceNo = 65535;
-
-		/// <summary>
-		/// メ?/summary>
-		private int m_nID;
-
-		/// <summary>
-		/// ベ`スとなるb?URL/summary>
-		private UriBuilder m_pBaseUri;
-
-		private volatile Boolean m_bEnabled;
-
-		/// <summary>
-		/// CookieC?/summary>
-		private CookieContainer m_pCookieContainer;
-
-		/// <summary>
-		/// 取得したTペ`ジBYTE/summary>
-		private byte[] m_achByteImage;
-
-		/// <summary>
-		/// メ/summary>
-		private bool m_bCommErr;
-
-		/// <summary>
-		/// 取得したdataをjびみする/summary>
-		private byte[] m_achImageStreamBuffer;
-
-		private int ImageHttpTimeout;
-		private int BufferingAlarmHttpTimeout;
-		private int BufferingAlarmRetryCount;
-
-		/// <summary>
-		/// ゼックサCY付加/summary>
-		private bool m_bAppendChecksum;
-		
-		/// <summary>
-		/// 画BE゙摔?/summary>
-		private ImageMode m_pImageMode;
-
-		/// <summary>
-		/// カメラJPEGフッタ]定?/summary>
-		private CameraJpegFooterStatus m_pCameraJpegFooterStatus;
-
-		/// <summary>
-		///」カメラ音Zコ`ド]定?/summary>
-       private AudioCodecMode m_pPC2CameraAudioCodecMode;
-
-        private int m_nJpegFooterSize;
-
-		/// <summary>
-		/// riO定r
-        /// (h取その℃ぬT啥)/summary>
-		private DateTime m_pSetClockWaitTime;
-
-		/// <summary>
-		/// t実rg/summary>
-		private DateTime m_dtTriggerTime;
-
-		/// <summary>
-		/// Sr/summary>
-		private DateTime m_dtLastReceiveReply;
-
-		/// <summary>
-		///re-tryr /summary>
-		private int m_nAlarmRetryCount;
-
-		/// <summary>
-		/// 録/Hposition/summary>
-		private Boolean m_bRecording;
-
-		/// <summary>
-		/// 苏EB岢?bの/summary>
-		private Boolean m_bDisposeRecordEnd;
-
-		/// <summary>
-		/// 苏bE氓欷埂?/summary>
-		private int m_nDisposeRecordEndSendCnt;
-
-		/// <summary>
-		/// シ`ケンス//summary>
-		private int m_nBufferSequence;
-
-		/// <summary>
-		/// 信于HH/summary>
-		private ImageType m_pNowRecieveType;
-
-		/// <summary>
-		/// ポ`?/summary>
-		private int m_nZoomPosition = 0;
-
-		/// <summary>
-		/// BIO 1:BIO 0:BIOSA
-		/// ~摔长B~Rs/summary>
-		private int m_nConnectLevel = 99;
-
-		/// <summary>
-		/// 叭战兢攀榻uH
-		/// 津_㈨hA_慰
-		/// </summary>
-		private int m_nRemoteAlarm_OnOff;
-
-		/// <summary>
-		/// Bu摔洗惮 2007/07/15 r
-		/// </summary>
-		private int m_nBuffer_sts;
-
-		/// <summary>
-		/// RAMにB龊K算への_vなシ`T得氦/summary>
-		private int m_nPanPosition;
-		private int m_nTiltPosition;
-		private int m_nZoomLensPosition;
-
-		/// <summary>
-		/// Yr/summary>
-		private DateTime buf_time;
-
-
-        public string Host { get; set; }
-        public bool AlarmEnable { get; set; }
-        public LiveRate Rate { get; set; }
-        public ImageMode ImageMode { get; set; }
-        public CameraModel CameraModel { get; set; }
-        public CameraModelCodec CameraModelCodec { get; set; }
-        public CameraJpegFooterStatus CameraJpegFooterStatus { get; set; }
-        public Definition Definition { get; set; }
-        public DisplayModeSw DispModeSw { get; set; }
-        public AlarmArea AlarmArea { get; set; }
-        public bool EnableAudio { get; set; }
-        public bool EnableAudioAlarmRec { get; set; }
-
-		/// <summary>
 		/// 画像を取得する<BR/>
 		/// カメラから画像を取得し、プロパティに送ります<BR/>
 		/// </summary>
@@ -990,6 +840,47 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 			}
 
 			return true;
+		}
+
+		/// <summary>
+		/// JPEGの終わり(FFD9)を後ろから探し、その後ろに付いているバイト数（フッタ長）を返す。見つからなければ -1
+		/// </summary>
+		private int JpegFooterCheckSeek(MemoryStream mem)
+		{
+			byte[] buf = mem.GetBuffer();
+			for (int i = (int)mem.Length - 2; i >= 1; i--)
+			{
+				if (buf[i] == 0xFF && buf[i + 1] == 0xD9)
+				{
+					return (int)mem.Length - (i + 2);
+				}
+			}
+			return -1;
+		}
+
+		/// <summary>
+		/// 画像データの末尾に4バイトのチェックサムを付加する
+		/// （4バイト単位のリトルエンディアン加算、端数は0xFFで埋める）
+		/// </summary>
+		private void AppendChecksum(MemoryStream mem)
+		{
+			byte[] buf = mem.GetBuffer();
+			int length = (int)mem.Length;
+			UInt32 ckSum = 0;
+			int i = 0;
+			for (; i + 4 <= length; i += 4)
+			{
+				ckSum += BitConverter.ToUInt32(buf, i);
+			}
+			UInt32 temp = 0;
+			for (int n = 0; n < 4; n++, i++)
+			{
+				temp = (temp << 8) + (UInt32)(i < length ? buf[i] : 0xFF);
+			}
+			ckSum += temp;
+			mem.Seek(0, SeekOrigin.End);
+			byte[] c = BitConverter.GetBytes(ckSum);
+			mem.Write(c, 0, c.Length);
 		}
 	}
 }

@@ -479,9 +479,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                                         break;
                                 }
                                 //note ここで判定する
-                                if (this.ba != null)
+                                if (this.m_BoardJudgeHandler != null)
                                 {
-                                    this.ba(this.m_bSoundBoard, this.m_nID);
+                                    this.m_BoardJudgeHandler(this.m_bSoundBoard, this.m_nID);
                                 }
 
                                 //MACアドレス

@@ -17,7 +17,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         private bool LoadRecordSetCgi()
         {
             // Reads the recording and alarm settings page, maps each select value onto this
-            // camera's fields, and calls bb with m_nID when a tracked setting differs from its
+            // camera's fields, and calls m_AlarmSettingUpdateHandler with m_nID when a tracked setting differs from its
             // value before the read. Returns true once a response parses with a known
             // normal_quality, and false after ErrorRetryCount failed attempts.
             int retry = 0;
@@ -493,8 +493,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                                     this.DispModeSw == DisplayModeSw.H264Only)
                                 {
                                     // 変更検知
-                                    if (bb != null)
-                                        bb(this.m_nID);
+                                    if (m_AlarmSettingUpdateHandler != null)
+                                        m_AlarmSettingUpdateHandler(this.m_nID);
                                 }
                             }
                         }

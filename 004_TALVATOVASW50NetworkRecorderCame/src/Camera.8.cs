@@ -685,6 +685,140 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         }
 
         /// <summary>
+        /// 静止画表示の切替え：m_pLiveStillMode が true ならライブを止めて Still に、false ならライブに戻す
+        /// </summary>
+        private bool H264LiveStillInternal()
+        {
+            this.m_pH264ThreadRequestEvent.Reset();
+
+            if (m_pLib == IntPtr.Zero)
+                return false;
+            try
+            {
+                if (m_pLiveStillMode)
+                {
+                    if (m_H264CommState != H264CommState.Live)
+                        return m_H264CommState == H264CommState.Still;
+                    int nRet = H264Middle.APIStop(m_pLib);
+                    if (nRet != (int)H264Middle.SFNetErr.SF_NORMAL)
+                    {
+                        LogOut.WriteLine("[CAM(" + m_nID + ") APIStop:" + nRet + "] H264LiveStillInternal Error");
+                        return false;
+                    }
+                    m_H264CommState = H264CommState.Still;
+                }
+                else
+                {
+                    if (m_H264CommState != H264CommState.Still)
+                        return m_H264CommState == H264CommState.Live;
+                    if (!H264LiveRestart("H264LiveStillInternal"))
+                        return false;
+                }
+            }
+            catch (Exception exp)
+            {
+                LogOut.WriteLine("CAM" + m_nID + " " + exp);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 表示の無効化：m_pLiveDisableMode が true ならライブを止めて Disable に、false ならライブに戻す
+        /// </summary>
+        private bool H264LiveDisableInternal()
+        {
+            this.m_pH264ThreadRequestEvent.Reset();
+
+            if (m_pLib == IntPtr.Zero)
+                return false;
+            try
+            {
+                if (m_pLiveDisableMode)
+                {
+                    if (m_H264CommState == H264CommState.Live || m_H264CommState == H264CommState.Still)
+                    {
+                        int nRet = H264Middle.APIStop(m_pLib);
+                        if (nRet != (int)H264Middle.SFNetErr.SF_NORMAL)
+                        {
+                            LogOut.WriteLine("[CAM(" + m_nID + ") APIStop:" + nRet + "] H264LiveDisableInternal Error");
+                            return false;
+                        }
+                    }
+                    m_H264CommState = H264CommState.Disable;
+                }
+                else
+                {
+                    if (m_H264CommState != H264CommState.Disable)
+                        return m_H264CommState == H264CommState.Live;
+                    if (!H264LiveRestart("H264LiveDisableInternal"))
+                        return false;
+                }
+            }
+            catch (Exception exp)
+            {
+                LogOut.WriteLine("CAM" + m_nID + " " + exp);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>Still / Disable からライブを再開する</summary>
+        private bool H264LiveRestart(string caller)
+        {
+            int nRet = H264Middle.APILiveStart(m_pLib);
+            if (nRet != (int)H264Middle.SFNetErr.SF_NORMAL)
+            {
+                LogOut.WriteLine("[CAM(" + m_nID + ") APILiveStart:" + nRet + "] " + caller + " Error");
+                return false;
+            }
+            m_H264CommState = H264CommState.Live;
+            if (m_pH264PouseImage != null)
+            {
+                H264ImageClaer();
+            }
+            m_pH264PauseByteScfImage = null;
+            return true;
+        }
+
+        /// <summary>
+        /// m_SetWndIdx の表示ウインドウだけを外す（他の表示は続ける）
+        /// </summary>
+        private bool H264LiveDelHandleInternal()
+        {
+            this.m_pH264ThreadRequestEvent.Reset();
+
+            if (m_pLib == IntPtr.Zero || m_SetWndIdx < 0 || m_anWndIdx[m_SetWndIdx] == -1)
+                return false;
+            try
+            {
+                H264Middle.APISetWindow(m_pLib, m_ahDispWnd[m_SetWndIdx], 0, 0, 0, 0, m_anWndIdx[m_SetWndIdx]);
+                int nRet = H264Middle.APIDelHandle(m_pLib, m_anWndIdx[m_SetWndIdx]);
+                if (nRet != (int)H264Middle.SFNetErr.SF_NORMAL)
+                {
+                    LogOut.WriteLine("[CAM(" + m_nID + ") APIDelHandle:" + nRet + "] H264LiveDelHandleInternal Error");
+                    return false;
+                }
+                m_anWndIdx[m_SetWndIdx] = -1;
+                m_ahDispWnd[m_SetWndIdx] = IntPtr.Zero;
+            }
+            catch (Exception exp)
+            {
+                LogOut.WriteLine("CAM" + m_nID + " " + exp);
+                return false;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// ミドルウェアの通信エラーコードを取得
+        /// </summary>
+        private H264Middle.COMSTATUS H264GetComErrorCode()
+        {
+            return H264Middle.APIGetComErrorCode(m_pLib);
+        }
+
+        /// <summary>
         /// Re-registers the window in m_SetWndIdx on an existing, set-up library and restarts live
         /// view. m_SetWndIdx must be a valid slot here; -1 is not checked.
         /// </summary>

@@ -31,6 +31,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             PrePareReceive = 5,
 
             SendAndReceiveDemandDone = 6,
+
+            Unconnected = DisConnect,
         }
 
         /// <summary>
@@ -46,12 +48,12 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                az += value;
+                m_ImageUpdateHandler += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                az -= value;
+                m_ImageUpdateHandler -= value;
             }
         }
 
@@ -63,12 +65,12 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                ba += value;
+                m_BoardJudgeHandler += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                ba -= value;
+                m_BoardJudgeHandler -= value;
             }
         }
 
@@ -80,12 +82,12 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                bb += value;
+                m_AlarmSettingUpdateHandler += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                bb -= value;
+                m_AlarmSettingUpdateHandler -= value;
             }
         }
 
@@ -855,7 +857,19 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             /// <summary>ズーム停止,11</summary>
             ZoomStop,
             /// <summary>パン・チルト停止,12</summary>
-            PanTiltStop
+            PanTiltStop,
+            TiltUp = Up,
+            TiltDown = Down,
+            PanLeft = Left,
+            PanRight = Right,
+            PanTiltUpperLeft = LeftUp,
+            PanTiltUpperRight = RightUp,
+            PanTiltLowerLeft = LeftDown,
+            PanTiltLowerRight = RightDown,
+            ZoomIn = ZoomTele,
+            ZoomOut = ZoomWide,
+            Zoom_Stop = ZoomStop,
+            PanTilt_Stop = PanTiltStop
         }
 
         /// <summary>
@@ -870,6 +884,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             /// </summary>
             NonPacket = 0,
             ResponsePacket,
+            NotSendData = NonPacket,
         }
 
         /// <summary>

@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Net;
 using System.Threading;
-using TALVATO.VASW50.Security;
 using System.Xml.XPath;
 using System.Runtime.Serialization.Formatters.Soap;
 using System.Drawing;
@@ -305,9 +304,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         private IntPtr m_hMsgWnd;
         private int m_nH264CommMaxView;
         private int m_SetWndIdx;                                    // セットWindowインデックス
-        private int[] m_anWndIdx = new int[4];                      // Windowインデックス
-        private IntPtr[] m_ahDispWnd = new IntPtr[4];               // 画像表示用Window
-        private Rectangle[] m_apWndSize = new Rectangle[4];         // Window座標
+        private int[] m_anWndIdx = new int[128];                      // Windowインデックス
+        private IntPtr[] m_ahDispWnd = new IntPtr[128];               // 画像表示用Window
+        private Rectangle[] m_apWndSize = new Rectangle[128];         // Window座標
         private IntPtr m_pLib;                                      // API用バッファ
         // H264用文字列データ
         string m_pTitleStr;                                         // Camera Name
@@ -576,6 +575,293 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         #endregion
 
 
+        /// <summary>
+        /// カメラを作成し、フレーム取得スレッドとH.264スレッドを開始する
+        /// </summary>
+        /// <param name="id">カメラ番号（0〜）</param>
+        public Camera(int id)
+        {
+            m_nID = id;
+            m_pBaseUri = new UriBuilder(Uri.UriSchemeHttp, "");
+            m_pCredential = new NetworkCredential(DefaultUserName, "");
+            // 設定用の認証情報は画像取得と同じもの（パスワード変更が両方に効く）
+            m_pSettingCredential = m_pCredential;
+            m_phttpCredential = m_pCredential;
+            m_phttpSendCredential = m_pCredential;
+
+            m_pFrameTimerEvent = new AutoResetEvent(false);
+            m_pSettingRequestEvent = new AutoResetEvent(false);
+            m_pSettingEndEvent = new AutoResetEvent(false);
+            m_pH264TimerEvent = new AutoResetEvent(false);
+            m_pH264ThreadRequestEvent = new AutoResetEvent(false);
+            m_pH264ThreadSettingEndEvent = new AutoResetEvent(false);
+            responseDataDone = new AutoResetEvent(false);
+            m_pLockObject = new object();
+
+            m_pAlarmSetting = new AlarmSetting3();
+            m_strTitle = "";
+            m_pPhysicalAddress = "";
+            m_pTitleStr = "";
+            m_pErrMsgStr = "";
+            for (int i = 0; i < m_anWndIdx.Length; i++)
+            {
+                m_anWndIdx[i] = -1;
+            }
+            m_SetWndIdx = -1;
+            m_pH264PauseMaxSize = (uint)(BITMAPCOREHEADER + 1920 * 1080 * 4);
+            m_ML_HangUpError = -1;
+            // 送信データなしとみなす時間を過ぎたら、認証／再接続からやり直す
+            WaitTimeTcdd = WaitTimeAudioSendNothing;
+
+            m_pLiveTimer = new System.Threading.Timer(new TimerCallback(OnFrameTimer), null, Timeout.Infinite, Timeout.Infinite);
+            m_pH264Timer = new System.Threading.Timer(new TimerCallback(OnH264Timer), null, Timeout.Infinite, Timeout.Infinite);
+
+            m_bRunning = true;
+            m_pFrameThread = new Thread(new ThreadStart(FrameThreadProc));
+            m_pFrameThread.Name = "CameraFrame" + id;
+            m_pFrameThread.IsBackground = true;
+            m_pFrameThread.Start();
+
+            m_bH264Running = true;
+            m_pH264Thread = new Thread(new ThreadStart(H264ThreadProc));
+            m_pH264Thread.Name = "CameraH264" + id;
+            m_pH264Thread.IsBackground = true;
+            m_pH264Thread.Start();
+        }
+
+        /// <summary>
+        /// 接続先・認証などが変わった後に、接続状態を初期化する
+        /// </summary>
+        private void ResetStatus()
+        {
+            m_pCookieContainer = new CookieContainer();
+            m_dtLastReceiveReply = DateTime.MinValue;
+            m_nConnectLevel = 0;
+            m_bCommErr = false;
+            m_achByteImage = null;
+            connect_sts = ConnectionStatus.Disconnected;
+            // 再試行待ちのフレーム取得スレッドを起こす
+            m_pSettingRequestEvent.Set();
+            RaiseFrameTimerEvent();
+        }
+
+        /// <summary>
+        /// 現在のレート・有効状態・ライブモードでタイマを設定し直す
+        /// </summary>
+        private void UpdateTimer()
+        {
+            if (m_pLiveTimer == null || m_pH264Timer == null)
+                return;
+
+            // レートMAXはフレーム取得スレッドが待たずに取得するので、タイマは使わない
+            if (m_bEnabled && (int)m_nRate != 0)
+                m_pLiveTimer.Change(0, LiveRateValue.GetValue(m_nRate));
+            else
+                m_pLiveTimer.Change(Timeout.Infinite, Timeout.Infinite);
+
+            if (m_bEnabled && m_CameraLiveMode != CameraLiveMode.Jpeg)
+                m_pH264Timer.Change(0, H264TimerInterval);
+            else
+                m_pH264Timer.Change(Timeout.Infinite, Timeout.Infinite);
+        }
+
+        /// <summary>
+        /// 音声の設定が変わった後に、音声の接続を切って初期状態に戻す
+        /// </summary>
+        private void ResetAudioStatus()
+        {
+            DisConnect();
+            HTTPRecvDisConnect();
+            lock (m_pLockObject)
+            {
+                m_bAttestationError = false;
+            }
+        }
+
+        /// <summary>
+        /// フレーム取得スレッドを止める（待ちを解いてループを終わらせる。
+        /// Mono では Thread.Interrupt が待ち以外の場所でも例外を起こすため使わない）
+        /// </summary>
+        private void ThreadInterrupt()
+        {
+            m_bRunning = false;
+            m_pFrameTimerEvent.Set();
+            m_pSettingRequestEvent.Set();
+            m_pFrameThread = null;
+        }
+
+        /// <summary>
+        /// H.264スレッドを止める
+        /// </summary>
+        private void H264ThreadInterrupt()
+        {
+            m_bH264Running = false;
+            m_pH264TimerEvent.Set();
+            m_pH264Thread = null;
+        }
+
+        /// <summary>
+        /// 音声ソケットを切断する
+        /// </summary>
+        private void DisConnect()
+        {
+            lock (m_pLockObject)
+            {
+                if (m_pClientSocket != null)
+                {
+                    try
+                    {
+                        m_pClientSocket.Close();
+                    }
+                    catch (Exception ex)
+                    {
+                        LogOut.WriteLine(ex.ToString());
+                    }
+                    m_pClientSocket = null;
+                }
+                m_pAudioState = AudioState.Unconnected;
+            }
+        }
+
+        /// <summary>
+        /// 音声ソケットへ送信する
+        /// </summary>
+        private void SendData(byte[] data)
+        {
+            try
+            {
+                m_pClientSocket.Send(data);
+            }
+            catch (Exception ex)
+            {
+                LogOut.WriteLine(ex.ToString());
+                DisConnect();
+            }
+        }
+
+        /// <summary>
+        /// 受信認証（ユーザIDとパスワードのハッシュ）を送る
+        /// </summary>
+        private void SendAttestationData()
+        {
+            if (m_pClientSocket == null || m_pClientSocket.Connected == false)
+                return;
+
+            byte[] packet = new byte[DemandAttestationHeaderSize];
+            BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)DemandAttestationHeaderSize)).CopyTo(packet, 0);
+            BitConverter.GetBytes(IPAddress.HostToNetworkOrder(ComDemandAttestation)).CopyTo(packet, 2);
+            GetUserAndPathHash(UserName, Password).CopyTo(packet, DemandSendHeaderSize);
+            m_pAttestationTimeUtc = DateTime.UtcNow;
+            m_pOldAudioSendTimeUtc = DateTime.UtcNow;
+            SendData(packet);
+            lock (m_pLockObject)
+            {
+                if (m_pClientSocket != null)
+                    m_pAudioState = AudioState.SendAndReceiveDemandDone;
+            }
+        }
+
+        /// <summary>
+        /// 音声送信（HTTP）の接続を開く：post_audio.cgi へのPOSTを開いたままにする
+        /// </summary>
+        private bool HTTPSendConnect()
+        {
+            try
+            {
+                UriBuilder uri;
+                lock (m_pBaseUri)
+                {
+                    uri = new UriBuilder(m_pBaseUri.Uri);
+                }
+                uri.Path = UriSendAudioSetPath;
+                HttpWebRequest req = (HttpWebRequest)WebRequest.Create(uri.Uri);
+                req.Method = "POST";
+                req.PreAuthenticate = true;
+                req.Credentials = m_phttpSendCredential;
+                req.ContentType = "application/octet-stream";
+                req.SendChunked = true;
+                req.AllowWriteStreamBuffering = false;
+                req.Timeout = SettingHttpTimeout;
+                req.Proxy = m_bProxyEnabled ? m_webproxy : System.Net.GlobalProxySelection.GetEmptyWebProxy();
+                m_httpSendStream = req.GetRequestStream();
+                m_httpSendCon = req;
+                m_pOldAudioSendTimeUtc = DateTime.UtcNow;
+                return true;
+            }
+            catch (Exception ex)
+            {
+                LogOut.WriteLine(ex.ToString());
+                m_httpSendCon = null;
+                m_httpSendStream = null;
+                return false;
+            }
+        }
+
+        /// <summary>
+        /// 音声送信（HTTP）の接続へ書き込む
+        /// </summary>
+        private void HttpSendData(byte[] data)
+        {
+            try
+            {
+                m_httpSendStream.Write(data, 0, data.Length);
+                m_httpSendStream.Flush();
+            }
+            catch (Exception ex)
+            {
+                LogOut.WriteLine(ex.ToString());
+                HTTPSendDisConnect();
+            }
+        }
+
+        /// <summary>
+        /// 音声送信（HTTP）の接続を閉じる
+        /// </summary>
+        private void HTTPSendDisConnect()
+        {
+            HttpWebRequest req = m_httpSendCon;
+            m_httpSendCon = null;
+            try
+            {
+                if (m_httpSendStream != null)
+                    m_httpSendStream.Close();
+                if (req != null)
+                {
+                    m_phttpSendRes = (HttpWebResponse)req.GetResponse();
+                    m_phttpSendRes.Close();
+                }
+            }
+            catch (Exception ex)
+            {
+                LogOut.WriteLine(ex.ToString());
+            }
+            m_httpSendStream = null;
+            m_phttpSendRes = null;
+        }
+
+        /// <summary>
+        /// 音声受信（HTTP）の接続を閉じる
+        /// </summary>
+        private void HTTPRecvDisConnect()
+        {
+            try
+            {
+                if (m_httpRecvStream != null)
+                    m_httpRecvStream.Close();
+                if (m_phttpRecvRes != null)
+                    m_phttpRecvRes.Close();
+                if (m_httpRecvCon != null)
+                    m_httpRecvCon.Abort();
+            }
+            catch (Exception ex)
+            {
+                LogOut.WriteLine(ex.ToString());
+            }
+            m_httpRecvStream = null;
+            m_phttpRecvRes = null;
+            m_httpRecvCon = null;
+        }
+
         public void Dispose()
         {
             // バックボードに録画停止コマンド送信
@@ -588,7 +874,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                     {
                         RaiseFrameTimerEvent();
                         System.Threading.Thread.Sleep(10);
-                        if (m_nDisposeRecordEndSendCnt >= 2)
+                        if (m_nDisposeRecordEndSendCnt >= 2 || m_bCommErr)
                             break;
                     }
                 }
@@ -837,7 +1123,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                                         {
                                             RaiseFrameTimerEvent();
                                             System.Threading.Thread.Sleep(10);
-                                            if (m_nDisposeRecordEndSendCnt >= 2)
+                                            if (m_nDisposeRecordEndSendCnt >= 2 || m_bCommErr)
                                                 break;
                                         }
                                     }

@@ -6,6 +6,10 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum CameraJpegFooterStatus
 	{
 		NormalOnly,
-		AddPTZStatus
+		AddPTZStatus,
+		UNDEFINED = NormalOnly,
+		Enabled = AddPTZStatus,
+		On = AddPTZStatus,
+		HasAttached = AddPTZStatus
 	}
 }

@@ -7,6 +7,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	{
         Jpeg=0,
         H264Unicast=1,
-        H264Multicast=2
+        H264Multicast=2,
+        Live = Jpeg,
+        HTTP = Jpeg,
+        OFF = 3
 	}
 }

@@ -595,6 +595,46 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		}
 
 		/// <summary>
+		/// 全ての設定値をカメラへ保存します（読込みと同じ順：JPEG、H.264、音声）
+		/// </summary>
+		/// <returns>false:異常  true:正常終了</returns>
+		private bool SaveSettingsToCameraInternal()
+		{
+			m_pSettingRequestEvent.Reset();
+
+			if (m_pBaseUri.Host == "")
+			{
+				//カメラのIPアドレスが設定されていなければ、何もしない
+				return false;
+			}
+
+			bool bRet = true;
+			if (m_pCameraModelCodec == CameraModelCodec.JpegAndH264
+				|| m_pCameraModelCodec == CameraModelCodec.Jpeg)
+			{
+				bRet &= this.SaveJpegSettingsToCameraInternal();
+			}
+			if (m_pCameraModelCodec == CameraModelCodec.JpegAndH264
+				|| m_pCameraModelCodec == CameraModelCodec.H264)
+			{
+				bRet &= this.SaveH264SettingsToCameraInternal();
+			}
+			if (this.m_bSoundBoard == true)
+			{
+				bRet &= this.SaveAudioSettingsToCameraInternal();
+			}
+			return bRet;
+		}
+
+		/// <summary>
+		/// 解像度以外の設定値をカメラへ保存します（読込み側と同じく全ての設定を送ります）
+		/// </summary>
+		private bool SaveCameraSettingsToCameraInternal()
+		{
+			return SaveSettingsToCameraInternal();
+		}
+
+		/// <summary>
 		/// The four load methods run the same sequence. cam_set is loaded first and its failure
 		/// returns false at once, before the later steps run.
 		/// </summary>

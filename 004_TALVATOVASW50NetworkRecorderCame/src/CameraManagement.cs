@@ -706,11 +706,11 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             // The event args are disposed after the handlers return. Handlers must not keep them.
             using (ImageUpdateEventArgs e = new ImageUpdateEventArgs(this, info, triggertime, byteImage, byteAudio, mode))
             {
-                if (null != ImageUpdated)
+                if (null != m_ImageUpdateHandler)
                 {
                     try
                     {
-                        ImageUpdated(this, e);
+                        m_ImageUpdateHandler(this, e);
                     }
                     catch (ThreadInterruptedException ex)
                     {

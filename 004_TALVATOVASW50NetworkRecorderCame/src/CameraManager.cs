@@ -9,6 +9,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement {
     public partial class CameraManager : IDisposable {
         const string SecretCode = "CHANGE_ME";
         public const int MaxCameraCount = 128;
+        public const int IPD_MAX_CAMERA_COUNT = MaxCameraCount;
         private Camera[] m_apCamera = new Camera[MaxCameraCount];
         public CameraManager() {
             for ( int i = 0; i < MaxCameraCount; i++ ) {
@@ -241,6 +242,18 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement {
             cs.Close();
             ms.Close();
             return ret;
+        }
+
+        /// <summary>
+        /// 鍵を指定の長さにする（短ければ0で埋め、長ければ先頭から折り返してXORする）
+        /// </summary>
+        public static byte[] ResizeBytesArray(byte[] bytes, int newSize)
+        {
+            byte[] newBytes = new byte[newSize];
+            for (int i = 0; i < bytes.Length; i++) {
+                newBytes[i % newSize] ^= bytes[i];
+            }
+            return newBytes;
         }
     }
 }

@@ -10,6 +10,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
     public class CameraSetting
     {
         private const string SettingFileName = @".\SettingFiles\CameraSetting.config";
+        private const string SoapEnvelopeEnd = "</SOAP-ENV:Envelope>";
         [NonSerialized]
         private bool[] m_bEnableAudio = new bool[0x80];
         [NonSerialized]
@@ -803,55 +804,59 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         private void doDeserialize()
         {
             SoapFormatter formatter = new SoapFormatter();
-            using (Stream stream = new FileStream(SettingFileName, FileMode.Open))
+            // The file holds several SOAP envelopes; Mono's SoapFormatter reads a stream as one XML
+            // document, so each envelope is read from a stream of its own.
+            string[] envelopes = File.ReadAllText(SettingFileName).Split(new string[] { SoapEnvelopeEnd }, StringSplitOptions.None);
+            int next = 0;
+            Stream NextEnvelope() => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(next < envelopes.Length ? envelopes[next++] + SoapEnvelopeEnd : ""));
             {
                 // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
-                CameraSetting.Instance = (CameraSetting)formatter.Deserialize(stream);
+                CameraSetting.Instance = (CameraSetting)formatter.Deserialize(NextEnvelope());
 
                 try
                 {
-                    CameraSetting.Instance.m_bEnableAudio = (bool[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_bEnableAudioLiveRec = (bool[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_Audioport = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_bAudioSupported = (bool[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraModel = (CameraModel[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraModelCodec = (CameraModelCodec[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraJpegFooterStatus = (CameraJpegFooterStatus[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_PC2CameraAudioHz = (AudioSamplingHz[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_PC2CameraAudioBitNum = (AudioBitNum[])formatter.Deserialize(stream);
+                    CameraSetting.Instance.m_bEnableAudio = (bool[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_bEnableAudioLiveRec = (bool[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_Audioport = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_bAudioSupported = (bool[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraModel = (CameraModel[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraModelCodec = (CameraModelCodec[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraJpegFooterStatus = (CameraJpegFooterStatus[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_PC2CameraAudioHz = (AudioSamplingHz[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_PC2CameraAudioBitNum = (AudioBitNum[])formatter.Deserialize(NextEnvelope());
 
-                    CameraSetting.Instance.m_liveRateH264 = (LiveRateH264[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_qualityH264 = (Quality[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_ResolutionH264 = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_bEnableAudioH264 = (bool[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_ProtocolH264 = (ProtocolH264[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_UniPortH264 = (int[])formatter.Deserialize(stream);
+                    CameraSetting.Instance.m_liveRateH264 = (LiveRateH264[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_qualityH264 = (Quality[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_ResolutionH264 = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_bEnableAudioH264 = (bool[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_ProtocolH264 = (ProtocolH264[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_UniPortH264 = (int[])formatter.Deserialize(NextEnvelope());
 
-                    CameraSetting.Instance.m_bMultiSetH264 = (bool[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_MultiAddressH264 = (string[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_MultiPortH264 = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_DFFCSet = (bool[])formatter.Deserialize(stream);
+                    CameraSetting.Instance.m_bMultiSetH264 = (bool[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_MultiAddressH264 = (string[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_MultiPortH264 = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_DFFCSet = (bool[])formatter.Deserialize(NextEnvelope());
 
-                    CameraSetting.Instance.m_CameraLiveMode = (CameraLiveMode[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioInput = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioOutputSet = (bool[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioMicSense = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioFilter = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioOutputLevel = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioMutePanTilt = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_CameraAudioMuteZoom = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_PC2CameraAudioCodecMode = (AudioCodecMode[])formatter.Deserialize(stream);
+                    CameraSetting.Instance.m_CameraLiveMode = (CameraLiveMode[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioInput = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioOutputSet = (bool[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioMicSense = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioFilter = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioOutputLevel = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioMutePanTilt = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_CameraAudioMuteZoom = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_PC2CameraAudioCodecMode = (AudioCodecMode[])formatter.Deserialize(NextEnvelope());
 
-                    CameraSetting.Instance.m_Definition = (Definition[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_DispModeSw = (DisplayModeSw[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_MainBodySw = (MainBodySw[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_RtpProtocol = (RtpProtocolType[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_RtspAddUri = (string[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_RtspPort = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_ResolutionType = (ResolutionType[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_AudioProtocol = (ModelAudioProtocol[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_JpegFooterSize = (int[])formatter.Deserialize(stream);
-                    CameraSetting.Instance.m_bStreamDefault = (bool[])formatter.Deserialize(stream);
+                    CameraSetting.Instance.m_Definition = (Definition[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_DispModeSw = (DisplayModeSw[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_MainBodySw = (MainBodySw[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_RtpProtocol = (RtpProtocolType[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_RtspAddUri = (string[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_RtspPort = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_ResolutionType = (ResolutionType[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_AudioProtocol = (ModelAudioProtocol[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_JpegFooterSize = (int[])formatter.Deserialize(NextEnvelope());
+                    CameraSetting.Instance.m_bStreamDefault = (bool[])formatter.Deserialize(NextEnvelope());
 
                 }
                 catch (System.Xml.XmlException)

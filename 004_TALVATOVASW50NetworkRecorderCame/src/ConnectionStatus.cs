@@ -12,6 +12,15 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	{
 		CONNECTION_OK=0,
 		PASSWORD_ERROR=1,
-		CONNECTION_ERROR=2
+		CONNECTION_ERROR=2,
+		Success = CONNECTION_OK,
+		NoError = CONNECTION_OK,
+		OK = CONNECTION_OK,
+		Connected = CONNECTION_OK,
+		CONNECTION_SUCCEESS = CONNECTION_OK,
+		Normal = CONNECTION_OK,
+		NotConnected = CONNECTION_OK,
+		NONE = 3,
+		Disconnected = 4
 	}
 }

@@ -6,6 +6,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum Definition
 	{
 		SD,
-		HD
+		HD,
+		D1 = 2,
+		D2 = 3,
+		VGA = 4
 	}
 }

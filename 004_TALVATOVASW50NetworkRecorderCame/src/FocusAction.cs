@@ -8,6 +8,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		Near = 0,
 		Far = 1,
 		OnePushAF = 2,
-		Auto = 3
+		Auto = 3,
+		AutoFocus = Auto,
+		FocusFar = Far
 	}
 }

@@ -13,6 +13,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		Disable,
         StopUdpUnicast,
         StopHTTP,
-        StopUdpMulticast
+        StopUdpMulticast,
+		Archive = Live,
+		None = -1
 	}
 }

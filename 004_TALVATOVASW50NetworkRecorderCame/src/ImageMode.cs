@@ -3,6 +3,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
     public enum ImageMode
     {
         NTSC,
-        PAL
+        PAL,
+        VGA = NTSC,
+        Color_Model = 2
     }
 }

@@ -15,6 +15,19 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		Paused = 104,
 		TimeUpdate = 105,
 		BlueScreen = 106,
-		Polling = 107
+		Polling = 107,
+		Jpeg = Normal,
+		Live = Normal,
+		Video = PostAlarm,
+		Avi = PostAlarm,
+		Alarm = PostAlarm,
+		ALARM = PostAlarm,
+		AlarmJpeg = PostAlarm,
+		AlarmJpegList = PostAlarm,
+		REC = PreAlarm,
+		CommErr = CommunicationError,
+		PC2_VIDEO_ONLY = Polling,
+		NoSignal = NoDATA,
+		MP3 = 108
 	}
 }

@@ -6,6 +6,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum IrisAction
 	{
 		Open = 0,
-		Close = 1
+		Close = 1,
+		IrisPlus = Open,
+		IrisMinus = Close
 	}
 }

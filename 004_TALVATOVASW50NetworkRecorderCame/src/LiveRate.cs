@@ -23,7 +23,12 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		LiveRate_15m		= 15,
 		LiveRate_20m		= 16,
 		LiveRate_30m		= 17,
-		LiveRate_1h			= 18
+		LiveRate_1h			= 18,
+		Rate00 = LiveRate_MAX,
+		Rate10fps = LiveRate_MAX,
+		Rate1_2 = LiveRate_point5s,
+		LiveRate_4s = LiveRate_3s,
+		Rate10 = LiveRate_10s
 	}
 
 	/// <summary>
@@ -34,6 +39,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		LiveRateH264_N5ips_P5ips	= 0,
 		LiveRateH264_N10ips_P10ips	= 1,
 		LiveRateH264_N15ips_P15ips	= 2,
-		LiveRateH264_N30ips_P25ips	= 3
+		LiveRateH264_N30ips_P25ips	= 3,
+		Rate10fpsH264 = LiveRateH264_N10ips_P10ips
 	}
 }

@@ -6,6 +6,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum MainBodySw
 	{
         NoUse = 0,
-		Use = 1
+		Use = 1,
+        Malfunction = 2
 	}
 }

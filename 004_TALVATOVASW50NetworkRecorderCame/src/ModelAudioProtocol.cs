@@ -6,6 +6,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum ModelAudioProtocol
 	{
 		ModelAudio_UDP			= 0,
-		ModelAudio_HTTP			= 1
+		ModelAudio_HTTP			= 1,
+		UNDEFINED = ModelAudio_UDP
 	}
 }

@@ -6,6 +6,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum ProtocolH264
 	{
 		UdpUnicast = 0, 
-		Http = 1
+		Http = 1,
+		Udp = UdpUnicast,
+		Tcp = UdpUnicast
 	}
 }

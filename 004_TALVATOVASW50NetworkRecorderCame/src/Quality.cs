@@ -10,6 +10,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		Enhanced		= 2,
 		Fine			= 3,
 		SuperFine		= 4,
-		Bitrate			= 5
+		Bitrate			= 5,
+		Middle = Enhanced,
+		BitrateCBR = Bitrate
 	}
 }

@@ -9,6 +9,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		NTSC_1fps	= 0,
 		NTSC_2fps	= 1,
 		NTSC_3fps	= 2,
-		NTSC_Max	= 3
+		NTSC_Max	= 3,
+		_30 = NTSC_Max
 	}
 }

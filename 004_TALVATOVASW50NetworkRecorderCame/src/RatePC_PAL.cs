@@ -9,6 +9,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 		PAL_1fps	= 0,
 		PAL_2fps	= 1,
 		PAL_3fps	= 2,
-		PAL_Max	= 3
+		PAL_Max	= 3,
+		_25 = PAL_Max
 	}
 }

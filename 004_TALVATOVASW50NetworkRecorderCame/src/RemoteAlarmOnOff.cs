@@ -6,6 +6,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	public enum RemoteAlarmOnOff
 	{
 		OFF = 0,
-		ON = 1
+		ON = 1,
+		Off = OFF,
+		On = ON
 	}
 }

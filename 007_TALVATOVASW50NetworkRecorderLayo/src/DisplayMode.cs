@@ -9,6 +9,16 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 		TwoByTwo = 1,
 		ThreeByThree = 2,
 		FourByFour = 3,
+		// 他の画面で使われている名前
+		One_Screen = One,
+		Live = One,
+		SingleImage = One,
+		Four = TwoByTwo,
+		FourImage = TwoByTwo,
+		NiNe = ThreeByThree,
+		SpecificPurpose = ThreeByThree,
+		Sixteen = FourByFour,
+		SixteenImage = FourByFour,
 	}
 
 	/// <summary>
@@ -18,5 +28,6 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 	{
 		QuadType1 = 0,
 		QuadType2 = 1,
+		Quad4_4 = QuadType1,
 	}
 }

@@ -16,6 +16,7 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 		/// is, not necessarily beside the executable.
 		/// </summary>
 		private const string SettingFileName = @".\SettingFiles\LayoutSetting.config";
+		private const string SoapEnvelopeEnd = "</SOAP-ENV:Envelope>";
 
 
 		private CameraManager           m_pCameraManager;
@@ -57,11 +58,11 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 		/// </summary>
 		private System.Collections.ArrayList m_alAgreePageOne = new System.Collections.ArrayList(CameraManager.IPD_MAX_CAMERA_COUNT);
 		private System.Collections.ArrayList m_alAgreePageTwoByTwo = new System.Collections.ArrayList(CameraManager.IPD_MAX_CAMERA_COUNT/4);
-		private System.Collections.ArrayList m_alAgreePageThreeByThree = new System.Collections.ArrayList(CameraManager.IPD_MAX_CAMERA_COUNT/9);
+		private System.Collections.ArrayList m_alAgreePageThreeByThree = new System.Collections.ArrayList(CameraManager.IPD_MAX_CAMERA_COUNT/8);
 		private System.Collections.ArrayList m_alAgreePageFourByFour = new System.Collections.ArrayList(CameraManager.IPD_MAX_CAMERA_COUNT/16);
 		private bool[] m_bEnabledPageOne = new bool[CameraManager.IPD_MAX_CAMERA_COUNT];
 		private bool[] m_bEnabledPageTwoByTwo = new bool[CameraManager.IPD_MAX_CAMERA_COUNT/4];
-		private bool[] m_bEnabledPageThreeByThree = new bool[CameraManager.IPD_MAX_CAMERA_COUNT/9];
+		private bool[] m_bEnabledPageThreeByThree = new bool[CameraManager.IPD_MAX_CAMERA_COUNT/8];
 		private bool[] m_bEnabledPageFourByFour = new bool[CameraManager.IPD_MAX_CAMERA_COUNT/16];
 
 		private LayoutSetting layoutSetting = new LayoutSetting();
@@ -262,7 +263,10 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 		private void doDeserialize()
 		{
 			SoapFormatter formatter = new SoapFormatter();
-			using( Stream stream = new FileStream( SettingFileName, FileMode.Open) )
+			// The file holds two SOAP envelopes; Mono's SoapFormatter reads a stream as one XML
+			// document, so each envelope is read from a stream of its own.
+			string[] envelopes = File.ReadAllText(SettingFileName).Split(new string[] { SoapEnvelopeEnd }, StringSplitOptions.None);
+			using( Stream stream = new MemoryStream(System.Text.Encoding.UTF8.GetBytes(envelopes[0] + SoapEnvelopeEnd)) )
 			{
 				layoutSetting = (LayoutSetting)formatter.Deserialize(stream);
 				this.m_anLayoutID   = layoutSetting.AnLayoutID;		
@@ -274,7 +278,7 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 				// reset to Jpeg for every slot.
 				try
 				{
-					layoutSetting.AnCameraLiveMode = (CameraLiveMode[])formatter.Deserialize(stream);
+					layoutSetting.AnCameraLiveMode = (CameraLiveMode[])formatter.Deserialize(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(envelopes[1] + SoapEnvelopeEnd)));
 				}
 				catch( System.Xml.XmlException /*e*/ )
 				{
@@ -484,7 +488,7 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 						}
 						break;
 					case DisplayMode.ThreeByThree:
-						for(int i=0;i<CameraManager.IPD_MAX_CAMERA_COUNT/9;i++)
+						for(int i=0;i<CameraManager.IPD_MAX_CAMERA_COUNT/8;i++)
 						{
 							if(m_bEnabledPageThreeByThree[i])
 							{
@@ -720,6 +724,91 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 			{
 				return nPageDif;
 			}
+		}
+
+		// ページ数の算出: 各表示モードのページのうち、有効なカメラを割り当てたスロットを含むページを
+		// 有効とし、その内部ページ番号を AgreePage 用の一覧に並べる。
+		private void CountupMaxPage()
+		{
+			CountupPages(DisplayMode.One, m_alAgreePageOne, m_bEnabledPageOne);
+			CountupPages(DisplayMode.TwoByTwo, m_alAgreePageTwoByTwo, m_bEnabledPageTwoByTwo);
+			CountupPages(DisplayMode.ThreeByThree, m_alAgreePageThreeByThree, m_bEnabledPageThreeByThree);
+			CountupPages(DisplayMode.FourByFour, m_alAgreePageFourByFour, m_bEnabledPageFourByFour);
+
+			switch(m_nDisplayMode)
+			{
+				case DisplayMode.One:
+					m_nMaxPageCount = m_alAgreePageOne.Count;
+					break;
+				case DisplayMode.TwoByTwo:
+					m_nMaxPageCount = m_alAgreePageTwoByTwo.Count;
+					break;
+				case DisplayMode.ThreeByThree:
+					m_nMaxPageCount = m_alAgreePageThreeByThree.Count;
+					break;
+				case DisplayMode.FourByFour:
+					m_nMaxPageCount = m_alAgreePageFourByFour.Count;
+					break;
+			}
+		}
+
+		private void CountupPages(DisplayMode mode, System.Collections.ArrayList agree, bool[] enabled)
+		{
+			agree.Clear();
+			for(int page=0;page<enabled.Length;page++)
+			{
+				enabled[page] = false;
+				foreach(int slot in GetPageSlots(mode, page))
+				{
+					if(m_pCameraManager[m_anLayoutID[slot]].Enabled)
+					{
+						enabled[page] = true;
+						break;
+					}
+				}
+				if(enabled[page])
+					agree.Add(page);
+			}
+		}
+
+		// 指定モードの内部ページに並ぶスロット (GetLayout と同じ並び)
+		private int[] GetPageSlots(DisplayMode mode, int page)
+		{
+			int[] ret = null;
+			int i;
+			switch(mode)
+			{
+				case DisplayMode.One:
+					ret = new int[]{page};
+					break;
+				case DisplayMode.TwoByTwo:
+					ret = new int[4];
+					if(m_nQuadType == QuadType.QuadType1)
+					{
+						int nPage = page/2*8+page%2*2;
+						ret[0] = nPage;
+						ret[1] = nPage + 1;
+						ret[2] = nPage + 4;
+						ret[3] = nPage + 5;
+					}
+					else
+					{
+						for(i=0;i<4;i++)
+							ret[i] = page*4 + i;
+					}
+					break;
+				case DisplayMode.ThreeByThree:
+					ret = new int[page%2==0 ? 9 : 7];
+					for(i=0;i<ret.Length;i++)
+						ret[i] = page*8 + (page%2==0 ? 0 : 1) + i;
+					break;
+				case DisplayMode.FourByFour:
+					ret = new int[16];
+					for(i=0;i<16;i++)
+						ret[i] = page*16 + i;
+					break;
+			}
+			return ret;
 		}
 
 		// 　最大ページカウント プロパティ

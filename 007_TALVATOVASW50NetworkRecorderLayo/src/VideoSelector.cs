@@ -8,6 +8,7 @@ namespace TALVATO.VASW50.NetworkRecorder.LayoutManagement
 	{
 		Live,
 		Play,
+		PlaybackView = Play,
 	}
 
 	/// <summary>

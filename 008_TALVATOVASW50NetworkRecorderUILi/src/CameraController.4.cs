@@ -250,7 +250,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     // Direction buttons do not start a thread; they only record the pending
                     // command in opecmd, and only for TPD_110V, HD1200, CL500 and TCB_H3. For any
                     // other model the click leaves opecmd unchanged.
-                    this.opecmd = CameraController.OpeCmd.Up;
+                    opecmd = CameraController.OpeCmd.Up;
                 }
             }
         }
@@ -264,7 +264,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.Down;
+                    opecmd = CameraController.OpeCmd.Down;
                 }
             }
         }
@@ -278,7 +278,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.Left;
+                    opecmd = CameraController.OpeCmd.Left;
                 }
             }
         }
@@ -292,7 +292,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.Right;
+                    opecmd = CameraController.OpeCmd.Right;
                 }
             }
         }
@@ -306,7 +306,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.LeftUp;
+                    opecmd = CameraController.OpeCmd.LeftUp;
                 }
             }
         }
@@ -320,7 +320,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.RightUp;
+                    opecmd = CameraController.OpeCmd.RightUp;
                 }
             }
         }
@@ -334,7 +334,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.LeftDown;
+                    opecmd = CameraController.OpeCmd.LeftDown;
                 }
             }
         }
@@ -348,7 +348,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TCB_H3)
                 {
-                    this.opecmd = CameraController.OpeCmd.RightDown;
+                    opecmd = CameraController.OpeCmd.RightDown;
                 }
             }
         }
@@ -669,7 +669,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             int cameraID = this.getCameraID();
             // While continue_flg is set, single-step zoom requests are dropped so they do not
             // interleave with a continuous zoom already in progress.
-            if (LiveDisplay2.Instance.ViewportGrid.Selection != null && !this.continue_flg)
+            if (LiveDisplay2.Instance.ViewportGrid.Selection != null && !continue_flg)
             {
                 try
                 {
@@ -697,7 +697,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             }
             // takein_counter is reset after the zoom command returns or fails, from the worker
             // thread, so it is cleared even when ZoomIn throws.
-            this.takein_counter = 0;
+            takein_counter = 0;
         }
         private void btnZoomUp_Click(object sender, EventArgs e)
         {
@@ -707,7 +707,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         {
             int cameraID = this.getCameraID();
             // Same guard as ZoomIn_OneStep: no single-step zoom out while continue_flg is set.
-            if (LiveDisplay2.Instance.ViewportGrid.Selection != null && !this.continue_flg)
+            if (LiveDisplay2.Instance.ViewportGrid.Selection != null && !continue_flg)
             {
                 try
                 {
@@ -735,7 +735,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             }
             // Reset after the zoom-out command, including when it throws, mirroring
             // ControllerBtnZoomIn.
-            this.takein_counter = 0;
+            takein_counter = 0;
         }
         private void btnFocusNear_Click(object sender, EventArgs e)
         {

@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Threading;
 using TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
-using TALVATO.VASW50.NetworkRecorder.Viewport;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
@@ -730,7 +729,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
                                 //マウスホイール動作から２カウント経過後、カウンタ-が１の場合はワンショット送出
                                 bool isTele_countIs1 = CameraController.tele_count == 1;
-                                bool isWheel_flg = this.wheel_flg != WheelFlag.Stop;
+                                bool isWheel_flg = this.wheel_flg != WheelFlag.Tele_Continue;
                                 bool isIsWide_countIs2 = CameraController.wide_count == 1;
                                 bool isWide_flg = this.wheel_flg != WheelFlag.Wide_Continue;
 

@@ -9,11 +9,7 @@ using TALVATO.VASW50.NetworkRecorder.PlayerManagement;
 using TALVATO.VASW50.NetworkRecorder.StorageManagement;
 using TALVATO.VASW50.NetworkRecorder.UI;
 using TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase;
-using TALVATO.VASW50.NetworkRecorder.UI.LayoutManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.BaseMenu;
-using TALVATO.VASW50.NetworkRecorder.UI.Players;
-using TALVATO.VASW50.NetworkRecorder.UI.Status;
-using ViewportControlLibrary;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 {

@@ -4,12 +4,7 @@ using System.Windows.Forms;
 using System.Security.Cryptography;
 using System.Runtime.Remoting;
 
-using LMod = TALVATO.VASW50.NetworkRecorder.UI.LayoutManagement.Model;
-using BMod = TALVATO.VASW50.NetworkRecorder.UI.UserManagement.Model;
-using CMod = TALVATO.VASW50.NetworkRecorder.UI.CameraManagement.Model;
-using VPMod = TALVATO.VASW50.NetworkRecorder.UI.Viewport.Model;
 using System.Runtime.Serialization.Formatters.Soap;
-using GMod = TALVATO.VASP.Admin.CameraManagement.Model;
 using TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay

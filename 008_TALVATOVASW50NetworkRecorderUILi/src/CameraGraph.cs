@@ -2,10 +2,7 @@ using System.Windows.Forms;
 
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
-using TALVATO.VASW50.NetworkRecorder.RecordingManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase;
-using ViewportControlLibrary;
-using LogManagement;
 using TALVATO.VASW50.NetworkRecorder.UserManagement;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay

@@ -489,7 +489,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			if ((dm == LayoutManagement.DisplayMode.Four)&&(viewportGrid1.Selection != null))
 			{
 				//1ページ目から検索してあればページアップ
-				iPageNow = ApplicationData.ApplicationData.LayoutManager.AgreePage(tmpCameraID) + 1;
+				// AgreePage takes the internal 4-split page that holds the selected slot.
+				int quadPage = (ApplicationData.ApplicationData.LayoutManager.QuadType == LayoutManagement.QuadType.QuadType1) ? tmpCameraID / 8 * 2 + tmpCameraID % 4 / 2 : tmpCameraID / 4;
+				iPageNow = ApplicationData.ApplicationData.LayoutManager.AgreePage(quadPage) + 1;
 			}
 			//-end-
 			setPageNo(flg); //0.6.2.10 フラグ追加
@@ -1070,6 +1072,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		/// </remarks>
 		private void setPageNo(bool bViewChange)
 		{
+			// The page loop and sequence threads come here too; the screen is updated on the UI thread.
+			if (this.InvokeRequired)
+			{
+				this.BeginInvoke(new Action<bool>(setPageNo), bViewChange);
+				return;
+			}
 			string page = null;
 
 			// 最大が０の時は、１ページ目と表示

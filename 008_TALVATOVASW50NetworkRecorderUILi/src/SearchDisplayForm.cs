@@ -80,6 +80,128 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
 		private System.DateTime saveTime;
 
+		// 検索した範囲（ズームの戻り先）
+		private System.DateTime searchStartTime;
+
+		private System.DateTime searchEndTime;
+
+		/// <summary>
+		/// cmbBox_Length の項目順の検索時間（分）
+		/// </summary>
+		private static readonly int[] LengthMinutes = new int[] { 10, 30, 60, 120, 180, 360, 720, 1440, 2880, 4320, 10080 };
+
+		public SearchDisplayForm()
+		{
+			this.InitializeComponent();
+			this.setConboBoxValue();
+			this.setCameraTitle();
+		}
+
+		/// <summary>
+		/// 検索スレッドが動いている間 true（SearchingForm が見ています）
+		/// </summary>
+		internal bool SearchRunning
+		{
+			get
+			{
+				return this.t != null && this.t.IsAlive;
+			}
+		}
+
+		/// <summary>
+		/// 検索スレッド：開始日時と長さから範囲を決め、表示中のカメラの録画を調べます。
+		/// SearchingForm は SearchRunning を見て、終わると閉じます。
+		/// </summary>
+		private void doSearch()
+		{
+			System.DateTime start;
+			try
+			{
+				start = this.getSearchStartDate();
+			}
+			catch (System.FormatException)
+			{
+				return;
+			}
+			catch (System.ArgumentOutOfRangeException)
+			{
+				return;
+			}
+			int index = this.cmbBox_Length.SelectedIndex;
+			System.DateTime end = start.AddMinutes(LengthMinutes[(index < 0 || index >= LengthMinutes.Length) ? 0 : index]);
+			this.searchDisplayControl1.drawInitialize();
+			this.searchDisplayControl1.StartTime = start;
+			this.searchDisplayControl1.EndTime = end;
+			this.searchDisplayControl1.PlayTime = start;
+			this.searchStartTime = start;
+			this.searchEndTime = end;
+			this.saveTime = start;
+			this.searchDisplayControl1.Search(this.chkBox_Normal.Checked, this.chkBox_Alarm.Checked);
+			this.bSearchFlg = true;
+			if (this.IsHandleCreated)
+			{
+				this.BeginInvoke(new System.Windows.Forms.MethodInvoker(this.setNumberGraphRange));
+			}
+		}
+
+		private void setNumberGraphRange()
+		{
+			this.panelNumberGraph1.SetRange(this.searchDisplayControl1.StartTime, this.searchDisplayControl1.EndTime);
+		}
+
+		/// <summary>
+		/// カレンダー（DateAndTime）で選んだ日を開始年月日にします。日の一覧は月に合わせて作り直します。
+		/// </summary>
+		internal void SetStartDate(System.DateTime date)
+		{
+			this.StartYear = date.Year.ToString();
+			this.StartMonth = date.Month.ToString();
+			this.setCmbBoxday();
+			this.StartDay = date.Day.ToString();
+		}
+
+		/// <summary>
+		/// 範囲が選択されていればその範囲に拡大（10分まで）、なければ検索した範囲に戻します。
+		/// </summary>
+		private void btn_Zoom_Click(object sender, System.EventArgs e)
+		{
+			if (!this.bSearchFlg)
+			{
+				return;
+			}
+			if (this.searchDisplayControl1.RangeSetFlg && (this.searchDisplayControl1.CopyEndTime - this.searchDisplayControl1.CopyStartTime).TotalMinutes >= 10)
+			{
+				this.searchDisplayControl1.StartTime = this.searchDisplayControl1.CopyStartTime;
+				this.searchDisplayControl1.EndTime = this.searchDisplayControl1.CopyEndTime;
+			}
+			else
+			{
+				this.searchDisplayControl1.StartTime = this.searchStartTime;
+				this.searchDisplayControl1.EndTime = this.searchEndTime;
+			}
+			this.setNumberGraphRange();
+			this.searchDisplayControl1.drawShowImage();
+		}
+
+		/// <summary>
+		/// タイムラインのクリック：その行のビューポートでクリックした時刻から再生します。
+		/// </summary>
+		private void searchDisplayControl1_ChangePlayTime(object sender, ChangePlayTimeEventArgs e)
+		{
+			int graphNo = this.searchDisplayControl1.GraphNo;
+			if (graphNo < 0 || e.CameraNo < 0)
+			{
+				return;
+			}
+			if (!TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.CameraManager[e.CameraNo].Enabled || !TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.UserManager.CurrentUser.APUserAuthority.Playback[e.CameraNo])
+			{
+				return;
+			}
+			int layoutID = this.searchDisplayControl1.CameraGraph[graphNo].LayoutID;
+			this.saveTime = e.TimeScaleValue;
+			LiveDisplay2.Instance.ViewportGrid[layoutID].StartPlayback(e.TimeScaleValue.ToUniversalTime());
+		}
+
 		/// <summary>
 		/// Returns the shared form and builds a new one only when none exists or the last one was
 		/// disposed.

@@ -180,7 +180,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// Struct for controlling mixer value of the mute and the volume
         /// </summary>
         [StructLayout(LayoutKind.Explicit, Size = 148)]
-        struct MIXERCONTROL
+        unsafe struct MIXERCONTROL
         {
             ///<summary>Count of bytes of the struct. If this value is not correct, some functions returns an error.</summary>
             [FieldOffset(0)]
@@ -201,15 +201,15 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             /// <summary>
             /// Short name of the control
             /// </summary>
+            // Fixed ANSI byte buffers: Mono refuses a string field at an offset that is not
+            // pointer-aligned (20, 36) in an explicit layout.
             [FieldOffset(20)]
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 16)]
-            public string szShortName;
+            public fixed byte szShortName[16];
             /// <summary>
             /// Full name of the control
             /// </summary>
             [FieldOffset(36)]
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 64)]
-            public string szName;
+            public fixed byte szName[64];
 
             // Maximum value and the minimum value.
             [FieldOffset(100)]

@@ -180,23 +180,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		private ulong TargetDiskFreeSpace
 		{
 			get{
-				ulong freeSpace = 0;
-				// m_drive must already be a single letter. If no disk matches, 0 is returned.
-				string sqlStr = "select FreeSpace from win32_LogicalDisk where DeviceID='" + m_drive.ToString() + ":'";
-				using (ManagementObjectSearcher selector = new ManagementObjectSearcher(sqlStr))
-				{
-					using (ManagementObjectCollection disks = selector.Get())
-					{
-						foreach (ManagementObject disk in disks)
-						{
-							using (disk)
-							{
-								freeSpace = ((ulong)disk.Properties["FreeSpace"].Value);
-							}
-						}
-					}
-				}
-				return freeSpace;
+				// The volume holding the storage folder; 0 when none is found.
+				DriveInfo drive = TargetDrive;
+				return drive == null ? 0 : (ulong)drive.AvailableFreeSpace;
 			}
 		}
 
@@ -207,23 +193,31 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		{
 			get
 			{
-				ulong objSize = 0;
-				string sqlStr = "select Size from win32_LogicalDisk where DeviceID='" + m_drive.ToString() + ":'";
-				using (ManagementObjectSearcher selector = new ManagementObjectSearcher(sqlStr))
+				DriveInfo drive = TargetDrive;
+				return drive == null ? 0 : (ulong)drive.TotalSize;
+			}
+		}
+
+		/// <summary>
+		/// 格納先フォルダ（m_directory）を含むボリューム。WMI の代わりに、最も長く一致する
+		/// マウント先（ドライブのルート）を選びます。
+		/// </summary>
+		private DriveInfo TargetDrive
+		{
+			get
+			{
+				string full = Path.GetFullPath(m_directory).Replace('\\', Path.DirectorySeparatorChar);
+				DriveInfo found = null;
+				foreach (DriveInfo drive in DriveInfo.GetDrives())
 				{
-					using (ManagementObjectCollection disks = selector.Get())
+					string root = drive.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+					if ((full + Path.DirectorySeparatorChar).StartsWith(root, StringComparison.OrdinalIgnoreCase)
+						&& (found == null || root.Length > found.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar).Length + 1))
 					{
-						foreach (ManagementObject disk in disks)
-						{
-							using (disk)
-							{
-								objSize = ((ulong)disk.Properties["Size"].Value);
-							}
-						}
+						found = drive;
 					}
 				}
-
-				return objSize;
+				return found;
 			}
 		}
 

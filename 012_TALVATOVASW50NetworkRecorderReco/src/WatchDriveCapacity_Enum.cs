@@ -20,7 +20,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		/// <summary>重大警告</summary>
 		Error,
 		/// <summary>録画が止まる極めて危機的だ</summary>
-		Stop
+		Stop,
+		/// <summary>BuzzerManager での名前: 録画中(Normal)、空き警告(Warning)、満杯(Stop)</summary>
+		Rec = Normal,
+		Free = Warning,
+		Full = Stop
 	}
 
 	//----------------------------------------------------
@@ -33,7 +37,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 	public enum Week
 	{
 		/// <summary><para>日曜日</para><para></para></summary>
-		Sun = 0,
+		Sun = 7,
 		/// <summary><para>月曜日</para><para></para></summary>
 		Mon = 1,
 		/// <summary><para>火曜日</para><para></para></summary>
@@ -47,7 +51,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		/// <summary><para>土曜日</para><para></para></summary>
 		Sat = 6,
 		/// <summary><para>毎日</para><para></para></summary>
-		Dly = 7
+		Dly = 0,
+		/// <summary>毎日 (タイマー設定画面の名前; コンボ 0 = 毎日、1..7 = 月..日)</summary>
+		EveryDay = Dly
 	}
 #endregion
 }

@@ -15,14 +15,4 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		{
 		}
 	}
-
-	/// <summary>
-	/// アラーム録画イベントのデリゲートです。
-	/// </summary>
-	public delegate void AlarmRecordingEventHandler(object sender, AlarmRecordingEventArgs e);
-
-	/// <summary>
-	/// 非アラーム録画イベントのデリゲートです。
-	/// </summary>
-	public delegate void NoAlarmRecordingEventHandler(object sender, NoAlarmRecordingEventArgs e);
 }

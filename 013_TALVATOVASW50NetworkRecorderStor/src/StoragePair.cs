@@ -586,7 +586,17 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
             // Day and hour folders for the starting time. The Minute and Hour steps below reuse
             // these arrays.
             DirectoryInfo[] directories = idirInfo.GetDirectories(utc.ToString("yyyyMMdd"));
-            DirectoryInfo[] directoriesHH = directories[0].GetDirectories(utc.ToString("HH"));
+            DirectoryInfo[] directoriesHH = new DirectoryInfo[0];
+            // The starting day may have no folder (e.g. the point lies just after 00:00): then
+            // deletion starts with whole days.
+            if (directories.Length == 0)
+            {
+                sstg = SearchTarget.Day;
+            }
+            else
+            {
+                directoriesHH = directories[0].GetDirectories(utc.ToString("HH"));
+            }
             FileInfo[] files = null;
 
             // 削除する
@@ -788,6 +798,117 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
                         break;
                 }
             }
+        }
+
+        /// <summary>
+        /// Opens the INDEX and DATA files of the nearest minute at or after (forward) or at or
+        /// before (backward) the minute of m_dtPlaybackTime that has data. Empty days and hours
+        /// are passed over by listing the folders. Returns false when there is no more data in
+        /// that direction. Both files are opened with FileShare.ReadWrite so Store can keep
+        /// appending to the current minute.
+        /// </summary>
+        private bool Search(bool forward)
+        {
+            DateTime dt = m_dtPlaybackTime;
+            DateTime target = new DateTime(dt.Year, dt.Month, dt.Day, dt.Hour, dt.Minute, 0);
+            if (!forward && target < LowerSearchDate)
+            {
+                return false;
+            }
+            foreach (DateTime day in ListTimes(m_strIndexPath, "yyyyMMdd", forward))
+            {
+                if (forward ? day < target.Date : day > target.Date)
+                {
+                    continue;
+                }
+                string dayDir = Path.Combine(m_strIndexPath, day.ToString("yyyyMMdd"));
+                foreach (DateTime hour in ListTimes(dayDir, "HH", forward))
+                {
+                    DateTime dayHour = day.AddHours(hour.Hour);
+                    if (forward ? dayHour < target.AddMinutes(-target.Minute) : dayHour > target)
+                    {
+                        continue;
+                    }
+                    foreach (DateTime minute in ListTimes(Path.Combine(dayDir, hour.ToString("HH")), "mm", forward))
+                    {
+                        DateTime t = dayHour.AddMinutes(minute.Minute);
+                        if (forward ? t < target : t > target)
+                        {
+                            continue;
+                        }
+                        if (!forward && t < LowerSearchDate)
+                        {
+                            return false;
+                        }
+                        if (OpenMinute(t, forward))
+                        {
+                            // Another minute than the target: move the time inside it so that the
+                            // first scan does not skip its records.
+                            if (t != target)
+                            {
+                                m_dtPlaybackTime = forward ? t : t.AddMilliseconds(59999);
+                            }
+                            return true;
+                        }
+                    }
+                }
+            }
+            return false;
+        }
+
+        // Day, hour or minute entries of a folder (folders for days and hours, files for minutes),
+        // parsed with the given format and sorted in the search direction.
+        private static System.Collections.Generic.List<DateTime> ListTimes(string dir, string format, bool forward)
+        {
+            System.Collections.Generic.List<DateTime> list = new System.Collections.Generic.List<DateTime>();
+            if (!Directory.Exists(dir))
+            {
+                return list;
+            }
+            string[] entries = format == "mm" ? Directory.GetFiles(dir) : Directory.GetDirectories(dir);
+            foreach (string entry in entries)
+            {
+                DateTime t;
+                if (DateTime.TryParseExact(Path.GetFileName(entry), format, System.Globalization.CultureInfo.InvariantCulture,
+                    System.Globalization.DateTimeStyles.None, out t))
+                {
+                    list.Add(t);
+                }
+            }
+            list.Sort();
+            if (!forward)
+            {
+                list.Reverse();
+            }
+            return list;
+        }
+
+        // Opens the INDEX and DATA files of one minute, placed at its start (forward) or at its end
+        // (backward, data position = sum of the lengths of the complete index records).
+        private bool OpenMinute(DateTime minute, bool forward)
+        {
+            string formatted = string.Format(TimeFolderNameFormat, minute);
+            string indexfile = Path.Combine(m_strIndexPath, formatted);
+            string datafile = Path.Combine(m_strDataPath, formatted);
+            if (!File.Exists(indexfile) || !File.Exists(datafile))
+            {
+                return false;
+            }
+            m_brIndexReader = new BinaryReader(File.Open(indexfile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite));
+            m_fsDataStream = File.Open(datafile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
+            m_nImageLength = 0;
+            m_nImagePosition = 0;
+            if (!forward)
+            {
+                long end = m_brIndexReader.BaseStream.Length / CameraImageInfo.SizeOnStorage * CameraImageInfo.SizeOnStorage;
+                for (long pos = 0; pos < end; pos += CameraImageInfo.SizeOnStorage)
+                {
+                    m_brIndexReader.BaseStream.Position = pos;
+                    m_nImagePosition += m_brIndexReader.ReadInt32();
+                }
+                m_brIndexReader.BaseStream.Position = end;
+            }
+            return true;
         }
     }
 }

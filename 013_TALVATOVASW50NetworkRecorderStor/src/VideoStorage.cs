@@ -77,11 +77,13 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement {
 							//1件先送りして 映像だけにする
 							reader.Next();
 						}
-						// Next then Previous leaves the reader placed on the last frame to delete.
-						reader.Next();
-						reader.Previous();
 					}
 					if ( info != null ) {
+						// Next then Previous leaves the reader placed on the border frame with the
+						// index and data positions at its start, whatever its type, so both files
+						// are cut at the same frame.
+						reader.Next();
+						reader.Previous();
 						//アラーム映像、ボランティア映像では無かったので
 						//指定された日時までの映像を全て削除
 						//指定した日時も削除対象となる

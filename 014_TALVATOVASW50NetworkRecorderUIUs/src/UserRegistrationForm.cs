@@ -39,7 +39,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 		private System.Windows.Forms.Button button_Cancel;
 		private System.Windows.Forms.Panel panel1;
 		private System.Windows.Forms.Label label1;
-		private UserManagement.UserManager m_workUserManager = new UserManager();
+		private TALVATO.VASW50.NetworkRecorder.UserManagement.UserManager m_workUserManager = new TALVATO.VASW50.NetworkRecorder.UserManagement.UserManager();
 		
 		#region input Data
 		  //入力パスワード値格納
@@ -1080,6 +1080,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 						 // difference in any of them counts as a change.
 						 for( int i = 0 ; i < 128 ; i ++){
 							if(	TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.UserManager[ln].APUserAuthority.LiveView[i] !=  m_workUserManager[ln].APUserAuthority.LiveView[i] 
+							||  TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.UserManager[ln].APUserAuthority.Talk[i] !=  m_workUserManager[ln].APUserAuthority.Talk[i] 
 							||  TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.UserManager[ln].APUserAuthority.Playback[i] !=  m_workUserManager[ln].APUserAuthority.Playback[i] 
 							||  TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.UserManager[ln].APUserAuthority.Record[i] !=  m_workUserManager[ln].APUserAuthority.Record[i] 
 							||  TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData.UserManager[ln].APUserAuthority.PTZControl[i] !=  m_workUserManager[ln].APUserAuthority.PTZControl[i] 

@@ -220,7 +220,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
             // Threadが止まっている方へ引き込む 
             //----------------------------------------------------------------------
             int now = (int)eventSignal + 1;
-            if(3 <= now) now = (int)EventSignal.OffsetStart;
+            if(NumberRecordNotifications <= now) now = (int)EventSignal.OffsetStart;
             autoResetEvent[now].Set();
 			//----------------------------------------------------------------------
             // Dispose
@@ -748,7 +748,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                             // The buffer is zeroed, then the event after the last one handled is
                             // set so the play thread writes a segment and calls Play.
                             int now = (int)nowEventSignalPositionMain + 1;
-                            if (3 <= now) now = (int)EventSignal.OffsetStart;
+                            if (NumberRecordNotifications <= now) now = (int)EventSignal.OffsetStart;
                             NotificationEventMain[now].Set();
                             return;
                         }
@@ -768,7 +768,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                             //BUGﾌｧｲﾙにするとRestoreBufferDataしても　イベント値が他のバッファを見に行ってNotificationEventに違うバッファのIndEvent値入れられちゃうので、5/31戻す
                             RestoreBufferData( secondaryBufferMain2 );
                             int now = (int)nowEventSignalPositionMain2 + 1;
-                            if( 3 <= now ) now = (int)EventSignal.OffsetStart;
+                            if( NumberRecordNotifications <= now ) now = (int)EventSignal.OffsetStart;
                             NotificationEventMain2[now].Set();
                             return;
                         }
@@ -807,7 +807,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                             }
                             RestoreBufferData(secondaryBufferSub);
                             int now = (int)nowEventSignalPositionSub + 1;
-                            if (3 <= now) now = (int)EventSignal.OffsetStart;
+                            if (NumberRecordNotifications <= now) now = (int)EventSignal.OffsetStart;
                             NotificationEventSub[now].Set();
                             return;
                         }
@@ -826,7 +826,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                             }
                             RestoreBufferData(secondaryBufferSub2);
                             int now = (int)nowEventSignalPositionSub2 + 1;
-                            if( 3 <= now ) now = (int)EventSignal.OffsetStart;
+                            if( NumberRecordNotifications <= now ) now = (int)EventSignal.OffsetStart;
                             NotificationEventSub2[now].Set();
                         }
                     }
@@ -868,7 +868,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                     if (false == secondaryBufferMain.Status.Playing)
                     {
                         int now = (int)nowEventSignalPositionMain + 1;
-                        if (3 <= now) now = (int)EventSignal.OffsetStart;
+                        if (NumberRecordNotifications <= now) now = (int)EventSignal.OffsetStart;
                         NotificationEventMain[now].Set();
                     }
                 }

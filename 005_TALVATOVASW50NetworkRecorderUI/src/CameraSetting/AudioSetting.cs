@@ -1,15 +1,14 @@
+using System;
+using System.Drawing;
+using System.ComponentModel;
+using System.Windows.Forms;
+using System.Net.Sockets;
+using System.Threading;
+using TALVATO.VASW50.NetworkRecorder;
+using TALVATO.VASW50.NetworkRecorder.ApplicationData;
+using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 {
-	using System;
-	using System.Drawing;
-	using System.ComponentModel;
-	using System.Windows.Forms;
-	using System.Net.Sockets;
-	using System.Threading;
-	using TALVATO.VASW50.NetworkRecorder;
-	using TALVATO.VASW50.NetworkRecorder.ApplicationData;
-	using TALVATO.VASW50.NetworkRecorder.CameraManagement;
-	using TALVATO.VASW50.NetworkRecorder.UI.ViewCamera;
 
 	/// <summary>
 	/// AudioSetting の 概要の説明です。
@@ -963,8 +962,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 						ApplicationData.ApplicationData.CameraManager[nIndex].AudioMutePanTilt = 0;
 						ApplicationData.ApplicationData.CameraManager[nIndex].AudioMuteZoom = 0;
 					}
-					ApplicationData.ApplicationData.CameraManager[nIndex].AudioPort = this.CameraAudioFilter;  
-					ApplicationData.ApplicationData.CameraManager[nIndex].AudioPort = this.CameraAudioFilter;  
 				}
 
 				// Enabled and EnableAudio are written back with the values read before the copy,

@@ -7,9 +7,7 @@ using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using TALVATO.VASW50.NetworkRecorder.PlayerManagement;
 using TALVATO.VASW50.NetworkRecorder.StorageManagement;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
-using TALVATO.VASW50.NetworkRecorder.Common;
 using TALVATO.VASW50.NetworkRecorder.Recording;
-using TALVATO.VASW50.NetworkRecorder.LiveDisplay;
 
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting

@@ -1,6 +1,5 @@
 using System;
 using System.Net;
-using TALVATO.VASW50.NetworkRecorder.Recording.Store;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 {

@@ -7,7 +7,6 @@ using System.Windows.Forms;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using TALVATO.VASW50.NetworkRecorder.Recording;
-using TALVATO.VASW50.NetworkRecorder.BaseMenu;
 using System.Text.RegularExpressions;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting

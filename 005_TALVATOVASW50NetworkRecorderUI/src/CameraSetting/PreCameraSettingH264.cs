@@ -124,7 +124,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             this.comboBox5 = new System.Windows.Forms.ComboBox();
             this.comboBox6 = new System.Windows.Forms.ComboBox();
             this.checkBox_Multicast = new System.Windows.Forms.CheckBox();
-            this.customTextBox1 = new TALVATO.VASW50.NetworkRecorder.UI.CameraSetting.CustomTextBox();
+            this.customTextBox1 = new TALVATO.VASW50.NetworkRecorder.UI.CustomTextBox();
             this.setButton = new System.Windows.Forms.Button();
             this.label1 = new System.Windows.Forms.Label();
             this.panel1.SuspendLayout();

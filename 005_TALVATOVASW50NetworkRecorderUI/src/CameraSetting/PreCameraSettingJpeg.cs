@@ -5,11 +5,9 @@ using System.ComponentModel;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using System.Threading;
-using TALVATO.VASW50.NetworkRecorder.UI.Error;
 using System.Globalization;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
-using TALVATO.VASW50.NetworkRecorder.LiveDisplay;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 {

@@ -1,20 +1,11 @@
 using System;
 using System.Threading;
-using TALVATO.VASW50.NetworkRecorder.BaseMenu.MainForm;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
-using TALVATO.VASW50.NetworkRecorder.BaseMenu;
-using TALVATO.VASW50.NetworkRecorder.LiveDisplay;
-using TALVATO.VASW50.NetworkRecorder.Recording.RecordingData;
-using TALVATO.VASW50.NetworkRecorder.Recording.RecordingSupport;
-using TALVATO.VASW50.NetworkRecorder.PlayerManagement.PlayerManager;
 using System.Windows.Forms;
-using TALVATO.VASW50.NetworkRecorder.ApplicationData.MasterDataExchange;
-using TALVATO.VASW50.NetworkRecorder.UI.CameraManager;
 using System.Text.RegularExpressions;
 using System.Net;
 using System.Net.Sockets;
 using TALVATO.VASW50.NetworkRecorder.StorageManagement;
-using TALVATO.VASW50.NetworkRecorder.Viewport;
 using System.Management;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
@@ -39,6 +30,13 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 
 		internal const ushort CAMERA_RECV_PORT = 10001;
 		internal const ushort PC_RECV_PORT = 10000;
+
+		/// <summary>
+		/// Where the search and setting packets go: the limited broadcast address unless the
+		/// program's configuration names another in appSettings key "CameraSearchAddress".
+		/// </summary>
+		public static IPAddress SearchAddress = IPAddress.Parse(
+			System.Configuration.ConfigurationManager.AppSettings["CameraSearchAddress"] ?? IPAddress.Broadcast.ToString());
 
 		private static object m_lock_Status = new object();
 		private static object m_lock_CameraList = new object();
@@ -328,7 +326,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
 			try
 			{
-				s.Connect(new IPEndPoint(IPAddress.Broadcast, CAMERA_RECV_PORT));
+				s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
+				s.Connect(new IPEndPoint(SearchAddress, CAMERA_RECV_PORT));
 				SearchCameraPacket packet = new SearchCameraPacket();
 				packet.Command = HBJ_CONNECT_START;
 				packet.MACAddress = m_MyMACAddress;
@@ -498,7 +497,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		{
 			Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
 			s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
-			s.Connect(new IPEndPoint(IPAddress.Broadcast, CAMERA_RECV_PORT));
+			s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
+			s.Connect(new IPEndPoint(SearchAddress, CAMERA_RECV_PORT));
 
 			SearchCameraPacket packet = new SearchCameraPacket();
 
@@ -554,7 +554,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 
             Socket s = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
             s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, 1);
-            s.Connect(new IPEndPoint(IPAddress.Broadcast, CAMERA_RECV_PORT));
+            s.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.Broadcast, 1);
+            s.Connect(new IPEndPoint(SearchAddress, CAMERA_RECV_PORT));
 
             SearchCameraPacket packet = new SearchCameraPacket();
             try

@@ -4,7 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.PlayerManagement;
-using TALVATO.VASW50.NetworkRecorder.UI.ControlCommon;
 using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting

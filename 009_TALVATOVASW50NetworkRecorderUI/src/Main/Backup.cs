@@ -6,17 +6,10 @@ using System.IO;
 using System.Threading;
 using System.Reflection;
 
-using TALVATO.VASW50.NetworkRecorder.Log;
-using TALVATO.VDP.Common;
-using TALVATO.VDP.Common.Config;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.Recording;
-using TALVATO.VASW50.NetworkRecorder.Data;
-using TALVATO.VASW50.NetworkRecorder.Play;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using TALVATO.VASW50.NetworkRecorder.StorageManagement;
-using TALVATO.VASW50.NetworkRecorder.Manager;
-using TALVATO.VASW50.NetworkRecorder.UI.Common;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 {
@@ -411,9 +404,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 				// A background thread does not keep the process alive if the application exits
 				// during the copy.
 				this.restoreThread.IsBackground = true; // バックグラウンドスレッドに変更
+				// The form exists before the thread starts, because the thread closes it when done.
+				this.processingForm = new ProcessingForm(this);
 				this.restoreThread.Start();
 
-				this.processingForm = new ProcessingForm(this);
 				// ShowDialog blocks until the worker closes the form. Only an OK result shows the
 				// completion message.
 				DialogResult ret = this.processingForm.ShowDialog(this);
@@ -541,9 +535,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			this.backUpThread.Name = "BackUpThread";
 			this.backUpThread.IsBackground = true; // バックグラウンドスレッドに変更
 			this.backUpThread.CurrentUICulture = System.Threading.Thread.CurrentThread.CurrentUICulture;
+			this.processingForm = new ProcessingForm(this);
 			this.backUpThread.Start();
 
-			this.processingForm = new ProcessingForm(this);
 			DialogResult ret = this.processingForm.ShowDialog(this);
 			//バックアップ・リストア進捗フォームインスタンスの廃棄
 			this.processingForm.Dispose();
@@ -789,7 +783,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			bool ret = false;
             
 			//録画データ保存先ドライブ文字
-			char dataDrive = char.Parse(ApplicationData.ApplicationData.OtherSettings.DataStoragePath.Substring(0, 1));
+			string dataDrive = VolumeOf(ApplicationData.ApplicationData.OtherSettings.DataStoragePath);
 
 			//録画データ保存先サイズ
 			long dataSize = 0;
@@ -798,10 +792,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			long useSize = dataSize;
 
 			//バックアップ先ドライブ文字
-			char backupDrive = char.Parse(this.lbl_Path.Text.Substring(0, 1));
+			string backupDrive = VolumeOf(this.lbl_Path.Text);
 
 			//空き容量を求める
-			long fSize = WatchDriveCapacity.GetFreeDriveSize(backupDrive);
+			long fSize = new DriveInfo(backupDrive).AvailableFreeSpace;
 
 			//バックアップ先と録画データ保存先が同一ドライブの場合
 			if (dataDrive.Equals(backupDrive))
@@ -835,10 +829,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			bool ret = false;
 
 			//録画データ保存先ドライブ文字
-			char dataDrive = char.Parse(ApplicationData.ApplicationData.OtherSettings.DataStoragePath.Substring(0, 1));
+			string dataDrive = VolumeOf(ApplicationData.ApplicationData.OtherSettings.DataStoragePath);
 
 			//録画データ保存先空き容量
-            long fSize = WatchDriveCapacity.GetFreeDriveSize(dataDrive);
+            long fSize = new DriveInfo(dataDrive).AvailableFreeSpace;
 
             //録画データ保存先サイズ
 			long dataSize = 0;
@@ -867,6 +861,23 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			if (backupSize < fSize) ret = true;
 
 			return ret;
+		}
+
+		/// <summary>
+		/// The mount point of the volume holding path (its drive letter's root on Windows).
+		/// </summary>
+		private static string VolumeOf(string path)
+		{
+			string full = Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar));
+			string best = Path.GetPathRoot(full);
+			foreach (DriveInfo d in DriveInfo.GetDrives())
+			{
+				string root = d.RootDirectory.FullName;
+				if (full.StartsWith(root) && root.Length > best.Length &&
+					(full.Length == root.Length || root.EndsWith(Path.DirectorySeparatorChar.ToString()) || full[root.Length] == Path.DirectorySeparatorChar))
+					best = root;
+			}
+			return best;
 		}
 
 		/// <summary>

@@ -48,7 +48,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
 			// NTPサーバーアドレスの取得
 			NtpServer = timesync.NTPServer;
-            // Cancel restores these opening values, even after Apply has run.
+            // Cancel restores these values: the opening ones, or the last applied ones.
             MachineFlag = timesync.Enable;
             CameraFlag = timesync.CameraAdjust;
 
@@ -539,6 +539,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			ApplicationData.ApplicationData.OtherSettings.ClockMachineAdjust = timesync.Enable;
 			ApplicationData.ApplicationData.OtherSettings.ClockCameraAdjust = timesync.CameraAdjust;
 			ApplicationData.ApplicationData.OtherSettings.Save();
+			// What is saved is what a later Cancel goes back to.
+			NtpServer = timesync.NTPServer;
+			MachineFlag = timesync.Enable;
+			CameraFlag = timesync.CameraAdjust;
 			return true;			
 		}
 		

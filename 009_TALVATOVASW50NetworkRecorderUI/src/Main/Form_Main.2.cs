@@ -2,15 +2,6 @@ using System;
 using System.Threading;
 using System.Drawing.Drawing2D;
 using System.Windows.Forms;
-using TALVATO.VASW50.NetworkRecorder.UI.Main.UserManagement;
-using TALVATO.VASW50.NetworkRecorder.UI.Main.UserRegistration;
-using TALVATO.VASW50.NetworkRecorder.UI.CustomControl;
-using TALVATO.VASW50.NetworkRecorder.UI.Display;
-using TALVATO.VASW50.NetworkRecorder.BLL;
-using TALVATO.VASW50.NetworkRecorder.BLL.CameraManagement;
-using TALVATO.VASW50.NetworkRecorder.BLL.StorageManagement;
-using TALVATO.VASW50.NetworkRecorder.BLL.PlayerManagement;
-using TALVATO.VASW50.NetworkRecorder.BLL.Recording;
 
 namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 {

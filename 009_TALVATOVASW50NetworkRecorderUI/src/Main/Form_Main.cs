@@ -44,6 +44,67 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         }
         #endregion
 
+        #region Fields (screens and state)
+        // ModalPopUpDisp のハンドラ
+        private ModalPopUpDispEventHandler g;
+        // タスクトレイのメニュー（最小化中のトレイアイコンが持つ）
+        private System.Windows.Forms.ContextMenu contextMenu1;
+        private System.Windows.Forms.NotifyIcon notifyIcon1;
+        // doLock で退避したメニューの状態
+        private System.Windows.Forms.MainMenu workMenu;
+        private TALVATO.VASW50.NetworkRecorder.UI.UserManagement.UC_Login uC_Login1;
+        private TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay.LiveDisplay2 liveDisplay21;
+        private TALVATO.VASW50.NetworkRecorder.UI.CameraLayout.UC_CameraLayout uC_CameraLayout1;
+        private TALVATO.VASW50.NetworkRecorder.UI.CameraLayout.CheckCameraLayout checkCameraLayout1;
+        private TALVATO.VASW50.NetworkRecorder.UI.CameraSetting.UC_CameraSettingNewDisplay uC_CameraSettingNewDisplay1;
+        private TALVATO.VASW50.NetworkRecorder.UI.CameraSetting.UC_CameraSettingJpegDisplay uC_CameraSettingJpegDisplay1;
+        private TALVATO.VASW50.NetworkRecorder.UI.CameraSetting.UC_CameraSettingH264Display uC_CameraSettingH264Display1;
+        private TALVATO.VASW50.NetworkRecorder.UI.CameraSetting.UC_AudioSettingDisplay uC_AudioSettingDisplay1;
+        private TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting.UC_AlarmSettingDisplay uC_AlarmSettingDisplay1;
+        // ログイン失敗回数
+        private int iErrorCount;
+        private TimeSync.TimeSync timesync;
+        // 全画面表示中
+        private bool m_bFullScreen = false;
+
+        // スクリーンセーバの取得・設定 (user32)
+        private const int SPI_GETSCREENSAVE = 0x0010;
+        private const int SPI_SETSCREENSAVE = 0x0011;
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool SystemParametersInfo(int uiAction, int uiParam, ref bool pvParam, int fWinIni);
+        [System.Runtime.InteropServices.DllImport("user32.dll")]
+        private static extern bool SystemParametersInfo(int uiAction, int uiParam, int pvParam, int fWinIni);
+
+        /// <summary>
+        /// コンストラクタ: 設定ファイルを読み込み、メニューとログイン画面を作る
+        /// </summary>
+        public Form_Main()
+        {
+            ApplicationData.ApplicationData.Load();
+            ApplicationData.ApplicationData.LoadCamera();
+            // 前回ログイン画面で選んだ表示言語
+            Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(ApplicationData.ApplicationData.OtherSettings.DefaultLanguage);
+
+            InitializeComponent();
+            this.Menu = null;           // メニューはログイン後に表示
+            this.contextMenu1 = new System.Windows.Forms.ContextMenu(new MenuItem[] { menu_Task_Return, menu_Task_Exit });
+            this.notifyIcon1 = new System.Windows.Forms.NotifyIcon(this.components);
+            this.notifyIcon1.ContextMenu = contextMenu1;
+            this.notifyIcon1.Icon = (this.Icon != null) ? this.Icon : System.Drawing.SystemIcons.Application;
+            this.notifyIcon1.Text = this.Text;
+            this.Resize += new EventHandler(Form_Main_Resize);
+            this.KeyDown += new KeyEventHandler(Form_Main_KeyDown);
+            this.FormClosed += new FormClosedEventHandler(Form_Main_FormClosed);
+            this.ModalPopUpDisp += new ModalPopUpDispEventHandler(Form_Main_ModalPopUpDisp);
+
+            // 時刻合わせ (保存された NTP 設定で開始)
+            timesync = new TimeSync.TimeSync(ApplicationData.ApplicationData.OtherSettings.ClockNTPServer,
+                ApplicationData.ApplicationData.OtherSettings.ClockMachineAdjust, ApplicationData.ApplicationData.OtherSettings.ClockCameraAdjust);
+
+            InitializeComponentBeforeLogin();
+        }
+        #endregion
+
         #region Methods
         /// <summary>
         /// メインフォームのコンポーネントをロック
@@ -624,6 +685,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         /// <param name="DispStr"></param>
         private void Form_Main_ModalPopUpDisp(string DispStr)
         {
+            // 監視スレッドから呼ばれるので UI スレッドで表示する
+            if (this.InvokeRequired)
+            {
+                this.Invoke(new ModalPopUpDispEventHandler(Form_Main_ModalPopUpDisp), DispStr);
+                return;
+            }
             // The warning is shown only while the live display is the first control; in any other
             // view the message is dropped.
             if (this.Controls[0].Equals(liveDisplay21))
@@ -646,6 +713,449 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         }
         #endregion
 
+        #endregion
+
+        #region 画面切替・メニューのイベントハンドラ
+        /// <summary>
+        /// ライブ表示画面に戻す（設定画面を閉じたとき・ログイン後）
+        /// </summary>
+        private void ShowLiveDisplay()
+        {
+            this.Controls.Clear();
+            menuDispose();
+            menu_View.Enabled = true;
+            menu_Edit.Enabled = true;
+            menu_Playback.Enabled = true;
+            menu_Print.Enabled = true;
+            this.Controls.Add(this.liveDisplay21);
+            this.Activate();
+        }
+
+        /// <summary>
+        /// 表示中の設定画面に未適用の変更があれば確認する。画面を離れてよいとき true
+        /// </summary>
+        private bool CheckValueChanges()
+        {
+            if (this.Controls.Count == 0)
+            {
+                return true;
+            }
+            Control current = this.Controls[0];
+            if (current == uC_CameraLayout1)
+            {
+                return uC_CameraLayout1.CheckChangeLayout();
+            }
+            if (current == uC_CameraSettingNewDisplay1)
+            {
+                uC_CameraSettingNewDisplay1.CtrCameraSetting.CheckValueChange();
+                return !uC_CameraSettingNewDisplay1.CtrCameraSetting.CloseCancel;
+            }
+            if (current == uC_CameraSettingJpegDisplay1)
+            {
+                uC_CameraSettingJpegDisplay1.CtrCameraSetting.CheckValueChange();
+                return !uC_CameraSettingJpegDisplay1.CtrCameraSetting.CloseCancel;
+            }
+            if (current == uC_CameraSettingH264Display1)
+            {
+                uC_CameraSettingH264Display1.CtrCameraSetting.CheckValueChange();
+                return !uC_CameraSettingH264Display1.CtrCameraSetting.CloseCancel;
+            }
+            if (current == uC_AudioSettingDisplay1)
+            {
+                uC_AudioSettingDisplay1.CtrCameraSetting.CheckValueChange();
+                return !uC_AudioSettingDisplay1.CtrCameraSetting.CloseCancel;
+            }
+            if (current == uC_AlarmSettingDisplay1)
+            {
+                uC_AlarmSettingDisplay1.CtrAlarmSetting.CheckValueChange();
+                return !uC_AlarmSettingDisplay1.CtrAlarmSetting.CloseCancel;
+            }
+            return true;
+        }
+
+        /// <summary>
+        /// 画面切替時に、前の画面で使い捨てた表示（配置のテスト表示）を破棄する。
+        /// ライブ表示に付属するウィンドウは LiveDisplay2 が親の変更時に閉じる。
+        /// </summary>
+        private void menuDispose()
+        {
+            if (checkCameraLayout1 != null)
+            {
+                checkCameraLayout1.Dispose();
+                checkCameraLayout1 = null;
+            }
+        }
+
+        private void Form_Main_Load(object sender, System.EventArgs e)
+        {
+            // ブザー監視開始
+            ApplicationData.ApplicationData.BuzzerManager.WatchStart();
+            // アラーム一覧はアラーム発生を起動時から受け取る
+            ApplicationData.Alarm.Instance.AlarmCheck();
+            ApplicationData.Alarm.Instance.AlarmStarted += new Recording.AlarmRecordingEventHandler(Alarm_AlarmStarted);
+        }
+
+        /// <summary>
+        /// アラーム録画の開始: ポップアップ設定が有効ならメインウィンドウを前面に出す
+        /// </summary>
+        private void Alarm_AlarmStarted(object sender, Recording.AlarmRecordingEventArgs e)
+        {
+            if (ApplicationData.ApplicationData.OtherSettings.PopupEnabled && this.IsHandleCreated)
+            {
+                this.BeginInvoke(new PopupDelegate(PopupMain), e.id);
+            }
+        }
+
+        private void PopupMain(int camNo)
+        {
+            if (this.WindowState == FormWindowState.Minimized)
+            {
+                this.WindowState = FormWindowState.Normal;
+            }
+            this.Activate();
+        }
+
+        private void Form_Main_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            notifyIcon1.Visible = false;
+            Perform_chk_fin(true);
+            Minimize_chk_fin(true);
+            ApplicationData.ApplicationData.BuzzerManager.WatchStop();
+        }
+
+        private void Form_Main_Resize(object sender, EventArgs e)
+        {
+            // 最小化中はトレイアイコンを出し、ビューポートの描画を止める
+            bool minimized = (this.WindowState == FormWindowState.Minimized);
+            notifyIcon1.Visible = minimized;
+            Minimize_exe(minimized);
+            if (!minimized)
+            {
+                Repaint_exe(true);
+            }
+        }
+
+        private void Form_Main_KeyDown(object sender, KeyEventArgs e)
+        {
+            // 全画面表示は Esc で解除
+            if (e.KeyCode == Keys.Escape && m_bFullScreen)
+            {
+                menu_Normal_Click(sender, e);
+            }
+        }
+
+        private void viewportGrid1_SelectionChanged(object sender, SelectedViewportChangeEventArgs e)
+        {
+            // ショートカットでも選択中のビューポートに合った再生メニューになるようにする
+            menu_Playback_Popup(sender, e);
+        }
+
+        private void ViewportPauseStart()
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { liveDisplay21.ViewportGrid.Visible = false; }));
+        }
+
+        private void ViewportPauseEnd()
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { liveDisplay21.ViewportGrid.Visible = true; }));
+        }
+
+        private void ViewportRepaint()
+        {
+            this.BeginInvoke(new MethodInvoker(delegate { liveDisplay21.ViewportGrid.Refresh(); }));
+        }
+
+        private void menu_Task_Return_Click(object sender, System.EventArgs e)
+        {
+            this.WindowState = FormWindowState.Normal;
+            this.Activate();
+        }
+
+        private void menu_Task_Exit_Click(object sender, System.EventArgs e)
+        {
+            this.Close();
+        }
+
+        private void menu_Backup_Click(object sender, System.EventArgs e)
+        {
+            Backup backupForm = new Backup();
+            backupForm.ShowDialog(this);
+            backupForm.Dispose();
+        }
+
+        private void menu_Print_Click(object sender, System.EventArgs e)
+        {
+            print1.MyForm = this;
+            print1.MyPanel = liveDisplay21.MyPanel;
+            print1.PrintStart(this);
+        }
+
+        private void ButtonPrint2_Click(object sender, System.EventArgs e)
+        {
+            menu_Print_Click(sender, e);
+        }
+
+        private void menu_LogOff_Click(object sender, System.EventArgs e)
+        {
+            if (!CheckValueChanges())
+            {
+                return;
+            }
+            if (m_bFullScreen)
+            {
+                menu_Normal_Click(sender, e);
+            }
+            this.Controls.Clear();
+            menuDispose();
+            this.Menu = null;
+            InitializeComponentBeforeLogin();
+        }
+
+        private void menu_Exit_Click_1(object sender, System.EventArgs e)
+        {
+            if (!CheckValueChanges())
+            {
+                return;
+            }
+            this.Close();
+        }
+
+        private void menu_SearchImage_Click(object sender, System.EventArgs e)
+        {
+            SearchDisplayForm.Instance.Show();
+            LiveDisplay2.Instance.setSearchDisplayEnable();
+            SearchDisplayForm.Instance.Activate();
+        }
+
+        private void menu_View_Popup(object sender, System.EventArgs e)
+        {
+            DisplayMode mode = liveDisplay21.ViewportGrid.DisplayMode;
+            menu_Normal.Checked = !m_bFullScreen;
+            menu_FullScreen.Checked = m_bFullScreen;
+            menu_View4x4.Checked = (mode == DisplayMode.Sixteen);
+            menu_View3x3.Checked = (mode == DisplayMode.NiNe);
+            menu_View2x2.Checked = (mode == DisplayMode.Four);
+            menu_View1x1.Checked = (mode == DisplayMode.Live);
+            // 再生録画コントローラはライブメニューのボタンと同じ条件で有効
+            menu_PlayRecCtr.Enabled = liveDisplay21.CtrMenu.btnOpenPlayRec.Enabled;
+        }
+
+        private void menu_Normal_Click(object sender, System.EventArgs e)
+        {
+            if (!m_bFullScreen)
+            {
+                return;
+            }
+            m_bFullScreen = false;
+            this.FormBorderStyle = FormBorderStyle.Sizable;
+            this.WindowState = FormWindowState.Normal;
+            this.Menu = mainMenu1;
+        }
+
+        private void menu_FullScreen_Click(object sender, System.EventArgs e)
+        {
+            if (m_bFullScreen)
+            {
+                return;
+            }
+            m_bFullScreen = true;
+            this.Menu = null;
+            this.FormBorderStyle = FormBorderStyle.None;
+            this.WindowState = FormWindowState.Maximized;
+        }
+
+        private void button_FullScreen_Click(object sender, System.EventArgs e)
+        {
+            if (m_bFullScreen)
+            {
+                menu_Normal_Click(sender, e);
+            }
+            else
+            {
+                menu_FullScreen_Click(sender, e);
+            }
+        }
+
+        private void menu_View4x4_Click(object sender, System.EventArgs e)
+        {
+            liveDisplay21.DoChangeDivision(DisplayMode.Sixteen);
+        }
+
+        private void menu_View3x3_Click(object sender, System.EventArgs e)
+        {
+            liveDisplay21.DoChangeDivision(DisplayMode.NiNe);
+        }
+
+        private void menu_View2x2_Click(object sender, System.EventArgs e)
+        {
+            liveDisplay21.DoChangeDivision(DisplayMode.Four);
+        }
+
+        private void menu_View1x1_Click(object sender, System.EventArgs e)
+        {
+            liveDisplay21.DoChangeDivision(DisplayMode.Live);
+        }
+
+        private void menu_CameraCtr_Click(object sender, System.EventArgs e)
+        {
+            CameraController.Instance.Show();
+            CameraController.Instance.Focus();
+            LiveDisplay2.Instance.setCameraControlEnable();
+            CameraController.Instance.Activate();
+        }
+
+        private void menu_PlayRecCtr_Click(object sender, System.EventArgs e)
+        {
+            PlayRecController.Instance.Show();
+            PlayRecController.Instance.Focus();
+            LiveDisplay2.Instance.setPlayRecControlEnable();
+            PlayRecController.Instance.Activate();
+        }
+
+        private void menu_AlarmSetting_Click(object sender, System.EventArgs e)
+        {
+            if (!CheckValueChanges())
+            {
+                return;
+            }
+            menu_View.Enabled = false;
+            menu_Edit.Enabled = false;
+            menu_Playback.Enabled = false;
+
+            this.Controls.Clear();
+            menuDispose();
+            if (uC_AlarmSettingDisplay1 == null)
+            {
+                this.uC_AlarmSettingDisplay1 = new TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting.UC_AlarmSettingDisplay();
+                this.uC_AlarmSettingDisplay1.BackColor = System.Drawing.Color.Black;
+                this.uC_AlarmSettingDisplay1.Location = new System.Drawing.Point(0, 0);
+                this.uC_AlarmSettingDisplay1.Name = "uC_AlarmSettingDisplay1";
+                this.uC_AlarmSettingDisplay1.Size = new System.Drawing.Size(1024, 768);
+                this.uC_AlarmSettingDisplay1.TabIndex = 2;
+                this.uC_AlarmSettingDisplay1.ButtonClose.Click += new System.EventHandler(AlarmSetting_ButtonClose_Click);
+                this.uC_AlarmSettingDisplay1.CtrBaseMenu.ButtonAlarm.Click += new System.EventHandler(ButtonAlarm_Click);
+                this.uC_AlarmSettingDisplay1.CtrBaseMenu.ButtonAlarmBlue.Click += new System.EventHandler(ButtonAlarm_Click);
+                this.uC_AlarmSettingDisplay1.CtrBaseMenu.ButtonAlarmRed.Click += new System.EventHandler(ButtonAlarm_Click);
+                uC_AlarmSettingDisplay1.ReloadText();
+                if (!ApplicationData.ApplicationData.OtherSettings.ProductFlag)
+                {
+                    this.uC_AlarmSettingDisplay1.CtrBaseMenu.ButtonAlarm.Enabled = false;
+                }
+            }
+            this.Controls.Add(this.uC_AlarmSettingDisplay1);
+            menu_Print.Enabled = false;
+            this.Activate();
+        }
+
+        private void menu_DeleteData_Click(object sender, System.EventArgs e)
+        {
+            DeleteData deleteDataForm = new DeleteData();
+            deleteDataForm.ShowDialog(this);
+            deleteDataForm.Dispose();
+        }
+
+        private void menu_WebPage_Click(object sender, System.EventArgs e)
+        {
+            // 設定ファイル (app.config の appSettings "WebPage") のアドレスを既定のブラウザで開く
+            string url = System.Configuration.ConfigurationManager.AppSettings["WebPage"];
+            if (string.IsNullOrEmpty(url))
+            {
+                MessageBox.Show(this, ApplicationData.ApplicationData.LocRM.GetString("WebPageNotSet"), ApplicationData.ApplicationData.LocRM.GetString("WindowTitle"),
+                                MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            Process.Start(url);
+        }
+
+        private void menu_About_Click(object sender, System.EventArgs e)
+        {
+            MessageBox.Show(this, Application.ProductName + "\n" + ApplicationData.ApplicationData.LocRM.GetString("Version") + " " + Application.ProductVersion,
+                            menu_About.Text.Replace("&", ""), MessageBoxButtons.OK, MessageBoxIcon.Information);
+        }
+
+        private void CameraSettingNew_ButtonClose_Click(object sender, System.EventArgs e)
+        {
+            if (CheckValueChanges())
+            {
+                ShowLiveDisplay();
+            }
+        }
+
+        private void CameraSettingJpeg_ButtonClose_Click(object sender, System.EventArgs e)
+        {
+            if (CheckValueChanges())
+            {
+                ShowLiveDisplay();
+            }
+        }
+
+        private void CameraSettingH264_ButtonClose_Click(object sender, System.EventArgs e)
+        {
+            if (CheckValueChanges())
+            {
+                ShowLiveDisplay();
+            }
+        }
+
+        private void AudioSetting_ButtonClose_Click(object sender, System.EventArgs e)
+        {
+            if (CheckValueChanges())
+            {
+                ShowLiveDisplay();
+            }
+        }
+
+        private void AlarmSetting_ButtonClose_Click(object sender, System.EventArgs e)
+        {
+            if (CheckValueChanges())
+            {
+                ShowLiveDisplay();
+            }
+        }
+
+        /// <summary>
+        /// カメラ配置画面の OK: 画面側で保存した配置でライブ表示に戻る
+        /// </summary>
+        private void LayoutButtonSet_Click(object sender, System.EventArgs e)
+        {
+            ShowLiveDisplay();
+            liveDisplay21.SetFirstPage();
+        }
+
+        /// <summary>
+        /// カメラ配置画面のキャンセル: 画面側で元に戻した上でライブ表示に戻る
+        /// </summary>
+        private void LayoutButtonCancel_Click(object sender, System.EventArgs e)
+        {
+            ShowLiveDisplay();
+        }
+
+        /// <summary>
+        /// テスト表示 No.1～8: そのページの配置を CheckCameraLayout で表示する
+        /// </summary>
+        private void BtnTest_Click(object sender, System.EventArgs e)
+        {
+            Control[] buttons = new Control[] { uC_CameraLayout1.BtnTest1, uC_CameraLayout1.BtnTest2, uC_CameraLayout1.BtnTest3, uC_CameraLayout1.BtnTest4,
+                                                uC_CameraLayout1.BtnTest5, uC_CameraLayout1.BtnTest6, uC_CameraLayout1.BtnTest7, uC_CameraLayout1.BtnTest8 };
+            int pageNo = Array.IndexOf(buttons, sender) + 1;
+            if (pageNo <= 0)
+            {
+                return;
+            }
+            this.Controls.Clear();
+            checkCameraLayout1 = new CheckCameraLayout(uC_CameraLayout1.GetTestCameraNo(pageNo));
+            checkCameraLayout1.Dock = DockStyle.Fill;
+            checkCameraLayout1.BtmReturn.Click += new EventHandler(CheckCameraLayout_Return_Click);
+            this.Controls.Add(checkCameraLayout1);
+        }
+
+        private void CheckCameraLayout_Return_Click(object sender, System.EventArgs e)
+        {
+            this.Controls.Clear();
+            checkCameraLayout1.Dispose();
+            checkCameraLayout1 = null;
+            this.Controls.Add(uC_CameraLayout1);
+        }
         #endregion
 
         #region Public funcsion
@@ -705,7 +1215,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             // Idle time is measured and subtracted from 100 below, giving the busy percentage
             // across all processors.
             oPerfCounter.CategoryName = "Processor";
-            oPerfCounter.CounterName = "% Idle Time";
+            // Mono has no "% Idle Time" (it reads 0): there the busy time is read directly.
+            bool bMono = Type.GetType("Mono.Runtime") != null;
+            oPerfCounter.CounterName = bMono ? "% Processor Time" : "% Idle Time";
             oPerfCounter.InstanceName = "_Total";
 
             DateTime tm1 = System.DateTime.Now;
@@ -734,7 +1246,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
                 loop_time = (int)tmToday.TotalMilliseconds;
 
                 //瞬間的なCPU使用率取得（瞬間的なIdle値を取得して反転させている）
-                total_cpu += (100 - (int)oPerfCounter.NextValue());
+                total_cpu += bMono ? (int)oPerfCounter.NextValue() : (100 - (int)oPerfCounter.NextValue());
 
                 // With no H.264 view live, the level is driven by load alone, up to 51 with no cap
                 // from the table.

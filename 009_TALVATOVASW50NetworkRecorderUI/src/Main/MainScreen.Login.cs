@@ -7,21 +7,12 @@ using System.Threading;
 using Microsoft.Win32;
 
 using TALVATO.VASW50.NetworkRecorder;
-using TALVATO.VASW50.NetworkRecorder.UI.MenuBase;
 using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
-using TALVATO.VASW50.NetworkRecorder.UI.PlaybackDisplay;
-using TALVATO.VASW50.NetworkRecorder.UI.LiveSetting;
-using TALVATO.VASW50.NetworkRecorder.UI.Options;
-using TALVATO.VASW50.NetworkRecorder.UI.StopDialog;
-using TALVATO.VASW50.NetworkRecorder.UI.DialogUtility;
 using TALVATO.VASW50.NetworkRecorder.UI.CameraLayout;
 using TALVATO.VASW50.NetworkRecorder.UI.CameraSetting;
 using TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting;
-using TALVATO.VASW50.NetworkRecorder.UI.Navigator;
 using TALVATO.VASW50.NetworkRecorder.UI.TimerSetting;
 using TALVATO.VASW50.NetworkRecorder.UI.UserRegistration;
-using TALVATO.VASW50.NetworkRecorder.UI.Recording;
-using TALVATO.VASW50.NetworkRecorder.UI.AlarmDisplay;
 using TALVATO.VASW50.NetworkRecorder.UI.Print;
 using TALVATO.VASW50.NetworkRecorder.ApplicationData;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
@@ -117,6 +108,71 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 				this.uC_CameraLayout1.CtrBaseMenu.ButtonAlarmBlue.Click += new System.EventHandler(this.ButtonAlarm_Click);
 				this.uC_CameraLayout1.CtrBaseMenu.ButtonAlarmRed.Click += new System.EventHandler(this.ButtonAlarm_Click);
 			}
+		}
+
+		/// <summary>
+		/// ログイン: 登録ユーザー (UserManager の 10 件) の ID とパスワードが一致すればライブ表示へ
+		/// </summary>
+		private void button_OK_Click(object sender, System.EventArgs e)
+		{
+			TALVATO.VASW50.NetworkRecorder.UserManagement.UserManager userManager = ApplicationData.ApplicationData.UserManager;
+			TALVATO.VASW50.NetworkRecorder.UserManagement.User loginUser = null;
+			for (int i = 0; i < TALVATO.VASW50.NetworkRecorder.UserManagement.UserManager.MaxUserCount; i++)
+			{
+				TALVATO.VASW50.NetworkRecorder.UserManagement.User user = userManager[i];
+				if (user != null && user.Name == uC_Login1.UserID && user.Password == uC_Login1.Password)
+				{
+					loginUser = user;
+					break;
+				}
+			}
+			if (loginUser == null)
+			{
+				iErrorCount++;
+				uC_Login1.ShowError(ApplicationData.ApplicationData.LocRM.GetString("Login.Error"));
+				return;
+			}
+			userManager.CurrentUser = loginUser;
+
+			this.Controls.Remove(uC_Login1);
+			uC_Login1.Dispose();
+			uC_Login1 = null;
+			InitializeComponentAfterLogin();
+			this.Menu = mainMenu1;
+			ShowLiveDisplay();
+		}
+
+		/// <summary>
+		/// ログイン画面の終了
+		/// </summary>
+		private void button_Exit_Click(object sender, System.EventArgs e)
+		{
+			this.Close();
+		}
+
+		/// <summary>
+		/// 表示言語の切替: UI カルチャを変えてメニューとログイン画面の文字列を読み直す
+		/// </summary>
+		private void LangRadio_CheckedChanged(object sender, System.EventArgs e)
+		{
+			string language = "en";
+			if (sender == uC_Login1.Radio_FR)
+			{
+				language = "fr";
+			}
+			else if (sender == uC_Login1.Radio_DE)
+			{
+				language = "de";
+			}
+			else if (sender == uC_Login1.Radio_ES)
+			{
+				language = "es";
+			}
+			Thread.CurrentThread.CurrentUICulture = new CultureInfo(language);
+			ApplicationData.ApplicationData.OtherSettings.DefaultLanguage = language;
+			ApplicationData.ApplicationData.OtherSettings.Save();
+			InitializeMenu();
+			uC_Login1.ReloadText();
 		}
 
 		/// <summary>
@@ -272,6 +328,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 						SystemParametersInfo(SPI_GETSCREENSAVE, 0, ref m_pScreenSaveActiveBefore, 0);
 						SystemParametersInfo(SPI_SETSCREENSAVE , 0, 0, 0);
 						Application.Run(fm);
+						// 起動前のスクリーンセーバ設定に戻す
+						SystemParametersInfo(SPI_SETSCREENSAVE, m_pScreenSaveActiveBefore ? 1 : 0, 0, 0);
 					}
 					else
 					{

@@ -45,6 +45,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			m_nAudioBitNum = CameraManagement.AudioBitNum.B16;//Audio送信設定ビット数は16bitで
 			m_pViewPortGrid = viewportGrid;
 			m_bDisposed = false;
+			CreateCaptureDevice();
 		}
 
 		public SoundCapture( TALVATO.VASW50.NetworkRecorder.UI.Viewport.ViewportGrid viewportGrid,
@@ -55,6 +56,22 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			m_nAudioBitNum = bitnum;//Audio送信設定ビット数
 			m_pViewPortGrid = viewportGrid;
 			m_bDisposed = false;
+			CreateCaptureDevice();
+		}
+
+		/// <summary>
+		/// 録音デバイスと録音データ形式(モノラル PCM、設定のサンプリング数・ビット数)
+		/// </summary>
+		private void CreateCaptureDevice()
+		{
+			int[] samplesPerSecond = { 8000, 12000, 16000, 24000, 32000, 44100, 48000 };
+			applicationDevice = new Capture(CaptureDeviceGuid);
+			InputFormat = new WaveFormat();
+			InputFormat.Channels = 1;
+			InputFormat.SamplesPerSecond = samplesPerSecond[(int)m_nAudioSampling];
+			InputFormat.BitsPerSample = (short)(m_nAudioBitNum == CameraManagement.AudioBitNum.Bit8 ? 8 : 16);
+			InputFormat.BlockAlign = (short)(InputFormat.Channels * InputFormat.BitsPerSample / 8);
+			InputFormat.AverageBytesPerSecond = InputFormat.SamplesPerSecond * InputFormat.BlockAlign;
 		}
 
 		~SoundCapture()

@@ -523,7 +523,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 					workTimer[current].EndHour[i] = ApplicationData.ApplicationData.TimerRecorderManager[current].TimerRecorderSetting.EndHour[i] + 1;
 					workTimer[current].EndMinute[i] = ApplicationData.ApplicationData.TimerRecorderManager[current].TimerRecorderSetting.EndMinute[i] + 1;
 					workTimer[current].SetChecked[i] = ApplicationData.ApplicationData.TimerRecorderManager[current].TimerRecorderSetting.SetChecked[i];
-					workTimer[current].Day[i] = (int)ApplicationData.ApplicationData.TimerRecorderManager[current].TimerRecorderSetting.Day[i];
+					// Back to the combo index save maps from: every day 0, Mon..Sat 1..6, Sun 7.
+					Week day = ApplicationData.ApplicationData.TimerRecorderManager[current].TimerRecorderSetting.Day[i];
+					workTimer[current].Day[i] = day == Week.EveryDay ? 0 : (day == Week.Sun ? 7 : (int)day);
 				}
 			}
 			// The copy buffer starts with every slot at index 0 and unchecked.
