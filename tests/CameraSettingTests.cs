@@ -258,7 +258,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			}
 		}
 
-		private static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
+		internal static List<string> AnswerMessageBoxes(Action action, DialogResult answer = DialogResult.OK)
 		{
 			List<string> texts = new List<string>();
 			HashSet<Form> answered = new HashSet<Form>();
@@ -288,7 +288,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			return texts;
 		}
 
-		private static T Field<T>(object owner, string name)
+		internal static T Field<T>(object owner, string name)
 		{
 			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 		}

@@ -354,7 +354,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		/// <summary>
 		/// Answers every message box shown while it lives and keeps its texts.
 		/// </summary>
-		private class MessageBoxes : IDisposable
+		internal class MessageBoxes : IDisposable
 		{
 			public readonly List<string> Texts = new List<string>();
 			private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();

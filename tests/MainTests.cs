@@ -62,7 +62,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		public MainTests(MainFixture fixture)
 		{
 			m_fixture = fixture;
-			if (m_fixture.Field<UC_Login>("uC_Login1") == null)
+			if (!m_fixture.Form.Controls.Contains(m_fixture.Field<UC_Login>("uC_Login1")))
 			{
 				m_fixture.Call("menu_LogOff_Click");
 			}
@@ -78,7 +78,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			Assert.NotEqual("", login.Message);
 
 			m_fixture.Login("admin", "admin");
-			Assert.Null(m_fixture.Field<UC_Login>("uC_Login1"));
+			Assert.False(m_fixture.Form.Controls.Contains(login));
 			Assert.Same(m_fixture.Field<LiveDisplay2>("liveDisplay21"), m_fixture.Form.Controls[0]);
 			Assert.Same(m_fixture.Field<MainMenu>("mainMenu1"), m_fixture.Form.Menu);
 			Assert.Equal("admin", ApplicationData.ApplicationData.UserManager.CurrentUser.Name);
@@ -110,7 +110,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			m_fixture.Call("menu_LogOff_Click");
 
 			UC_Login login = m_fixture.Field<UC_Login>("uC_Login1");
-			Assert.NotNull(login);
 			Assert.Same(login, m_fixture.Form.Controls[0]);
 			Assert.Null(m_fixture.Form.Menu);
 		}
@@ -150,6 +149,52 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 					program.Kill();
 				}
 				program.WaitForExit();
+			}
+		}
+	}
+
+	public class AlarmListTests : IClassFixture<EngineFixture>
+	{
+		private readonly EngineFixture m_pFx;
+
+		public AlarmListTests(EngineFixture fixture)
+		{
+			m_pFx = fixture;
+		}
+
+		/// <summary>
+		/// An alarm raised on a stand-in camera whose alarm recording is on shows in the alarm list
+		/// (ApplicationData.Alarm) as occurring; acknowledging empties the list.
+		/// </summary>
+		[Fact]
+		public void AnAlarmOnTheCameraIsListedAndAcknowledgeClearsIt()
+		{
+			const int cam = 12;
+			ApplicationData.Alarm alarm = ApplicationData.Alarm.Instance;
+			alarm.AlarmCheck();
+			alarm.Acknowledge();
+			CameraManagement.AlarmSetting setting = m_pFx.Connect(cam, 2).AlarmSetting;
+			setting.Enabled = true;
+			setting.AlarmArea = CameraManagement.AlarmArea.Overall;
+			try
+			{
+				Thread.Sleep(2000);
+				Assert.Empty(alarm.AlarmCameras);
+				File.WriteAllText(Path.Combine(m_pFx.AlarmDir, "alarm-" + m_pFx.Ports[2]), "alarm");
+				for (int i = 0; i < 300 && Array.IndexOf(alarm.AlarmCameras, cam) < 0; i++)
+				{
+					Thread.Sleep(100);
+				}
+				Assert.Contains(cam, alarm.AlarmCameras);
+				Assert.Equal(ApplicationData.Alarm.AlarmState.Occurring, alarm.State);
+
+				alarm.Acknowledge();
+				Assert.Empty(alarm.AlarmCameras);
+			}
+			finally
+			{
+				setting.Enabled = false;
+				m_pFx.Disconnect(cam);
 			}
 		}
 	}

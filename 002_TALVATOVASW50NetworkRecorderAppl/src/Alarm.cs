@@ -156,7 +156,8 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
                 }
             }
             listView1.EndUpdate();
-            btn_Acknowledge.Enabled = (listView1.Items.Count > 0);
+            // 一覧が空でも、鳴っているブザー (通信エラー・ディスクフル) はここで止める
+            btn_Acknowledge.Enabled = (listView1.Items.Count > 0) || ApplicationData.BuzzerManager.BuzzerExist();
         }
 
         /// <summary>

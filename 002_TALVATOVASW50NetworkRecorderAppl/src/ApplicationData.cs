@@ -152,6 +152,8 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
             {
                 WatchDriveCapacity.Instance.IsRecStop = false;
             }
+            // Each tick also deletes recordings older than the kept days (0: auto delete off).
+            WatchDriveCapacity.Instance.DeleteDay = OtherSettings.DataStorageAutoDelete ? OtherSettings.DataStorageDeleteDay : 0;
             // The watcher checks the volume holding the storage folder now and then every tick.
             WatchDriveCapacity.Instance.Drive = OtherSettings.DataStoragePath;    //ドライブ空き容量監視
             WatchDriveCapacity.Instance.TimerEnabled = true;

@@ -566,8 +566,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 
         /// <summary>
         /// For cameras that take audio over HTTP this hands off to HttpSendCaptureSound. Otherwise
-        /// it uses the client socket, and returns false at once if that socket is missing or not
-        /// connected.
+        /// it uses the client socket, connecting it first, and returns false at once if it cannot
+        /// be connected.
         /// </summary>
         public bool SendCaptureSound(byte[] captureBytes)
         {
@@ -578,6 +578,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             }
             else
             {
+                Connect();
                 if (m_pClientSocket == null || m_pClientSocket.Connected == false)
                 {
                     return false;

@@ -724,6 +724,33 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         }
 
         /// <summary>
+        /// 音声ソケット（UDP、カメラの AudioPort）を接続し、送信要求を送る
+        /// </summary>
+        private void Connect()
+        {
+            lock (m_pLockObject)
+            {
+                if (m_pClientSocket != null)
+                    return;
+                try
+                {
+                    Socket socket = new Socket(AddressFamily.InterNetwork, SocketType.Dgram, ProtocolType.Udp);
+                    socket.Connect(Host, AudioPort);
+                    byte[] packet = new byte[DemandSendHeaderSize];
+                    BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)DemandSendHeaderSize)).CopyTo(packet, 0);
+                    BitConverter.GetBytes(IPAddress.HostToNetworkOrder(ComDemandSend)).CopyTo(packet, 2);
+                    socket.Send(packet);
+                    m_pClientSocket = socket;
+                    m_pAudioState = AudioState.SendDemandDone;
+                }
+                catch (Exception ex)
+                {
+                    LogOut.WriteLine(ex.ToString());
+                }
+            }
+        }
+
+        /// <summary>
         /// 音声ソケットへ送信する
         /// </summary>
         private void SendData(byte[] data)

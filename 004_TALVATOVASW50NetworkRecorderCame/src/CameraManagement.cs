@@ -355,6 +355,10 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 }
             }
             while (m_bRunning);
+
+            // A thread that ends while it holds the shared retry lock would leave it abandoned,
+            // and every other camera's WaitAny would then throw.
+            try { m_pRetryLock.ReleaseMutex(); } catch (ApplicationException) { }
         }
 
         /// <summary>

@@ -7,6 +7,6 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 	{
         NoUse = 0,
 		Use = 1,
-        Malfunction = 2
+        Malfunction = NoUse
 	}
 }

@@ -116,7 +116,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             this.btnZoomUp.Enabled = true;
             // Models on this list get the zoom slider; every other model gets the zoom label
             // instead.
-            if (model == CameraModel.TPA_BD500E || model == CameraModel.TPA_BD500E || model == CameraModel.HD1200 || model == CameraModel.CL500 || model == CameraModel.TCB_S300 || model == CameraModel.DN1000)
+            if (model == CameraModel.TPA_BD500E || model == CameraModel.TPD_110V || model == CameraModel.HD1200 || model == CameraModel.CL500 || model == CameraModel.TCB_S300 || model == CameraModel.DN1000)
             {
                 this.zoomSlidebar.Enabled = true;
             }
@@ -125,7 +125,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                 this.picZoomLabel.Visible = true;
             }
             // Diagonal moves, flips and auto actions are enabled only for these models.
-            if (model == CameraModel.TCB_H3 || model == CameraModel.TPA_BD500E || model == CameraModel.TPA_BD500E)
+            if (model == CameraModel.TCB_H3 || model == CameraModel.TPA_BD500E || model == CameraModel.TPD_110V)
             {
                 this.btnRightUp.Enabled = true;
                 this.btnRightDown.Enabled = true;

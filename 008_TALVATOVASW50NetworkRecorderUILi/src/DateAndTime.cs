@@ -25,6 +25,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			this.btn_Cancel = new System.Windows.Forms.Button();
 			this.SuspendLayout();
 			this.monthCalendar1.Location = new Point(8, 8);
+			// Mono draws the day numbers only with a font set on the calendar itself
+			this.monthCalendar1.Font = new Font("Arial", 9F);
 			this.monthCalendar1.MaxSelectionCount = 1;
 			this.monthCalendar1.Name = "monthCalendar1";
 			this.btn_OK.Location = new Point(8, 176);

@@ -108,6 +108,13 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			uC_LiveDisplay_Menu1.ButtonLiveAll.Click += new EventHandler(this.ButtonLiveAll_Click);
 			uC_LiveDisplay_Menu1.btnOpenCam.Click += new System.EventHandler(this.btnOpenCam_Click);
 			uC_LiveDisplay_Menu1.btnOpenPlayRec.Click += new System.EventHandler(this.btnOpenPlayRec_Click);
+			// ビューポートの右クリックメニュー
+			menu_Info.Click += new System.EventHandler(this.menu_Info_Click);
+			menu_SaveImage.Click += new System.EventHandler(this.menu_SaveImage_Click);
+			menu_PlayRecController.Click += new System.EventHandler(this.menu_PlayRecController_Click);
+			menu_CameraController.Click += new System.EventHandler(this.menu_CameraController_Click);
+			contextMenu1.Popup += new System.EventHandler(this.contextMenu1_Popup);
+			viewportGrid1.ContextMenu = contextMenu1;
 			//-2010/01/21-
 			if (ApplicationData.ApplicationData.OtherSettings.SoftwareModel == ApplicationData.OtherSettings.SoftModel_enum.EconomyModel)
 			{
@@ -1025,6 +1032,23 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		//---------------------------
 		private void menu_Info_Click(object sender, System.EventArgs e)
 		{
+			if (viewportGrid1.Selection == null)
+			{
+				return;
+			}
+			using (Viewport.InformationForm form = new Viewport.InformationForm(viewportGrid1.Selection.CameraID))
+			{
+				form.ShowDialog(this);
+			}
+		}
+
+		//---------------------------
+		private void contextMenu1_Popup(object sender, System.EventArgs e)
+		{
+			// コントローラはライブメニューのボタンと同じ条件（権限・製品フラグ）で開ける。
+			// シーケンス中は開けない（EnableChangeContextMenu と同じ）
+			menu_PlayRecController.Enabled = !m_bSequential && uC_LiveDisplay_Menu1.btnOpenPlayRec.Enabled;
+			menu_CameraController.Enabled = !m_bSequential && uC_LiveDisplay_Menu1.btnOpenCam.Enabled;
 		}
 
 		//---------------------------
@@ -1060,6 +1084,24 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		//---------------------------
 		private void menu_SaveImage_Click(object sender, System.EventArgs e)
 		{
+			// 選んだ時点の画像を保存する（保存先は設定に無いので利用者に尋ねる）
+			Viewport.Viewport viewport = viewportGrid1.Selection;
+			byte[] byteImage = (viewport == null) ? null : viewport.ByteImage;
+			if (byteImage == null)
+			{
+				return;
+			}
+			DateTime imageTime = viewport.ImageTime;
+			using (Image image = viewport.Image)
+			using (SaveFileDialog dialog = new SaveFileDialog())
+			{
+				dialog.Filter = "JPEG (*.jpg)|*.jpg";
+				dialog.FileName = String.Format("{0:000}_{1:yyyyMMddHHmmss}.jpg", viewport.CameraID + 1, imageTime);
+				if (dialog.ShowDialog(this) == DialogResult.OK)
+				{
+					new StorageManagement.ImageViewer(ApplicationData.ApplicationData.LocRM).Save(dialog.FileName, image, imageTime, byteImage);
+				}
+			}
 		}
 		//-----------------------------------------
 
@@ -1193,10 +1235,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
 		private void LiveDisplay2_ParentChanged(object sender, System.EventArgs e)
 		{
-			// When the panel moves, the companion windows are hidden and the camera controller is
-			// closed.
+			// When the panel moves, the companion windows are hidden. The camera controller is
+			// hidden, not closed: closing a panel never shown disposes it, and its threads would
+			// then serve a dead panel.
 			PlayRecController.Instance.Hide();
-			CameraController.Instance.Close();
+			CameraController.Instance.Hide();
 			SearchDisplayForm.Instance.Hide();
 		}
 
@@ -1209,6 +1252,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                 // them.
                 setCameraControlEnable();
                 setPlayRecControlEnable();
+                setSearchDisplayEnable();
             }
 
             //選択枠が見えないビューポートの時間更新が行われている時があるので、1カメラの時にポーリング

@@ -87,6 +87,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			this.btn_Live.Name = "btn_Live";
 			this.btn_Live.Click += new EventHandler(this.btn_Live_Click);
 			this.BackColor = Color.Black;
+			this.ForeColor = Color.White;
+			this.dynamicScale1.ForeColor = Color.Black;
 			this.ClientSize = new Size(440, 116);
 			this.Controls.Add(this.lbl_Time);
 			this.Controls.Add(this.dynamicScale1);
@@ -128,7 +130,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
 		public void setAllControlEnable()
 		{
-			Viewport.Viewport selection = SelectedViewport;
+			// 体験版（ProductFlag なし）では選択があっても何も有効にしない
+			Viewport.Viewport selection = ApplicationData.ApplicationData.OtherSettings.ProductFlag ? SelectedViewport : null;
 			bool playback = false;
 			if (selection != null)
 			{

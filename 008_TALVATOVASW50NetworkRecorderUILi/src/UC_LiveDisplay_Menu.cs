@@ -36,6 +36,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		private bool m_bSound = false;
 		private int m_nSequentialTime = 5;
 		private SoundManager m_pSoundManager = null;
+		private Viewport.PlaySound m_pPlaySound = null;
+		private Viewport.Viewport m_pSoundViewport = null;
+		private Main.SoundCapture m_pSoundCapture = null;
 
 		public UC_LiveDisplay_Menu()
 		{
@@ -161,6 +164,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			{
 				m_bTalk = value;
 				buttonTalk.PressedFlg = value;
+				SetSoundCapture(value);
 			}
 		}
 
@@ -174,6 +178,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			{
 				m_bSound = value;
 				buttonSound.PressedFlg = value;
+				SetSoundViewport((value && LiveDisplay2.Instance != null) ? LiveDisplay2.Instance.ViewportGrid.Selection : null);
 			}
 		}
 
@@ -200,12 +205,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			{
 				TalkOff();
 			}
+			SetSoundViewport(m_bSound ? selection : null);
 			SetVolumeEnable();
 		}
 
 		public void SetSoundButtonNoSelection()
 		{
 			TalkOff();
+			SetSoundViewport(null);
 			buttonSound.Enabled = false;
 			buttonTalk.Enabled = false;
 			trackVolume.Enabled = false;
@@ -222,6 +229,46 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 				m_pSoundManager = new SoundManager(this);
 				m_pSoundManager.StateChanged += new SoundManager.StateChangedEventHandler(this.soundManager_StateChanged);
 				soundManager_StateChanged(m_pSoundManager);
+			}
+		}
+
+		/// <summary>
+		/// 音声オンの選択カメラのスロットだけに PlaySound を渡す（最初に使う時に作る）
+		/// </summary>
+		private void SetSoundViewport(Viewport.Viewport target)
+		{
+			if (target == m_pSoundViewport) return;
+			if (m_pSoundViewport != null)
+			{
+				m_pSoundViewport.PlaySound = null;
+			}
+			if (target != null)
+			{
+				if (m_pPlaySound == null)
+				{
+					m_pPlaySound = new Viewport.PlaySound(this);
+				}
+				target.PlaySound = m_pPlaySound;
+			}
+			m_pSoundViewport = target;
+		}
+
+		/// <summary>
+		/// 通話中だけマイクを録音する（選択カメラの PC→カメラ音声形式で）。送信は SoundCapture が選択カメラへ行う
+		/// </summary>
+		private void SetSoundCapture(bool talk)
+		{
+			Viewport.Viewport selection = (LiveDisplay2.Instance == null) ? null : LiveDisplay2.Instance.ViewportGrid.Selection;
+			if (talk && m_pSoundCapture == null && selection != null)
+			{
+				CameraManagement.Camera camera = ApplicationData.ApplicationData.CameraManager[selection.CameraID];
+				m_pSoundCapture = new Main.SoundCapture(LiveDisplay2.Instance.ViewportGrid, camera.PC2CameraAudioHz, camera.PC2CameraAudioBitNum);
+				m_pSoundCapture.StartCapture();
+			}
+			else if (!talk && m_pSoundCapture != null)
+			{
+				m_pSoundCapture.Dispose();
+				m_pSoundCapture = null;
 			}
 		}
 
@@ -274,6 +321,16 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			{
 				m_pSoundManager.Dispose();
 				m_pSoundManager = null;
+			}
+			if (disposing)
+			{
+				SetSoundCapture(false);
+			}
+			if (disposing && m_pPlaySound != null)
+			{
+				SetSoundViewport(null);
+				m_pPlaySound.Dispose();
+				m_pPlaySound = null;
 			}
 			base.Dispose(disposing);
 		}

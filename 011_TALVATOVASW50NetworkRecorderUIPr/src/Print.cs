@@ -117,8 +117,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Print
 		{
             int Width, Height;
             //印刷領域の大きさを取得
-            Width = (int)e.Graphics.VisibleClipBounds.Width - 15;
-            Height = (int)e.Graphics.VisibleClipBounds.Height - 15;
+            RectangleF area = e.Graphics.VisibleClipBounds;
+            // Mono の印刷用 Graphics は VisibleClipBounds が空なので、余白の内側の大きさを使う
+            if (area.IsEmpty)
+            {
+                area = e.MarginBounds;
+            }
+            Width = (int)area.Width - 15;
+            Height = (int)area.Height - 15;
 
             //縦横比は4:3
             Width = Width / 4;
@@ -210,6 +216,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Print
                 // Forces the repaint of the areas uncovered by the hidden windows before the copy;
                 // without it the capture can still show them.
                 this.form1.Update();
+                // Mono (X11) では閉じたダイアログの跡の再描画がイベントで届くので、ここで処理する
+                Application.DoEvents();
                 //取得したパネルの画面データのBitmapへの書き出し
                 API.BitBlt(BmpDC, 0, 0, Width, Height, DesktopDC, 0, 0, 0x00cc0020);  // screen picture
                 form1.TopMost = false;

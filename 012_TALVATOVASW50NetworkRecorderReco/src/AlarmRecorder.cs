@@ -80,7 +80,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		}
 		public bool Recording
 		{
-			get { return m_bRecording; }
+			// A switched-off camera sends no more images, so its alarm run (which ends only on the
+			// next live non-alarm image) ended with it.
+			get { return m_bRecording && m_pCameraManager[m_nID].Enabled; }
 		}
 		
 		public bool ClientAlarmDetect

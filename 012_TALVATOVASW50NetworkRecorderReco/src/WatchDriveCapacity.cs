@@ -28,6 +28,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		private string m_directory;
 		private bool m_bCompulsionRecStop;				// 2007.07.09 情報録画設定
 		private bool m_bCapacityLimit;					// 2007.09.11 削除容量不足状態
+		private int m_nDeleteDay;						// 自動削除の保存日数 (0: しない)
 
 		/// <summary>
 		/// 警告を発動する H D D の空き容量の割合を取得／設定します。
@@ -156,6 +157,13 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 			}
 		}
 		// ==========================================================================
+		/// <summary>
+		/// この日数より古い録画を定期チェックで削除します（0 は自動削除しない）。
+		/// </summary>
+		public int DeleteDay
+		{
+			set { m_nDeleteDay = value; }
+		}
 
 		/// <summary>
 		/// 外部から HDD の状態変化を報知してもらうためのイベントハンドラ。
@@ -240,10 +248,32 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
 			//修正_000011_20060203
-			Thread thr = new Thread(new ThreadStart(this.checkRemainderHardDisk));
+			Thread thr = new Thread(new ThreadStart(this.CheckThread));
 			thr.Name = "Check HD";
 			thr.IsBackground = true;
 			thr.Start();
+		}
+		/// <summary>
+		/// 空き容量を調べ、保存日数を過ぎた録画を全カメラ分削除します。
+		/// </summary>
+		private void CheckThread()
+		{
+			checkRemainderHardDisk();
+			try
+			{
+				if (m_nDeleteDay > 0)
+				{
+					DateTime border = DateTime.UtcNow.AddDays(-m_nDeleteDay);
+					VideoStorage vs = new VideoStorage();
+					for (int i = 0; i < 16 * 8; ++i)
+					{
+						vs.Delete(i, border);
+					}
+				}
+			}
+			catch (Exception)
+			{
+			}
 		}
 		/// <summary>
 		/// HDDの状態を通知します。

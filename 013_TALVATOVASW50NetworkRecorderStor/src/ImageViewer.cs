@@ -505,9 +505,10 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
 				{
 					if( m_bSaveStopFlg )
 					{
-						MessageBox.Show( owner, str, "", 
+						// 画面のスレッドで表示する (Mono は作業スレッドのメッセージボックスを描かない)
+						owner.Invoke( new MethodInvoker( delegate { MessageBox.Show( owner, str, "", 
 							MessageBoxButtons.OK, 
-							MessageBoxIcon.Exclamation );
+							MessageBoxIcon.Exclamation ); } ) );
 					}
 					return unCopyEndTime;
 				}
@@ -1192,11 +1193,21 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
 						//２つの音声データを加算して合成する
 						byte[] dataResult = this.SynthesizeAudioData( data1, data2 );
 
+						if( dataResult == null )
+						{
+							// 長さが違うと合成できないので、早い方だけを単純書き込み (もう一方は次の回)
+							camera = cameraImage.CameraImageInfo.RecordTimeUtc <= captureImage.CameraImageInfo.RecordTimeUtc;
+							capture = !camera;
+							WriteAudioFile(camera ? cameraImage.ByteAudio : captureImage.ByteAudio, camera ? cameraRecTime : captureRecTime );
+						}
+						else
+						{
 						//ヘッダーファイル作成、書き込み
 						byte[] wk = this.CreateAudioHeaderFile(dataResult, writeTime );
 						fs.Write( wk, 0, wk.Length );
 						camera = true;
 						capture = true;
+						}
 					}
 				}
 				else if( cameraImage == null )

@@ -69,6 +69,8 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
 			this.Name = "ProcessingForm";
 			this.Text = "Processing";
 			this.ResumeLayout(false);
+			// The worker may Invoke on this form (a message) before ShowDialog has put it up.
+			this.CreateHandle();
 		}
 
 		/// <summary>

@@ -959,7 +959,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 		{
 			//キャンセルされた場合はデータを破棄する
 			currentUser = workUser;
-			// Hide leaves the form undisposed, so it can be shown again.
+			// Hide leaves the form undisposed, so it can be shown again. Under Mono Hide alone does
+			// not end ShowDialog; the dialog result does.
+			this.DialogResult = DialogResult.Cancel;
 			this.Hide();
 		}
 
@@ -971,6 +973,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 		private void btn_OK_Click(object sender, System.EventArgs e)
 		{
 			setAccessLevel();
+			this.DialogResult = DialogResult.OK;
 			this.Hide();
 		}
 

@@ -37,6 +37,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 		private VideoSelector m_pSelector;
 		private VideoComposer m_pTestComposer;
 		private Player m_pPlayer;
+		// 音声出力中（選択中で音声ボタンがオン）のときだけ設定される
+		private PlaySound m_pPlaySound;
+		// H.264 ライブ表示を開始したカメラ（描画はミドルウェアがこのウィンドウに行う）
+		private Camera m_pH264Camera;
 		private volatile VideoSelectorState m_nState = VideoSelectorState.Live;
 
 		private readonly object m_pImageLock = new object();
@@ -144,6 +148,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 						m_pImage.Dispose();
 						m_pImage = null;
 					}
+				}
+				if (m_pH264Camera != null)
+				{
+					m_pH264Camera.H264LiveStop(m_nID);
+					m_pH264Camera = null;
 				}
 			}
 			base.Dispose(disposing);
@@ -346,6 +355,22 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 			SetState(VideoSelectorState.Live);
 		}
 
+		/// <summary>
+		/// このスロットのカメラ音声を鳴らす PlaySound（鳴らさないときは null）
+		/// </summary>
+		public PlaySound PlaySound
+		{
+			get { return m_pPlaySound; }
+			set
+			{
+				if (m_pPlaySound != null && m_pPlaySound != value)
+				{
+					m_pPlaySound.PlayStopAll();
+				}
+				m_pPlaySound = value;
+			}
+		}
+
 		private bool HasPlaybackPosition
 		{
 			get { return m_pPlayer.CameraID == CameraID && m_pPlayer.PlaybackTime != DateTime.MinValue; }
@@ -355,6 +380,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 		{
 			if (m_nState == state) return;
 			m_nState = state;
+			if (m_pPlaySound != null)
+			{
+				m_pPlaySound.PlayStopAll();
+			}
 			if (m_pSelector != null)
 			{
 				m_pSelector.State = state;
@@ -405,6 +434,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 		//-------+-----1---------2---------3---------4---------5---------6---------7---------8--
 		private void m_pSelector_ImageUpdated(Camera sender, ImageUpdateEventArgs e)
 		{
+			e.isNeededAudio = (m_pPlaySound != null);
 			if (m_nState != VideoSelectorState.Live) return;
 			TakeImage(e, VideoSelectorState.Live);
 		}
@@ -434,11 +464,27 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 		{
 			if (!m_bRealtimeUpdate) return;
 			CameraImage image = e.CameraImage;
+			PlaySound sound = m_pPlaySound;
+			if (sound != null && image != null && image.ByteAudio != null && image.CameraImageInfo.isAudio)
+			{
+				sound.AddAudioData(image.ByteAudio, image.CameraImageInfo, (state == VideoSelectorState.Play) ? m_pPlayer.PlaySpeed : PlaySpeed.X1);
+			}
+			// H.264 の通知（画像なし）はミドルウェアに描き直させる
+			if (state == VideoSelectorState.Live && e.CameraLiveMode != CameraLiveMode.Jpeg && m_bOnScreen)
+			{
+				PostUpdate();
+				return;
+			}
 			if (image == null || image.ByteImage == null || image.CameraImageInfo.isAudio) return;
 			// 画面に出ていないスロットは復号しない
 			if (!m_bOnScreen) return;
 			DateTime recordUtc = (state == VideoSelectorState.Play)
 				? image.CameraImageInfo.RecordTimeUtc : DateTime.UtcNow;
+			if (sound != null && state == VideoSelectorState.Play)
+			{
+				// 音声を画像の記録時刻に合わせる
+				sound.ViewImageTimeUpdate(recordUtc);
+			}
 			DateTime shown = (state == VideoSelectorState.Play) ? recordUtc.ToLocalTime() : DateTime.Now;
 			StoreImage(image.ByteImage, shown, recordUtc, state);
 		}
@@ -529,14 +575,30 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 			g.Clear(this.BackColor);
 			Rectangle dest = this.ClientRectangle;
 			dest.Inflate(-2, -2);
+			CheckH264Live();
 
+			// ライブ閲覧の権限が無いカメラの画像は、ログインしている利用者には出さない
+			TALVATO.VASW50.NetworkRecorder.UserManagement.User user = ApplicationData.ApplicationData.UserManager.CurrentUser;
+			bool allowed = (user == null || CurrentCamera == null || user.APUserAuthority.LiveView[CameraID]);
 			DateTime imageTime;
 			lock (m_pImageLock)
 			{
 				imageTime = m_dtImageTime;
-				if (m_pImage != null && dest.Width > 0 && dest.Height > 0)
+				if (allowed && m_pImage != null && dest.Width > 0 && dest.Height > 0)
 				{
 					g.DrawImage(m_pImage, dest, ClippingSource(m_pImage.Size), GraphicsUnit.Pixel);
+				}
+			}
+			if (allowed && m_pH264Camera != null)
+			{
+				IntPtr hdc = g.GetHdc();
+				try
+				{
+					m_pH264Camera.H264OnRepaint(hdc, m_nID);
+				}
+				finally
+				{
+					g.ReleaseHdc(hdc);
 				}
 			}
 
@@ -587,6 +649,30 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 				g.DrawRectangle(frame, 0, 0, this.Width - 1, this.Height - 1);
 			}
 			base.OnPaint(pe);
+		}
+
+		/// <summary>
+		/// ライブ表示中で画面に出ている H.264 モードのカメラは、このウィンドウで H.264 ライブを開始する。
+		/// それ以外になったら停止する。
+		/// </summary>
+		private void CheckH264Live()
+		{
+			Camera camera = CurrentCamera;
+			bool h264 = camera != null && camera.Enabled && m_bOnScreen && m_nState == VideoSelectorState.Live
+				&& camera.CameraLiveMode != CameraLiveMode.Jpeg;
+			if (m_pH264Camera != null && (!h264 || m_pH264Camera != camera))
+			{
+				m_pH264Camera.H264LiveStop(m_nID);
+				m_pH264Camera = null;
+			}
+			if (h264)
+			{
+				camera.H264WindowSizeSet(0, 0, this.Width, this.Height, m_nID);
+				if (m_pH264Camera == null && camera.H264LiveStart(this.Handle, this.Handle, camera.CameraLiveMode, m_nID))
+				{
+					m_pH264Camera = camera;
+				}
+			}
 		}
 
 		private void DrawText(Graphics g, string s, Brush brush, Brush shadow, int x, int y)

@@ -195,6 +195,10 @@ namespace CameraStub
 						.Replace("{porthi}", (port >> 8).ToString("X2")).Replace("{portlo}", (port & 0xFF).ToString("X2"));
 				foreach (string s in sets)
 					cam.Values[s.Substring(0, s.IndexOf('='))] = s.Substring(s.IndexOf('=') + 1);
+				// The talk audio of non-HTTP models arrives over UDP at the port audio.cgi gives (unicast_port).
+				var audio = new UdpClient(new IPEndPoint(IPAddress.Loopback, 0));
+				cam.Values["unicast_port"] = ((IPEndPoint)audio.Client.LocalEndPoint).Port.ToString();
+				new Thread(() => ReceiveAudio(cam, audio)) { IsBackground = true }.Start();
 				Cams[port] = cam;
 				listener.Prefixes.Add("http://127.0.0.1:" + port + "/");
 			}
@@ -325,7 +329,7 @@ namespace CameraStub
 			lock (cam)
 			{
 				if (path == "/stub/values")
-					text = string.Join("\n", cam.Values.Select(kv => kv.Key + "=" + kv.Value)) + "\nclock=" + cam.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\n";
+					text = string.Join("\n", cam.Values.Select(kv => kv.Key + "=" + kv.Value)) + "\nclock=" + cam.Now.ToString("yyyy-MM-dd HH:mm:ss") + "\naudio_bytes=" + cam.AudioBytes + "\n";
 				else if (path == "/stub/last")
 				{
 					string n = form.Where(kv => kv.Key == "path").Select(kv => kv.Value).FirstOrDefault() ?? "";
@@ -385,8 +389,9 @@ namespace CameraStub
 				}
 			}
 			int resol = cam.I("normal_resol", 1, 6), quality = cam.I("normal_quality", 2, 5);
-			// Alarm reported by type bit 0x04 with gain, shutter and tilt 0.
-			byte[] footer = Footer(cam, alarm ? 4 : 0, alarm ? 0 : 0x20, alarm ? 0 : 0x10, resol << 4 | quality, 6, 0, t, t.Millisecond / period, 0);
+			// Alarm reported by type bit 0x04 with gain, shutter and tilt 0. Live frames carry 0 there too: the
+			// program stores those two bytes as the alarm number, and a live frame is in no alarm run.
+			byte[] footer = Footer(cam, alarm ? 4 : 0, 0, 0, resol << 4 | quality, 6, 0, t, t.Millisecond / period, 0);
 			if (polled) return Send(res, 200, "application/octet-stream", footer);
 			byte[] jpeg = Draw(cam, resol, quality, t, "frame " + frame + (alarm ? "  ALARM" : ""));
 			return Send(res, 200, "image/jpeg", jpeg.Concat(footer).ToArray());
@@ -425,7 +430,8 @@ namespace CameraStub
 			{
 				bool g711 = cam.V("audio_codec") == "6", bit16 = cam.V("audio_bitnum") != "0";
 				int hzIndex = cam.I("audio_hz", 1, 6), hz = AudioHz[hzIndex];
-				byte[] samples = Tone(t, hz, Math.Min(hz * step / 1000, 8000), g711, bit16);
+				// 5900 bytes of PCM per item, the packet size the recorder plays (G.711 bytes are doubled by it).
+				byte[] samples = Tone(t, hz, g711 || bit16 ? 2950 : 5900, g711, bit16);
 				byte[] af = Footer(cam, 4, 0x20, 0x10, bit16 ? 0 : 1, hzIndex, 2, t, t.Millisecond >> 8, t.Millisecond & 0xFF);
 				return Send(res, 200, g711 ? "audio/g.711" : "audio/pcm", samples.Concat(af).ToArray());
 			}
@@ -506,6 +512,22 @@ namespace CameraStub
 				else mem.WriteByte((byte)((s >> 8) + 128));
 			}
 			return mem.ToArray();
+		}
+
+		/// <summary>UDP talk audio: the demand (0x6001), the attestation (0x3000) and audio packets (12-byte
+		/// header, BE size at 10, then the samples); the samples are counted like post_audio.cgi's.</summary>
+		static void ReceiveAudio(Cam cam, UdpClient udp)
+		{
+			IPEndPoint from = null;
+			while (true)
+			{
+				byte[] d = udp.Receive(ref from);
+				int cmd = d.Length >= 4 ? d[2] << 8 | d[3] : 0;
+				string kind = cmd == 0x6001 ? "demand" : cmd == 0x3000 ? "attestation" : "audio";
+				if (kind == "audio") Interlocked.Add(ref cam.AudioBytes, Math.Max(d.Length - 12, 0));
+				lock (cam) cam.Last["udp_audio"] = kind + " " + d.Length + " bytes";
+				WriteLog(cam.Port + " UDP audio " + kind + " " + d.Length + " bytes, total " + cam.AudioBytes);
+			}
 		}
 
 		static long ReadAudio(Cam cam, HttpListenerRequest req)

@@ -1,6 +1,7 @@
 // Stand-in for the native H.264 middleware (a Windows-only DirectShow decoder/renderer that cannot be had here).
 // Only the members the camera engine calls. Every call answers success; no stream is decoded:
-// APIGetCurrentImage hands a plain picture showing the current time, APIGetCamParm the current time.
+// APIGetCurrentImage hands a plain picture showing the current time, APINotify (repaint) draws that
+// picture on the window's device context, APIGetCamParm gives the current time.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -51,6 +52,12 @@ public class H264Middle
     private static readonly Dictionary<IntPtr, GraphState> s_states = new Dictionary<IntPtr, GraphState>();
     private static int s_nextLib = 0;
     private static int s_nextWnd = 0;
+    private static readonly Dictionary<string, Rectangle> s_windows = new Dictionary<string, Rectangle>();
+
+    private static void SetWindowSize(IntPtr pLib, int index, int x, int y, int w, int h)
+    {
+        lock (s_windows) { s_windows[pLib + "/" + index] = new Rectangle(x, y, w, h); }
+    }
 
     private static int SetState(IntPtr pLib, GraphState state)
     {
@@ -65,6 +72,7 @@ public class H264Middle
             pLib = new IntPtr(++s_nextLib);
             s_states[pLib] = GraphState.MLSTATE_STOP;
         }
+        SetWindowSize(pLib, 0, x, y, w, h);
         return 0;
     }
 
@@ -89,6 +97,7 @@ public class H264Middle
     public static int APIAddHandle(IntPtr pLib, IntPtr hWnd, int x, int y, int w, int h, out int index)
     {
         index = System.Threading.Interlocked.Increment(ref s_nextWnd);
+        SetWindowSize(pLib, index, x, y, w, h);
         return 0;
     }
 
@@ -104,9 +113,37 @@ public class H264Middle
 
     public static int APISetOSDSetting(IntPtr pLib, ref OSD_SETTING setting) { return 0; }
 
-    public static int APISetWindow(IntPtr pLib, IntPtr hWnd, int x, int y, int w, int h, int index) { return 0; }
+    public static int APISetWindow(IntPtr pLib, IntPtr hWnd, int x, int y, int w, int h, int index)
+    {
+        SetWindowSize(pLib, index, x, y, w, h);
+        return 0;
+    }
 
-    public static int APINotify(IntPtr pLib, IntPtr hdc, int kind, int index) { return 0; }
+    public static int APINotify(IntPtr pLib, IntPtr hdc, int kind, int index)
+    {
+        using (Graphics g = Graphics.FromHdc(hdc))
+        using (Bitmap bmp = Picture(320, 240))
+        {
+            // The device context of a window reports no clip bounds under Mono: the window's size is
+            // the one its handle was given with.
+            Rectangle r;
+            lock (s_windows) { s_windows.TryGetValue(pLib + "/" + index, out r); }
+            g.DrawImage(bmp, r.X + 2, r.Y + 2, r.Width - 4, r.Height - 4);
+        }
+        return 0;
+    }
+
+    private static Bitmap Picture(int w, int h)
+    {
+        Bitmap bmp = new Bitmap(w, h, PixelFormat.Format32bppRgb);
+        using (Graphics g = Graphics.FromImage(bmp))
+        using (Font font = new Font(FontFamily.GenericSansSerif, 14))
+        {
+            g.Clear(Color.DarkSlateGray);
+            g.DrawString("H.264 " + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"), font, Brushes.White, 10, h / 2 - 10);
+        }
+        return bmp;
+    }
 
     public static int APISetMute(IntPtr pLib, bool mute) { return 0; }
 
@@ -116,14 +153,8 @@ public class H264Middle
         const int w = 320, h = 240;
         realSize = 0;
         if (buf == null || bufSize < HeaderSize + w * h * 4) return 1;
-        using (Bitmap bmp = new Bitmap(w, h, PixelFormat.Format32bppRgb))
+        using (Bitmap bmp = Picture(w, h))
         {
-            using (Graphics g = Graphics.FromImage(bmp))
-            using (Font font = new Font(FontFamily.GenericSansSerif, 14))
-            {
-                g.Clear(Color.DarkSlateGray);
-                g.DrawString("H.264 " + DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss"), font, Brushes.White, 10, h / 2 - 10);
-            }
             bmp.RotateFlip(RotateFlipType.RotateNoneFlipY);
             BitmapData data = bmp.LockBits(new Rectangle(0, 0, w, h), ImageLockMode.ReadOnly, PixelFormat.Format32bppRgb);
             Marshal.Copy(data.Scan0, buf, HeaderSize, w * h * 4);

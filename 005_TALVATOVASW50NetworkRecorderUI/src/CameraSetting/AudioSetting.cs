@@ -42,6 +42,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		/// myUserControl[i].
 		/// </summary>
 		private PreAudioSetting[] myUserControl = new PreAudioSetting[128];
+		// 送信する行（Set ボタンが有効な行）。送信スレッドはこれを読む（表示中のダイアログの親は Mono では無効になり、
+		// その間 Set ボタンの Enabled は false を返すため）
+		private bool[] m_abSetRow = new bool[128];
 
 		/// <summary>
 		/// 必要なデザイン変数です。
@@ -588,6 +591,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				}
 			}
 
+			for (j = 0; j < myUserControl.Length; j++)
+			{
+				m_abSetRow[j] = ApplicationData.ApplicationData.CameraManager[j].Enabled && myUserControl[j].askEnabledSetButton();
+			}
 			// sending must be assigned before the worker is queued, because SetAll closes it
 			// through sending.ok_close().
 			sending = new Sending();
@@ -675,7 +682,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 					if(!bTmp)
 					{
 						// 設定を保存するかどうかチェックする。Enableなら保存する。
-						if (myUserControl[i].askEnabledSetButton())
+						if (m_abSetRow[i])
 						{
 							propertySet(i,false);
 							

@@ -360,7 +360,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				{
 					// 接続したカメラから機種・コーデック・音声対応などを読み込んで保存する
 					reading = new Reading();
-					ThreadPool.QueueUserWorkItem(new WaitCallback(LoadFromCameras), connect);
+					ThreadPool.QueueUserWorkItem(new WaitCallback(LoadFromCameras), new object[] { connect, reading });
 					reading.ShowDialog(this);
 					reading.Dispose();
 					reading = null;
@@ -391,7 +391,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		/// </summary>
 		private void LoadFromCameras(object obj)
 		{
-			foreach (int i in (ArrayList)obj)
+			// 取消し後に画面側が reading を null にしても、この読込が開いたダイアログを閉じる
+			object[] args = (object[])obj;
+			foreach (int i in (ArrayList)args[0])
 			{
 				try
 				{
@@ -401,7 +403,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				{
 				}
 			}
-			reading.ok_close();
+			((Reading)args[1]).ok_close();
 		}
 
 		public void ReloadText()

@@ -163,6 +163,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 
 		private void StartSearch()
 		{
+			// IP アドレス変更に失敗（Error）した SearchCameraCls は検索も変更も受け付けないので作り直す
+			if (m_pSearch.Status == SearchCameraCls.SearchStatus.Error)
+			{
+				m_pSearch = new SearchCameraCls(this);
+			}
 			m_pSearch.Clear();
 			listView1.Items.Clear();
 			if (m_pSearch.Search())

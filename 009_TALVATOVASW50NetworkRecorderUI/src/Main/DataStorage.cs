@@ -190,6 +190,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             VideoStorage.StorageFolder = os.DataStoragePath;
             WatchDriveCapacity.Instance.RockSpace = os.DataStorageCapacity;
             WatchDriveCapacity.Instance.IsRecStop = (os.DataStorageFullyRecord == OtherSettings.FullyRecord.RecStop);
+            WatchDriveCapacity.Instance.DeleteDay = os.DataStorageAutoDelete ? os.DataStorageDeleteDay : 0;
+            WatchDriveCapacity.Instance.Drive = os.DataStoragePath;
             return true;
         }
 

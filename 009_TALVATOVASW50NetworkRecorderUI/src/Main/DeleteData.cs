@@ -24,7 +24,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         {
             InitializeComponent();
             radio_DeleteAll.Checked = true;
-            dateTimePicker1.Value = DateTime.Now;
+            // 分単位で表示するので秒以下は切り捨てる (指定した分より前を削除)
+            DateTime now = DateTime.Now;
+            dateTimePicker1.Value = new DateTime(now.Year, now.Month, now.Day, now.Hour, now.Minute, 0);
         }
 
         private void InitializeComponent()

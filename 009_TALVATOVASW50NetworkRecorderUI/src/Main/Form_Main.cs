@@ -66,6 +66,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         private TimeSync.TimeSync timesync;
         // 全画面表示中
         private bool m_bFullScreen = false;
+        // 全画面表示前の位置と大きさ
+        private System.Drawing.Rectangle m_rcNormalBounds;
 
         // スクリーンセーバの取得・設定 (user32)
         private const int SPI_GETSCREENSAVE = 0x0010;
@@ -776,6 +778,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         /// <summary>
         /// 画面切替時に、前の画面で使い捨てた表示（配置のテスト表示）を破棄する。
         /// ライブ表示に付属するウィンドウは LiveDisplay2 が親の変更時に閉じる。
+        /// カメラ毎の行を作成時に作る設定画面も破棄し、次に開くとき有効なカメラで作り直す。
         /// </summary>
         private void menuDispose()
         {
@@ -783,6 +786,21 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             {
                 checkCameraLayout1.Dispose();
                 checkCameraLayout1 = null;
+            }
+            if (uC_CameraSettingJpegDisplay1 != null)
+            {
+                uC_CameraSettingJpegDisplay1.Dispose();
+                uC_CameraSettingJpegDisplay1 = null;
+            }
+            if (uC_CameraSettingH264Display1 != null)
+            {
+                uC_CameraSettingH264Display1.Dispose();
+                uC_CameraSettingH264Display1 = null;
+            }
+            if (uC_AudioSettingDisplay1 != null)
+            {
+                uC_AudioSettingDisplay1.Dispose();
+                uC_AudioSettingDisplay1 = null;
             }
         }
 
@@ -811,6 +829,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             if (this.WindowState == FormWindowState.Minimized)
             {
                 this.WindowState = FormWindowState.Normal;
+                // Mono は最小化からの復帰で Resize を出さないので、トレイと描画の状態をここで戻す
+                Form_Main_Resize(this, EventArgs.Empty);
             }
             this.Activate();
         }
@@ -868,6 +888,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
         private void menu_Task_Return_Click(object sender, System.EventArgs e)
         {
             this.WindowState = FormWindowState.Normal;
+            // Mono は最小化からの復帰で Resize を出さないので、トレイと描画の状態をここで戻す
+            Form_Main_Resize(this, e);
             this.Activate();
         }
 
@@ -922,7 +944,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
         private void menu_SearchImage_Click(object sender, System.EventArgs e)
         {
-            SearchDisplayForm.Instance.Show();
+            // 閉じる時に Owner を前に出すので、メイン画面を Owner にして表示する
+            SearchDisplayForm.Instance.Show(this);
             LiveDisplay2.Instance.setSearchDisplayEnable();
             SearchDisplayForm.Instance.Activate();
         }
@@ -950,6 +973,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             this.FormBorderStyle = FormBorderStyle.Sizable;
             this.WindowState = FormWindowState.Normal;
             this.Menu = mainMenu1;
+            this.Bounds = m_rcNormalBounds;
         }
 
         private void menu_FullScreen_Click(object sender, System.EventArgs e)
@@ -959,9 +983,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
                 return;
             }
             m_bFullScreen = true;
+            m_rcNormalBounds = this.Bounds;
             this.Menu = null;
             this.FormBorderStyle = FormBorderStyle.None;
             this.WindowState = FormWindowState.Maximized;
+            // ウィンドウマネージャの無い X サーバでは最大化されないので、画面の大きさにする
+            this.Bounds = Screen.FromControl(this).Bounds;
         }
 
         private void button_FullScreen_Click(object sender, System.EventArgs e)
@@ -1069,13 +1096,16 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
         private void menu_About_Click(object sender, System.EventArgs e)
         {
-            MessageBox.Show(this, Application.ProductName + "\n" + ApplicationData.ApplicationData.LocRM.GetString("Version") + " " + Application.ProductVersion,
+            // プログラム自身のアセンブリの名前と版 (Application.ProductName は起動したアセンブリのもの)
+            System.Reflection.AssemblyName assembly = typeof(Form_Main).Assembly.GetName();
+            MessageBox.Show(this, assembly.Name + "\n" + ApplicationData.ApplicationData.LocRM.GetString("Version") + " " + assembly.Version,
                             menu_About.Text.Replace("&", ""), MessageBoxButtons.OK, MessageBoxIcon.Information);
         }
 
         private void CameraSettingNew_ButtonClose_Click(object sender, System.EventArgs e)
         {
-            if (CheckValueChanges())
+            // 画面自身の Close が先に確認済み（button5_Click → CheckValueChange）
+            if (!uC_CameraSettingNewDisplay1.CtrCameraSetting.CloseCancel)
             {
                 ShowLiveDisplay();
             }
@@ -1083,7 +1113,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
         private void CameraSettingJpeg_ButtonClose_Click(object sender, System.EventArgs e)
         {
-            if (CheckValueChanges())
+            // 画面自身の Close が先に確認済み（button5_Click → CheckValueChange）
+            if (!uC_CameraSettingJpegDisplay1.CtrCameraSetting.CloseCancel)
             {
                 ShowLiveDisplay();
             }
@@ -1091,7 +1122,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
         private void CameraSettingH264_ButtonClose_Click(object sender, System.EventArgs e)
         {
-            if (CheckValueChanges())
+            // 画面自身の Close が先に確認済み（button5_Click → CheckValueChange）
+            if (!uC_CameraSettingH264Display1.CtrCameraSetting.CloseCancel)
             {
                 ShowLiveDisplay();
             }
@@ -1099,7 +1131,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
         private void AudioSetting_ButtonClose_Click(object sender, System.EventArgs e)
         {
-            if (CheckValueChanges())
+            // 画面自身の Close が先に確認済み（button5_Click → CheckValueChange）
+            if (!uC_AudioSettingDisplay1.CtrCameraSetting.CloseCancel)
             {
                 ShowLiveDisplay();
             }

@@ -134,11 +134,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			}
 			userManager.CurrentUser = loginUser;
 
-			this.Controls.Remove(uC_Login1);
-			uC_Login1.Dispose();
-			uC_Login1 = null;
+			// ログイン画面は次のログオフで作り直すときに破棄される
 			InitializeComponentAfterLogin();
 			this.Menu = mainMenu1;
+			// 設定メニューは「メインメニュー設定」の権限がある利用者だけ
+			this.menu_Options.Enabled = loginUser.APUserAuthority.MainMenuSetup;
 			ShowLiveDisplay();
 		}
 

@@ -43,8 +43,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             this.lbl_Title.Location = new System.Drawing.Point(8, 8);
             this.lbl_Title.Size = new System.Drawing.Size(320, 20);
             this.lbl_Title.Text = LocRM.GetString("Popup.Title");
-            this.chkBox_Enable.Location = new System.Drawing.Point(24, 40);
-            this.chkBox_Enable.Size = new System.Drawing.Size(300, 24);
+            this.chkBox_Enable.Location = new System.Drawing.Point(16, 36);
+            this.chkBox_Enable.Size = new System.Drawing.Size(316, 40);
             this.chkBox_Enable.Name = "chkBox_Enable";
             this.chkBox_Enable.Text = LocRM.GetString("Popup.Enable");
             this.btn_OK.Location = new System.Drawing.Point(104, 104);
