@@ -43,7 +43,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				}
 				m_pMain.Login("admin", "admin");
 			}
-			Application.DoEvents();
+			m_pMain.Form.WindowState = FormWindowState.Normal;
+			m_pMain.Call("menu_View1x1_Click");
+			Pump(200);
 		}
 
 		private LiveDisplay2 Live
@@ -118,81 +120,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				ntp.WaitForExit();
 				cameras.Dispose();
 			}
-		}
-
-		[Fact]
-		public void PopupSettingBringsTheMinimizedWindowToTheFrontWhenAnAlarmRecordingStarts()
-		{
-			Recording.AlarmRecorder recorder = App.AlarmRecorderManager[7];
-			MethodInfo alarm = typeof(Recording.AlarmRecorder).GetMethod("OnAlarmRecording", BindingFlags.Instance | BindingFlags.NonPublic);
-			MethodInfo noAlarm = typeof(Recording.AlarmRecorder).GetMethod("OnNoAlarmRecording", BindingFlags.Instance | BindingFlags.NonPublic);
-			Form form = m_pMain.Form;
-			App.OtherSettings.PopupEnabled = false;
-			using (WindowManager())
-			{
-				try
-				{
-					Minimize(form);
-					alarm.Invoke(recorder, new object[] { new Recording.AlarmRecordingEventArgs(7) });
-					Pump(500);
-					Assert.Equal(FormWindowState.Minimized, form.WindowState);
-					noAlarm.Invoke(recorder, new object[] { new Recording.NoAlarmRecordingEventArgs(7) });
-
-					using (Popup dialog = new Popup())
-					{
-						dialog.Show();
-						Field<CheckBox>(dialog, "chkBox_Enable").Checked = true;
-						Field<Button>(dialog, "btn_OK").PerformClick();
-					}
-					Assert.True(App.OtherSettings.PopupEnabled);
-					alarm.Invoke(recorder, new object[] { new Recording.AlarmRecordingEventArgs(7) });
-					Pump(500);
-					Assert.Equal(FormWindowState.Normal, form.WindowState);
-				}
-				finally
-				{
-					noAlarm.Invoke(recorder, new object[] { new Recording.NoAlarmRecordingEventArgs(7) });
-					App.OtherSettings.PopupEnabled = false;
-					form.WindowState = FormWindowState.Normal;
-					Pump(300);
-				}
-			}
-		}
-
-		/// <summary>
-		/// A window manager on the test's X display while it lives (Xvfb has none, and without one a
-		/// window is never minimized).
-		/// </summary>
-		private static IDisposable WindowManager()
-		{
-			Process wm = Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false });
-			Thread.Sleep(800);
-			return new Stopper(wm);
-		}
-
-		private class Stopper : IDisposable
-		{
-			private readonly Process m_pProcess;
-			public Stopper(Process process) { m_pProcess = process; }
-			public void Dispose()
-			{
-				// (it has already ended when the display has a window manager of its own)
-				if (!m_pProcess.HasExited)
-				{
-					m_pProcess.Kill();
-				}
-				m_pProcess.WaitForExit();
-			}
-		}
-
-		private static void Minimize(Form form)
-		{
-			form.WindowState = FormWindowState.Minimized;
-			for (int i = 0; i < 50 && form.WindowState != FormWindowState.Minimized; i++)
-			{
-				Pump(50);
-			}
-			Assert.Equal(FormWindowState.Minimized, form.WindowState);
 		}
 
 		[Fact]
@@ -294,7 +221,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				m_pMain.Call("menu_View2x2_Click");
 				Pump(300);
 				Viewport[] viewports = { Live.ViewportGrid[0], Live.ViewportGrid[1] };
-				Assert.True(viewports[1].Visible && viewports[1].Width > 0, "2x2 not laid out");
+				Assert.True(viewports[1].Visible && viewports[1].Width > 0, "2x2 not laid out: form " + m_pMain.Form.ClientSize + " live " + Live.Size + " grid " + Live.ViewportGrid.Size + " " + viewports[1].Bounds + " " + App.LayoutManager.DisplayMode);
 				byte[] red;
 				using (Bitmap picture = new Bitmap(64, 48))
 				using (Graphics g = Graphics.FromImage(picture))
@@ -339,6 +266,114 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Assert.Equal(program.Name + "\n" + App.LocRM.GetString("Version") + " " + program.Version, boxes.Texts[0]);
 				Assert.Equal(App.LocRM.GetString("WebPageNotSet"), boxes.Texts[1]);
 			}
+		}
+	}
+
+	/// <summary>
+	/// The jobs that minimize the main window, on a main window of their own (a window manager runs
+	/// on the test display while they do).
+	/// </summary>
+	public class MinimizedWindowTests : IClassFixture<MainFixture>
+	{
+		private readonly MainFixture m_pMain;
+
+		public MinimizedWindowTests(MainFixture main)
+		{
+			m_pMain = main;
+			if (!m_pMain.Form.Visible)
+			{
+				m_pMain.Form.Show();
+				m_pMain.Login("admin", "admin");
+			}
+			Application.DoEvents();
+		}
+
+		private static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
+		}
+
+		private static void Pump(int ms)
+		{
+			for (DateTime end = DateTime.UtcNow.AddMilliseconds(ms); DateTime.UtcNow < end; Thread.Sleep(20))
+			{
+				Application.DoEvents();
+			}
+		}
+
+		[Fact]
+		public void PopupSettingBringsTheMinimizedWindowToTheFrontWhenAnAlarmRecordingStarts()
+		{
+			Recording.AlarmRecorder recorder = App.AlarmRecorderManager[7];
+			MethodInfo alarm = typeof(Recording.AlarmRecorder).GetMethod("OnAlarmRecording", BindingFlags.Instance | BindingFlags.NonPublic);
+			MethodInfo noAlarm = typeof(Recording.AlarmRecorder).GetMethod("OnNoAlarmRecording", BindingFlags.Instance | BindingFlags.NonPublic);
+			Form form = m_pMain.Form;
+			App.OtherSettings.PopupEnabled = false;
+			using (WindowManager())
+			{
+				try
+				{
+					Minimize(form);
+					alarm.Invoke(recorder, new object[] { new Recording.AlarmRecordingEventArgs(7) });
+					Pump(500);
+					Assert.Equal(FormWindowState.Minimized, form.WindowState);
+					noAlarm.Invoke(recorder, new object[] { new Recording.NoAlarmRecordingEventArgs(7) });
+
+					using (Popup dialog = new Popup())
+					{
+						dialog.Show();
+						Field<CheckBox>(dialog, "chkBox_Enable").Checked = true;
+						Field<Button>(dialog, "btn_OK").PerformClick();
+					}
+					Assert.True(App.OtherSettings.PopupEnabled);
+					alarm.Invoke(recorder, new object[] { new Recording.AlarmRecordingEventArgs(7) });
+					Pump(500);
+					Assert.Equal(FormWindowState.Normal, form.WindowState);
+				}
+				finally
+				{
+					noAlarm.Invoke(recorder, new object[] { new Recording.NoAlarmRecordingEventArgs(7) });
+					App.OtherSettings.PopupEnabled = false;
+					form.WindowState = FormWindowState.Normal;
+					Pump(300);
+				}
+			}
+		}
+
+		/// <summary>
+		/// A window manager on the test's X display while it lives (Xvfb has none, and without one a
+		/// window is never minimized).
+		/// </summary>
+		private static IDisposable WindowManager()
+		{
+			Process wm = Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false });
+			Thread.Sleep(800);
+			return new Stopper(wm);
+		}
+
+		private class Stopper : IDisposable
+		{
+			private readonly Process m_pProcess;
+			public Stopper(Process process) { m_pProcess = process; }
+			public void Dispose()
+			{
+				// (it has already ended when the display has a window manager of its own)
+				if (!m_pProcess.HasExited)
+				{
+					m_pProcess.Kill();
+				}
+				m_pProcess.WaitForExit();
+			}
+		}
+
+		private static void Minimize(Form form)
+		{
+			form.WindowState = FormWindowState.Minimized;
+			for (int i = 0; i < 50 && form.WindowState != FormWindowState.Minimized; i++)
+			{
+				Pump(50);
+			}
+			Assert.Equal(FormWindowState.Minimized, form.WindowState);
 		}
 
 		[Fact]

@@ -5,6 +5,7 @@
 set -eu
 cd "$(dirname "$0")/.."
 dotnet build stubs/camera/CameraStub.csproj -nologo -v:q -o stubs/camera/bin
+dotnet build stubs/ntp/NtpStub.csproj -nologo -v:q -o stubs/ntp/bin
 dotnet build tests/NetworkRecorder.Tests.csproj -nologo -v:q -o tests/bin
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
 export MONO_IOMAP=all
