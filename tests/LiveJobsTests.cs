@@ -78,22 +78,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			m_pLive.SetFirstPage();
 		}
 
-		private static bool PumpUntil(Func<bool> condition, int ms)
-		{
-			DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
-			while (DateTime.UtcNow < end)
-			{
-				Application.DoEvents();
-				if (condition())
-				{
-					return true;
-				}
-				Thread.Sleep(50);
-			}
-			Application.DoEvents();
-			return condition();
-		}
-
 		// Answers the next modal window the job opens, from a timer that runs inside its modal loop.
 		private static void WhenModal(Action<Form> answer)
 		{
@@ -147,7 +131,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			ViewportGrid grid = m_pLive.ViewportGrid;
 			Viewport viewport = grid[Array.IndexOf(App.LayoutManager.AnLayoutId, cameraId)];
-			Assert.True(PumpUntil(() => viewport.ByteImage != null, 20000), "no picture of camera " + cameraId);
+			Assert.True(Support.PumpUntil(() => viewport.ByteImage != null, 20000), "no picture of camera " + cameraId);
 			return viewport;
 		}
 
@@ -218,7 +202,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 
 			// held for 1.5 s: one step at once, the loop steps every 200 ms after the first second
 			Invoke(m_pLive, "ButtonSend_MouseDown", send, left);
-			PumpUntil(() => false, 1500);
+			Support.PumpUntil(() => false, 1500);
 			Invoke(m_pLive, "ButtonSend_MouseUp", send, left);
 			Application.DoEvents();
 			string held = m_pLive.CtrMenu.TextPage.Text;
@@ -237,12 +221,12 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		public void SequentialPagesOnItsOwnUntilStopped()
 		{
 			PictureBoxEXClick("ButtonSequential_Click", "ButtonSequential_MouseUp");
-			Assert.True(PumpUntil(() => m_pLive.CtrMenu.ButtonSequential.PressedFlg, 2000));
-			Assert.True(PumpUntil(() => m_pLive.CtrMenu.TextPage.Text == "2/3", m_pLive.CtrMenu.SequentialTime * 1000 + 3000));
+			Assert.True(Support.PumpUntil(() => m_pLive.CtrMenu.ButtonSequential.PressedFlg, 2000));
+			Assert.True(Support.PumpUntil(() => m_pLive.CtrMenu.TextPage.Text == "2/3", m_pLive.CtrMenu.SequentialTime * 1000 + 3000));
 
 			PictureBoxEXClick("ButtonSequential_Click", "ButtonSequential_MouseUp");
-			Assert.True(PumpUntil(() => !m_pLive.CtrMenu.ButtonSequential.PressedFlg, 2000));
-			PumpUntil(() => false, m_pLive.CtrMenu.SequentialTime * 1000 + 1000);
+			Assert.True(Support.PumpUntil(() => !m_pLive.CtrMenu.ButtonSequential.PressedFlg, 2000));
+			Support.PumpUntil(() => false, m_pLive.CtrMenu.SequentialTime * 1000 + 1000);
 			Assert.Equal("2/3", m_pLive.CtrMenu.TextPage.Text);
 		}
 
@@ -380,7 +364,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			viewport.RealtimeUpdateRequire = false;
 			try
 			{
-				PumpUntil(() => false, 500);
+				Support.PumpUntil(() => false, 500);
 				byte[] shown = viewport.ByteImage;
 				WhenModal(delegate(Form f)
 				{

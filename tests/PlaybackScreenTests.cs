@@ -49,7 +49,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				ids[cam] = cam;
 				Camera camera = App.CameraManager[cam];
 				camera.Host = "127.0.0.1";
-				camera.Port = ClosedPort();
+				camera.Port = Support.ClosedPort();
 				camera.Enabled = true;
 			}
 		}
@@ -100,7 +100,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				m_fx.Call("menu_Speed1_2_Click");
 				m_fx.Call("menu_Playback_Live_Click");
-				Assert.True(PumpUntil(() => shown.Contains(stored[5]), 10000), "the last stored frame was not shown");
+				Assert.True(Support.PumpUntil(() => shown.Contains(stored[5]), 10000), "the last stored frame was not shown");
 				Assert.Equal(VideoSelectorState.Play, viewport.State);
 				for (int i = 0; i < shown.Count; i++)
 				{
@@ -114,15 +114,15 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Assert.True(App.PlayerManager[viewport.ID].IsStopped);
 				shown.Clear();
 				m_fx.Call("menu_FrameSkip_Previous_Click");
-				Assert.True(PumpUntil(() => shown.Count > 0, 5000), "frame skip showed nothing");
+				Assert.True(Support.PumpUntil(() => shown.Count > 0, 5000), "frame skip showed nothing");
 				m_fx.Call("menu_FrameSkip_Next_Click");
-				Assert.True(PumpUntil(() => shown.Count > 1, 5000), "frame skip showed nothing");
+				Assert.True(Support.PumpUntil(() => shown.Count > 1, 5000), "frame skip showed nothing");
 				Assert.Equal(new DateTime[] { stored[4], stored[5] }, shown.ToArray());
 
 				// reverse play goes back to the first frame
 				shown.Clear();
 				m_fx.Call("menu_ReversePlay_Click");
-				Assert.True(PumpUntil(() => shown.Contains(stored[0]), 10000), "reverse play did not reach the first frame");
+				Assert.True(Support.PumpUntil(() => shown.Contains(stored[0]), 10000), "reverse play did not reach the first frame");
 				Assert.True(shown[shown.Count - 1] < shown[0]);
 
 				m_fx.Call("menu_Live_Click");
@@ -174,7 +174,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Assert.Equal(viewport.ID, control.CameraGraph[1].LayoutID);
 				Assert.Equal(VideoSelectorState.Play, viewport.State);
 				Assert.Equal(1, App.PlayerManager[viewport.ID].CameraID);
-				Assert.True(PumpUntil(() => control.CurrentPlayTime == second[2].ToLocalTime(), 10000), "the cursor did not follow playback");
+				Assert.True(Support.PumpUntil(() => control.CurrentPlayTime == second[2].ToLocalTime(), 10000), "the cursor did not follow playback");
 
 				// a range of more than ten minutes is zoomed in on
 				int title = (int)typeof(SearchDisplayControl).GetField("TITLE_WIDTH", BindingFlags.NonPublic | BindingFlags.Static).GetRawConstantValue();
@@ -283,7 +283,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			for (int i = 0; i < n; i++)
 			{
 				CameraImageInfo info = new CameraImageInfo(ImageType.Jpeg, 0, 0, 0, 4, DateTime.Now, 0, (byte)i);
-				App.VideoStorage.Store(new CameraImage(cam, info, Jpeg(), null));
+				App.VideoStorage.Store(new CameraImage(cam, info, Support.Jpeg(), null));
 				Thread.Sleep(120);
 			}
 			List<DateTime> times = new List<DateTime>();
@@ -327,7 +327,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 
 		private static string ControllerTime()
 		{
-			PumpUntil(() => false, 300);
+			Support.PumpUntil(() => false, 300);
 			return ((Label)Field(PlayRecController.Instance, "lbl_Time")).Text;
 		}
 
@@ -346,38 +346,5 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
 		}
 
-		private static bool PumpUntil(Func<bool> condition, int ms)
-		{
-			DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
-			while (DateTime.UtcNow < end)
-			{
-				Application.DoEvents();
-				if (condition())
-				{
-					return true;
-				}
-				Thread.Sleep(30);
-			}
-			return condition();
-		}
-
-		private static int ClosedPort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
-		private static byte[] Jpeg()
-		{
-			using (Bitmap bmp = new Bitmap(32, 24))
-			using (MemoryStream ms = new MemoryStream())
-			{
-				bmp.Save(ms, ImageFormat.Jpeg);
-				return ms.ToArray();
-			}
-		}
 	}
 }

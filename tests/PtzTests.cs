@@ -86,21 +86,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				.Invoke(o, new object[] { null, new MouseEventArgs(MouseButtons.Left, 1, x, y, 0) });
 		}
 
-		private static bool PumpUntil(Func<bool> condition, int ms)
-		{
-			DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
-			while (!condition())
-			{
-				if (DateTime.UtcNow > end)
-				{
-					return false;
-				}
-				Application.DoEvents();
-				Thread.Sleep(50);
-			}
-			return true;
-		}
-
 		// The query of the last request to opecmd.cgi ("GET /cgi-bin/opecmd.cgi?query | fields").
 		private string Last()
 		{
@@ -113,7 +98,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			App.CameraManager[0].CameraModel = model;
 			Call(Panel, handler);
-			Assert.True(PumpUntil(() => Last() == query, 5000), handler + " sent " + Last());
+			Assert.True(Support.PumpUntil(() => Last() == query, 5000), handler + " sent " + Last());
 		}
 
 		/// <summary>Right-click menu of the slot showing camera 0: selects it and opens the panel.</summary>
@@ -196,7 +181,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			Sends("command=51&cmd=11", CameraModel.Sharp_PT211, "btnZoomInOut_MouseUp");
 			// the slider follows the camera's zoom for the .5 models: set it once they no longer apply
 			App.CameraManager[0].CameraModel = CameraModel.sncrz30n;
-			PumpUntil(() => false, 500);
+			Support.PumpUntil(() => false, 500);
 			((TrackBar)Field(Panel, "zoomSlidebar")).Value = 5;
 			Sends("command=52&num=5", CameraModel.sncrz30n, "zoomSlidebar_MouseUp");
 			Sends("command=49&action=0", CameraModel.PTZx30, "btnFocusNear_Click");
@@ -234,7 +219,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			wheel.Invoke(Slot, new object[] { new MouseEventArgs(MouseButtons.None, 0, 10, 10, 120) });
 			Assert.Equal(2, Slot.GetClippingZoom);
 			ProgressBar bar = (ProgressBar)Field(Panel, "prgClippingZoom");
-			Assert.True(PumpUntil(() => bar.Value == 40, 3000), "bar " + bar.Value);
+			Assert.True(Support.PumpUntil(() => bar.Value == 40, 3000), "bar " + bar.Value);
 
 			Call(Panel, "btnClippingView_On_Click");
 			Assert.False(Slot.ClippingMode);
@@ -268,7 +253,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			App.CameraManager[0].CameraModel = CameraModel.sncrz30n;
 			Assert.True(Panel.MouseWheelZoom(1));
 			App.CameraManager[0].CameraModel = CameraModel.Sharp_PT211;
-			Assert.True(PumpUntil(() => Last() == "command=18&num=20", 5000), Last());
+			Assert.True(Support.PumpUntil(() => Last() == "command=18&num=20", 5000), Last());
 
 			// TPD_110V gets the zoom slider and the diagonal buttons
 			Panel.setAllControlDispable();
@@ -295,7 +280,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			// the selected viewport's live time reaches the controller
 			Label time = (Label)Field(controller, "lbl_Time");
 			time.Text = "";
-			Assert.True(PumpUntil(() => time.Text.StartsWith(DateTime.Now.ToString("yyyy/MM/dd")), 10000), "time " + time.Text);
+			Assert.True(Support.PumpUntil(() => time.Text.StartsWith(DateTime.Now.ToString("yyyy/MM/dd")), 10000), "time " + time.Text);
 
 			// dropping the timeline at a time plays the selected viewport from there
 			DateTime dropped = DateTime.Now.AddMinutes(-30);

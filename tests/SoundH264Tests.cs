@@ -92,13 +92,13 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			Camera camera = App.CameraManager[0];
 			camera.Host = "127.0.0.1";
-			camera.Port = ClosedPort();
+			camera.Port = Support.ClosedPort();
 			camera.Enabled = true;
 			// an alarm recording with sound as the camera stores it: a picture, then 5900 bytes of PCM
 			const int n = 6;
 			for (int i = 0; i < n; i++)
 			{
-				App.VideoStorage.Store(new CameraImage(0, new CameraImageInfo(ImageType.Alarm, 0, 1, 0, 4, DateTime.Now, 0, (byte)i), Jpeg(), null));
+				App.VideoStorage.Store(new CameraImage(0, new CameraImageInfo(ImageType.Alarm, 0, 1, 0, 4, DateTime.Now, 0, (byte)i), Support.Jpeg(), null));
 				App.VideoStorage.Store(new CameraImage(0, new CameraImageInfo(ImageType.Alarm, 0, 1, 0, 4, DateTime.Now, 2), null, AudioPacket(DateTime.Now)));
 				Thread.Sleep(185);
 			}
@@ -115,9 +115,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			ArrayList queue = (ArrayList)Field(sound, "m_pAudioDataListMain");
 			m_fx.Call("menu_Speed1_Click");
 			m_fx.Call("menu_Playback_Live_Click");
-			Assert.True(PumpUntil(playing, 10000), "the recorded sound was not played");
+			Assert.True(Support.PumpUntil(playing, 10000), "the recorded sound was not played");
 			DateTime start = DateTime.UtcNow;
-			Assert.True(PumpUntil(() => !playing() && queue.Count == 0, 10000), "the sound did not drain");
+			Assert.True(Support.PumpUntil(() => !playing() && queue.Count == 0, 10000), "the sound did not drain");
 			double seconds = (DateTime.UtcNow - start).TotalSeconds;
 			Assert.True(seconds > 0.8, "played in " + seconds + " s, not at the byte rate");
 
@@ -135,14 +135,14 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			UC_LiveDisplay_Menu menu = LiveDisplay2.Instance.CtrMenu;
 			Invoke(menu, "buttonTalk_Click");
 			Assert.True(menu.Talk);
-			Assert.True(PumpUntil(() => AudioBytes(m_anPorts[0]) >= 3 * 5900, 10000), "no talk audio reached post_audio.cgi");
+			Assert.True(Support.PumpUntil(() => AudioBytes(m_anPorts[0]) >= 3 * 5900, 10000), "no talk audio reached post_audio.cgi");
 			menu.TalkOff();
 
 			// a camera without HTTP audio gets the demand, the attestation and the audio packets over UDP
 			camera.AudioProtocol = ModelAudioProtocol.ModelAudio_UDP;
 			long before = AudioBytes(m_anPorts[0]);
 			Invoke(menu, "buttonTalk_Click");
-			Assert.True(PumpUntil(() => AudioBytes(m_anPorts[0]) >= before + 2 * 5900, 10000), "no talk audio reached the camera's audio port");
+			Assert.True(Support.PumpUntil(() => AudioBytes(m_anPorts[0]) >= before + 2 * 5900, 10000), "no talk audio reached the camera's audio port");
 			Assert.StartsWith("audio 5912 bytes", Stub(m_anPorts[0], "/stub/last?path=udp_audio"));
 			menu.TalkOff();
 
@@ -189,7 +189,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 
 			camera.CameraLiveMode = CameraLiveMode.H264Unicast;
 			Viewport viewport = ShowCamera(1);
-			Assert.True(PumpUntil(() => camera.H264CommState == H264CommState.Live, 10000), "H.264 live view did not start");
+			Assert.True(Support.PumpUntil(() => camera.H264CommState == H264CommState.Live, 10000), "H.264 live view did not start");
 			using (Bitmap bmp = new Bitmap(viewport.Width, viewport.Height))
 			{
 				viewport.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
@@ -271,40 +271,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		private static void Invoke(object o, string method)
 		{
 			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-		}
-
-		private static bool PumpUntil(Func<bool> condition, int ms)
-		{
-			DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
-			while (DateTime.UtcNow < end)
-			{
-				Application.DoEvents();
-				if (condition())
-				{
-					return true;
-				}
-				Thread.Sleep(20);
-			}
-			return condition();
-		}
-
-		private static int ClosedPort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
-		private static byte[] Jpeg()
-		{
-			using (Bitmap bmp = new Bitmap(32, 24))
-			using (MemoryStream ms = new MemoryStream())
-			{
-				bmp.Save(ms, ImageFormat.Jpeg);
-				return ms.ToArray();
-			}
 		}
 
 		private static string FindUp(string relative)

@@ -27,22 +27,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		// Pumps the UI thread (the viewport draws through BeginInvoke) until the condition holds.
-		private static bool PumpUntil(Func<bool> condition, int ms)
-		{
-			DateTime end = DateTime.UtcNow.AddMilliseconds(ms);
-			while (DateTime.UtcNow < end)
-			{
-				Application.DoEvents();
-				if (condition())
-				{
-					return true;
-				}
-				Thread.Sleep(50);
-			}
-			Application.DoEvents();
-			return condition();
-		}
-
 		private static Form ShowGrid(ViewportGrid grid)
 		{
 			Form form = new Form();
@@ -75,7 +59,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				viewport.PlaybackTimeUpdated += delegate(Viewport v, PlaybackTimeUpdateEventArgs e) { updates.Add(e); };
 				grid.VisibleViewportMergeImage();
 
-				Assert.True(PumpUntil(() => viewport.Image != null && updates.Count > 0, 20000), "no live picture in the slot");
+				Assert.True(Support.PumpUntil(() => viewport.Image != null && updates.Count > 0, 20000), "no live picture in the slot");
 				using (Image shown = viewport.Image)
 				{
 					byte[] last = App.CameraManager[cam].ByteImage;
@@ -125,10 +109,10 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				viewport.StartPlayback(start);
 				Assert.Equal(VideoSelectorState.Play, viewport.State);
 				Assert.Equal(VideoSelectorState.Play, App.LayoutManager.GetVideoSelector(slot).State);
-				Assert.True(PumpUntil(() => updates.Exists(u => u.ViewState == VideoSelectorState.Play), 10000), "no played frame shown");
+				Assert.True(Support.PumpUntil(() => updates.Exists(u => u.ViewState == VideoSelectorState.Play), 10000), "no played frame shown");
 				PlaybackTimeUpdateEventArgs played = updates.Find(u => u.ViewState == VideoSelectorState.Play);
 				Assert.True(played.RecordTime >= start && played.RecordTime <= DateTime.UtcNow);
-				PumpUntil(() => false, 1000);
+				Support.PumpUntil(() => false, 1000);
 				using (Image shown = viewport.Image)
 				{
 					Assert.Equal(new Size(64, 48), shown.Size);

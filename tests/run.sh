@@ -14,8 +14,13 @@ for file in tests/*Tests.cs; do
   name=$(basename "$file" .cs)
   classes=$(grep -oE 'public class \w+' "$file" | awk '{print $3}' | grep -v 'Fixture$' | sed 's/^/-class TALVATO.VASW50.NetworkRecorder.Tests./')
   rm -f "tests/bin/$name.xml"
-  timeout 900 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/NetworkRecorder.Tests.dll \
-    -noshadow -parallel none $classes -xml "tests/bin/$name.xml" || status=1
+  # Mono now and then hangs while the runner unloads the tests' domain after they finished:
+  # such a run writes no result and is run once more.
+  for try in 1 2; do
+    [ -f "tests/bin/$name.xml" ] && break
+    timeout 600 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$runner" tests/bin/NetworkRecorder.Tests.dll \
+      -noshadow -parallel none $classes -xml "tests/bin/$name.xml" || true
+  done
   if [ -f "tests/bin/$name.xml" ]; then
     passed=$((passed + $(grep -o 'passed="[0-9]*"' "tests/bin/$name.xml" | head -1 | tr -dc 0-9)))
     failed=$((failed + $(grep -o 'failed="[0-9]*"' "tests/bin/$name.xml" | head -1 | tr -dc 0-9)))
@@ -25,4 +30,5 @@ for file in tests/*Tests.cs; do
   fi
 done
 echo "$passed passed, $failed failed"
+[ "$failed" -eq 0 ] || status=1
 exit $status

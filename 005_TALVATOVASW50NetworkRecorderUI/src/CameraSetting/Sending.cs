@@ -10,7 +10,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 	/// </summary>
 	public class Sending : Form
 	{
-		private Label label1;
+		protected Label label1;
 		private Button btn_Cancel;
 		/// <summary>
 		/// ok_close が表示前に呼ばれたときは、表示された直後に閉じる。
