@@ -18,12 +18,14 @@ sed -i 's|\(<add key="CameraSearchAddress" value="\)[^"]*"|\1127.0.0.1"|' bin/ap
 # Mono's registry stands in for Windows': the Startup dialog reads the common startup folder there.
 csharp -e "Microsoft.Win32.Registry.LocalMachine.CreateSubKey(@\"SOFTWARE\\Microsoft\\Windows\\CurrentVersion\\Explorer\\Shell Folders\").SetValue(\"Common Startup\", \"$PWD/run/Startup\")"
 mono stubs/camera/bin/CameraStub.exe --port 18081 --port 18082 --password secret --log run/camera.log \
-  --alarm-file "$PWD/run/alarm-{port}" --search-port 10001 &
+  --alarm-file "$PWD/run/alarm-{port}" --search-port 10001 --set model_audio=1 &
 camera=$!
 # The stand-in NTP server for Options › System › Clock: server 127.0.0.1:10123 (README, "Start").
 mono stubs/ntp/bin/NtpStub.exe --port 10123 &
 ntp=$!
 trap 'kill $camera $ntp' EXIT
+# The Browser buttons reach xdg-open, which runs the stand-in browser that BROWSER names (README, "Start").
+export BROWSER="$PWD/stubs/browser/browser.sh" NR_BROWSER_LOG="$PWD/run/browser.log"
 cd run
 export MONO_IOMAP=all
 if [ -n "${DISPLAY:-}" ]; then

@@ -6,6 +6,7 @@ using System.Threading;
 using System.Windows.Forms;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using TALVATO.VASW50.NetworkRecorder.Recording;
+using TALVATO.VASW50.NetworkRecorder.StorageManagement;
 using AlarmSetting = TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting.AlarmSetting;
 using PreAlarmSetting = TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting.PreAlarmSetting;
 using UC_AlarmSettingDisplay = TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting.UC_AlarmSettingDisplay;
@@ -44,7 +45,14 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				foreach (Camera camera in cameras)
 				{
+					// cameras with a sound board whose sound is on (CameraSetting.config gives it)
+					using (WebClient client = new WebClient())
+					{
+						client.Credentials = new NetworkCredential("guest", EngineFixture.Password);
+						client.DownloadString("http://127.0.0.1:" + camera.Port + "/cgi-bin/cam_set.cgi?model_audio=1");
+					}
 					camera.LoadSettingsFromCamera();
+					camera.EnableAudio = true;
 				}
 				UC_AlarmSettingDisplay display = new UC_AlarmSettingDisplay();
 				display.ReloadText();
@@ -63,6 +71,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Field<ComboBox>(rows[40], "comboBox5").SelectedIndex = 4;
 				Field<ComboBox>(rows[40], "comboBox3").SelectedIndex = 1;
 				Field<ComboBox>(rows[40], "comboBox4").SelectedIndex = 1;
+				Field<CheckBox>(rows[40], "checkBox2").Checked = true;
 				// the user selects the row (mouse down on it)
 				typeof(PreAlarmSetting).GetMethod("Row_MouseDown", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(rows[40], new object[] { rows[40], null });
 				Field<Button>(screen, "CopyButton").PerformClick();
@@ -77,7 +86,13 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 					Assert.Equal("4", StubValue(n, "buffering_rate"));
 					Assert.Equal("1", StubValue(n, "alarm_resol"));
 					Assert.Equal("1", StubValue(n, "alarm_quality"));
+					Assert.Equal("1", StubValue(n, "alarm_audio"));
+					// the row, reloaded while Set All has it disabled, keeps sound recording on
+					Assert.True(Field<CheckBox>(rows[40 + n], "checkBox2").Checked);
 				}
+				// an alarm on camera 41 is recorded with its sound
+				File.WriteAllText(Path.Combine(m_pFx.AlarmDir, "alarm-" + m_pFx.Ports[0]), "alarm");
+				Assert.True(Support.PumpUntil(() => StoredSound(40) > 0, 30000), "no alarm sound stored");
 
 				// an edit not set is replaced by the camera's value on Reload
 				Field<ComboBox>(rows[41], "comboBox5").SelectedIndex = 0;
@@ -91,6 +106,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				foreach (Camera camera in cameras)
 				{
 					camera.AlarmSetting.Enabled = false;
+					camera.EnableAudio = false;
 					m_pFx.Disconnect(camera.ID);
 				}
 			}
@@ -232,6 +248,19 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			}
 			left = count;
 			return listed;
+		}
+
+		private static int StoredSound(int cameraId)
+		{
+			int n = 0;
+			using (StorageReader reader = VideoStorage.CreateReader(cameraId, DateTime.MinValue))
+			{
+				while (reader.Next() != null)
+				{
+					if (reader.GetImage().CameraImageInfo.isAudio) n++;
+				}
+			}
+			return n;
 		}
 
 		private string StubValue(int n, string name)

@@ -100,6 +100,28 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		[Fact]
+		public void WebBrowserHandsTheSelectedRowsCameraAddressToTheDefaultBrowser()
+		{
+			// xdg-open runs the stand-in browser that BROWSER names; it writes the address to the log.
+			string root = AppDomain.CurrentDomain.BaseDirectory;
+			while (!File.Exists(Path.Combine(root, "stubs/browser/browser.sh")))
+				root = Path.GetDirectoryName(root.TrimEnd('/'));
+			string log = Path.GetTempFileName();
+			Environment.SetEnvironmentVariable("BROWSER", Path.Combine(root, "stubs/browser/browser.sh"));
+			Environment.SetEnvironmentVariable("NR_BROWSER_LOG", log);
+			m_fx.Main.Call("menu_AudioSetting_Click");
+			UC_AudioSettingDisplay display = m_fx.Main.Field<UC_AudioSettingDisplay>("uC_AudioSettingDisplay1");
+			// a click on the second camera's row selects it and enables the button
+			PreAudioSetting row = Screen.Field<PreAudioSetting[]>(display.CtrCameraSetting, "myUserControl")[CameraScreensFixture.Cameras[1]];
+			typeof(PreAudioSetting).GetMethod("panel1_MouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+				.Invoke(row, new object[] { row, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
+
+			Screen.Field<Button>(display.CtrCameraSetting, "BrowserButton").PerformClick();
+			Assert.True(Support.PumpUntil(() => new FileInfo(log).Length > 0, 10000), "the browser was not started");
+			Assert.Equal("http://127.0.0.1:" + m_fx.Stand.Ports[1] + "/\n", File.ReadAllText(log));
+		}
+
+		[Fact]
 		public void LiveSettingReloadReadsTheCameraAndAReopenedScreenHasTheNewCamera()
 		{
 			int id = CameraScreensFixture.Cameras[1];

@@ -1648,7 +1648,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 		{
 			try
 			{
-				System.Diagnostics.Process.Start(url);
+				// Mono 6.6 and later no longer hand an address on to xdg-open, so on Unix the program calls it.
+				if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", url);
+				else System.Diagnostics.Process.Start(url);
 			}
 			catch(Exception )
 			{

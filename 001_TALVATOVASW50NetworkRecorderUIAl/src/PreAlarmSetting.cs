@@ -519,7 +519,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 			set
 			{
 				m_bLoading = true;
-				checkBox2.Checked = value && checkBox2.Enabled;
+				// As SetAudioSupportedItemsEnabled decides, not by the box's state: Set All reloads
+				// the row while it is disabled.
+				Camera camera = ApplicationData.ApplicationData.CameraManager[m_nID];
+				checkBox2.Checked = value && camera.Enabled && camera.AudioSupported;
 				m_bLoading = false;
 			}
 		}

@@ -4,7 +4,8 @@
 // playing, moves its play cursor at the format's byte rate and signals the registered position
 // notifications as the cursor passes them; a CaptureBuffer records silence at the capture rate the
 // same way. WaveFormat is a class here (PlaySound initialises its field with null), and a buffer
-// takes a copy of the rate it was created with.
+// takes a copy of the rate it was created with. With NR_DIRECTSOUND_LOG=<file> each run of a
+// buffer (bytes, time, rate) is written to that file.
 using System;
 using System.Threading;
 using System.Windows.Forms;
@@ -157,6 +158,19 @@ namespace Microsoft.DirectX.DirectSound
                 m_stopPos = AbsolutePositionUnlocked();
                 m_running = false;
             }
+            Played();
+        }
+
+        /// <summary>"play" or "capture": names the buffer's runs in the log.</summary>
+        internal string Kind = "play";
+
+        /// <summary>With NR_DIRECTSOUND_LOG=file, writes there how many bytes one run of the cursor passed.</summary>
+        private void Played()
+        {
+            string log = Environment.GetEnvironmentVariable("NR_DIRECTSOUND_LOG");
+            if (string.IsNullOrEmpty(log)) return;
+            System.IO.File.AppendAllText(log, string.Format("{0:HH:mm:ss.fff} {1}: {2} bytes in {3:F0} ms at {4} bytes/s\n",
+                DateTime.Now, Kind, m_stopPos - m_startPos, (DateTime.UtcNow - m_startTime).TotalMilliseconds, m_byteRate));
         }
 
         private long AbsolutePositionUnlocked()
@@ -168,6 +182,7 @@ namespace Microsoft.DirectX.DirectSound
         {
             long prev = m_startPos;
             long end = m_startPos - m_startPos % m_size + m_size;
+            bool ended = false;
             while (m_running)
             {
                 Thread.Sleep(5);
@@ -183,6 +198,7 @@ namespace Microsoft.DirectX.DirectSound
                         now = end;
                         m_stopPos = end;
                         m_running = false;
+                        ended = true;
                     }
                     offsets = m_offsets;
                     events = m_events;
@@ -200,6 +216,7 @@ namespace Microsoft.DirectX.DirectSound
                 }
                 prev = now;
             }
+            if (ended) Played();
         }
     }
 
@@ -289,7 +306,7 @@ namespace Microsoft.DirectX.DirectSound
         public CaptureBuffer(CaptureBufferDescription desc, Capture device)
         {
             m_size = desc.BufferBytes;
-            Cursor = new SoundCursor(desc.BufferBytes, desc.Format != null ? desc.Format.ByteRate : 1);
+            Cursor = new SoundCursor(desc.BufferBytes, desc.Format != null ? desc.Format.ByteRate : 1) { Kind = "capture" };
             // 8-bit PCM is unsigned, so its silence is the mid value.
             m_silence = (byte)(desc.Format != null && desc.Format.BitsPerSample == 8 ? 0x80 : 0);
         }

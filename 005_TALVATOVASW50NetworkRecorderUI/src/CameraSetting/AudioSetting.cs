@@ -1431,7 +1431,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			{
 				// Process.Start with a URL opens the default browser. Any failure is shown as a
 				// connection error.
-				System.Diagnostics.Process.Start(url);
+				// Mono 6.6 and later no longer hand an address on to xdg-open, so on Unix the program calls it.
+				if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", url);
+				else System.Diagnostics.Process.Start(url);
 			}
 			catch (Exception e)
 			{

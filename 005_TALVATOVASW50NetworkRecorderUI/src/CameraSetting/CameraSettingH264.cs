@@ -1715,7 +1715,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             {
                 // Opens the URL with the shell's default handler. Any failure shows the localized
                 // connection error.
-                Process.Start(url);
+                // Mono 6.6 and later no longer hand an address on to xdg-open, so on Unix the program calls it.
+                if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", url);
+                else Process.Start(url);
             }
             catch (Exception)
             {

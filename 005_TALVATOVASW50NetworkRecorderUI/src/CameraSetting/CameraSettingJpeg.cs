@@ -1439,7 +1439,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			try
 			{
 				// Passes the URL to the shell, which opens it in the default browser.
-				System.Diagnostics.Process.Start(url);
+				// Mono 6.6 and later no longer hand an address on to xdg-open, so on Unix the program calls it.
+				if (Environment.OSVersion.Platform == PlatformID.Unix) System.Diagnostics.Process.Start("xdg-open", url);
+				else System.Diagnostics.Process.Start(url);
 			}
 			catch
 			{

@@ -1091,7 +1091,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
                                 MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            Process.Start(url);
+            // Mono 6.6 and later no longer hand an address on to xdg-open, so on Unix the program calls it.
+            if (Environment.OSVersion.Platform == PlatformID.Unix) Process.Start("xdg-open", url);
+            else Process.Start(url);
         }
 
         private void menu_About_Click(object sender, System.EventArgs e)
