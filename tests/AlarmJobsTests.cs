@@ -15,6 +15,7 @@ using TALVATO.VASW50.NetworkRecorder.UI.TimerSetting;
 using Xunit;
 using Alarm = TALVATO.VASW50.NetworkRecorder.ApplicationData.Alarm;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -287,11 +288,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Thread.Sleep(100);
 			}
 			return condition();
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 		}
 	}
 }

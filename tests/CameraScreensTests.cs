@@ -10,6 +10,7 @@ using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
 using Xunit;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
 using Screen = TALVATO.VASW50.NetworkRecorder.Tests.CameraSettingTests;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -82,12 +83,12 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			m_fx.Main.Call("menu_AudioSetting_Click");
 			UC_AudioSettingDisplay display = m_fx.Main.Field<UC_AudioSettingDisplay>("uC_AudioSettingDisplay1");
-			PreAudioSetting row = Screen.Field<PreAudioSetting[]>(display.CtrCameraSetting, "myUserControl")[CameraScreensFixture.Cameras[0]];
-			ComboBox filter = Screen.Field<ComboBox>(row, "comboBox5");
+			PreAudioSetting row = Field<PreAudioSetting[]>(display.CtrCameraSetting, "myUserControl")[CameraScreensFixture.Cameras[0]];
+			ComboBox filter = Field<ComboBox>(row, "comboBox5");
 
 			filter.SelectedIndex = 2;
 			// the camera takes the value: no SettingWarning
-			Assert.Empty(Screen.AnswerMessageBoxes(() => Screen.Field<Button>(display.CtrCameraSetting, "SetAllButton").PerformClick()));
+			Assert.Empty(Screen.AnswerMessageBoxes(() => Field<Button>(display.CtrCameraSetting, "SetAllButton").PerformClick()));
 			Assert.Equal("2", m_fx.Stand.StubValue(0, "filter"));
 			Assert.Equal(2, App.CameraManager[CameraScreensFixture.Cameras[0]].AudioFilter);
 
@@ -112,11 +113,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			m_fx.Main.Call("menu_AudioSetting_Click");
 			UC_AudioSettingDisplay display = m_fx.Main.Field<UC_AudioSettingDisplay>("uC_AudioSettingDisplay1");
 			// a click on the second camera's row selects it and enables the button
-			PreAudioSetting row = Screen.Field<PreAudioSetting[]>(display.CtrCameraSetting, "myUserControl")[CameraScreensFixture.Cameras[1]];
+			PreAudioSetting row = Field<PreAudioSetting[]>(display.CtrCameraSetting, "myUserControl")[CameraScreensFixture.Cameras[1]];
 			typeof(PreAudioSetting).GetMethod("panel1_MouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
 				.Invoke(row, new object[] { row, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0) });
 
-			Screen.Field<Button>(display.CtrCameraSetting, "BrowserButton").PerformClick();
+			Field<Button>(display.CtrCameraSetting, "BrowserButton").PerformClick();
 			Assert.True(Support.PumpUntil(() => new FileInfo(log).Length > 0, 10000), "the browser was not started");
 			Assert.Equal("http://127.0.0.1:" + m_fx.Stand.Ports[1] + "/\n", File.ReadAllText(log));
 		}
@@ -131,9 +132,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				// JPEG: the stand-in's codec and definition leave the row's fields disabled.
 				m_fx.Main.Call("menu_LiveSettingJpeg_Click");
 				CameraSettingJpeg jpeg = m_fx.Main.Field<UC_CameraSettingJpegDisplay>("uC_CameraSettingJpegDisplay1").CtrCameraSetting;
-				PreCameraSettingJpeg jpegRow = Screen.Field<PreCameraSettingJpeg[]>(jpeg, "myUserControl")[id];
-				Assert.False(Screen.Field<ComboBox>(jpegRow, "comboBox3").Enabled);
-				Screen.Field<Button>(jpeg, "ReloadButton").PerformClick();
+				PreCameraSettingJpeg jpegRow = Field<PreCameraSettingJpeg[]>(jpeg, "myUserControl")[id];
+				Assert.False(Field<ComboBox>(jpegRow, "comboBox3").Enabled);
+				Field<Button>(jpeg, "ReloadButton").PerformClick();
 				Assert.Equal("RELOADED", jpegRow.retCameraTitle());
 				Assert.Empty(Screen.AnswerMessageBoxes(() => jpeg.ButtonClose.PerformClick()));
 				Assert.Same(m_fx.Main.Field<LiveDisplay2>("liveDisplay21"), Current);
@@ -143,13 +144,13 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				App.CameraManager[CameraScreensFixture.Cameras[2]].LoadSettingsFromCamera();
 				m_fx.Main.Call("menu_LiveSettingJpeg_Click");
 				jpeg = m_fx.Main.Field<UC_CameraSettingJpegDisplay>("uC_CameraSettingJpegDisplay1").CtrCameraSetting;
-				Assert.NotNull(Screen.Field<PreCameraSettingJpeg[]>(jpeg, "myUserControl")[CameraScreensFixture.Cameras[2]]);
+				Assert.NotNull(Field<PreCameraSettingJpeg[]>(jpeg, "myUserControl")[CameraScreensFixture.Cameras[2]]);
 
 				// H.264: the same rows; Close returns to the live display.
 				m_fx.Main.Call("menu_LiveSettingH264_Click");
 				CameraSettingH264 h264 = m_fx.Main.Field<UC_CameraSettingH264Display>("uC_CameraSettingH264Display1").CtrCameraSetting;
-				PreCameraSettingH264[] rows = Screen.Field<PreCameraSettingH264[]>(h264, "myUserControl");
-				Assert.False(Screen.Field<Control>(rows[id], "customTextBox1").Enabled);
+				PreCameraSettingH264[] rows = Field<PreCameraSettingH264[]>(h264, "myUserControl");
+				Assert.False(Field<Control>(rows[id], "customTextBox1").Enabled);
 				Screen.AnswerMessageBoxes(() => h264.ButtonClose.PerformClick(), DialogResult.No);
 				Assert.Same(m_fx.Main.Field<LiveDisplay2>("liveDisplay21"), Current);
 			}
@@ -180,11 +181,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				Thread.Sleep(1500);
 				form.Show();
-				ListView list = Screen.Field<ListView>(form, "listView1");
-				Label status = Screen.Field<Label>(form, "lbl_Status");
+				ListView list = Field<ListView>(form, "listView1");
+				Label status = Field<Label>(form, "lbl_Status");
 				WaitFor(() => list.Items.Count > 0);
 				// the user waits for the search to end
-				Screen.Field<SearchCameraCls>(form, "m_pSearch").Cancel();
+				Field<SearchCameraCls>(form, "m_pSearch").Cancel();
 				WaitFor(() => status.Text.EndsWith("found."));
 				// the stand-in's camera (its MAC ends with its port)
 				ListViewItem mine = null;
@@ -192,8 +193,8 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 					if (item.Text.EndsWith(string.Format("-{0:X2}-{1:X2}", port >> 8, port & 0xFF)))
 						mine = item;
 				mine.Selected = true;
-				TextBox ip = Screen.Field<TextBox>(form, "txt_IP");
-				Button change = Screen.Field<Button>(form, "btn_Edit");
+				TextBox ip = Field<TextBox>(form, "txt_IP");
+				Button change = Field<Button>(form, "btn_Edit");
 
 				ip.Text = "127.0.0.300";
 				Assert.Equal(new[] { App.LocRM.GetString("CameraSetting.IPAddressError") }, Screen.AnswerMessageBoxes(() => change.PerformClick()).ToArray());

@@ -10,6 +10,7 @@ using TALVATO.VASW50.NetworkRecorder.CameraManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.CameraSetting;
 using Xunit;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -286,11 +287,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				action();
 			}
 			return texts;
-		}
-
-		internal static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 		}
 	}
 }

@@ -7,6 +7,7 @@ using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -87,19 +88,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				}
 			}
 			return null;
-		}
-
-		private static string FindUp(string relative)
-		{
-			for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
-			{
-				string p = Path.Combine(d.FullName, relative);
-				if (File.Exists(p))
-				{
-					return p;
-				}
-			}
-			throw new FileNotFoundException(relative);
 		}
 
 		public void Dispose()

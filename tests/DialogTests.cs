@@ -14,6 +14,7 @@ using TALVATO.VASW50.NetworkRecorder.UI.UserRegistration;
 using TALVATO.VASW50.NetworkRecorder.UserManagement;
 using Xunit;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -344,11 +345,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		private static string Text(string key)
 		{
 			return App.LocRM.GetString(key);
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
 		}
 
 		/// <summary>

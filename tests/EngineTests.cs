@@ -4,8 +4,6 @@ using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using System.Threading;
 using Xunit;
 using TALVATO.VASW50.NetworkRecorder.CameraManagement;
@@ -15,6 +13,7 @@ using TALVATO.VASW50.NetworkRecorder.UserManagement;
 using TALVATO.VASW50.NetworkRecorder.LayoutManagement;
 using TALVATO.VASW50.NetworkRecorder.PlayerManagement;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -64,7 +63,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			string args = "";
 			for (int i = 0; i < Ports.Length; i++)
 			{
-				Ports[i] = FreePort();
+				Ports[i] = ClosedPort();
 				args += " --port " + Ports[i];
 			}
 			string exe = FindUp(Path.Combine("stubs", "camera", "bin", "CameraStub.exe"));
@@ -88,32 +87,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		public void Disconnect(int cameraId)
 		{
 			App.CameraManager[cameraId].Enabled = false;
-		}
-
-		private static int FreePort()
-		{
-			TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-			l.Start();
-			int port = ((IPEndPoint)l.LocalEndpoint).Port;
-			l.Stop();
-			return port;
-		}
-
-		// Looked for above the test assembly and above the directory the runner was started in.
-		private string FindUp(string relative)
-		{
-			foreach (string start in new string[] { AppDomain.CurrentDomain.BaseDirectory, m_sOldDir, Environment.GetEnvironmentVariable("PWD") ?? "." })
-			{
-				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
-				{
-					string p = Path.Combine(d.FullName, relative);
-					if (File.Exists(p))
-					{
-						return p;
-					}
-				}
-			}
-			throw new FileNotFoundException(relative);
 		}
 
 		public void Dispose()

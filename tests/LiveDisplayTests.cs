@@ -9,6 +9,7 @@ using TALVATO.VASW50.NetworkRecorder.StorageManagement;
 using TALVATO.VASW50.NetworkRecorder.LayoutManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
 using AppData = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -86,11 +87,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
                     Directory.Delete(folder, true);
                 }
             }
-        }
-
-        private static object Field(object o, string name)
-        {
-            return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
         }
 
         private static CameraImage Frame(int cam, ImageType type, DateTime time)

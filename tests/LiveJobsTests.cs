@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.Drawing.Printing;
 using System.IO;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -12,6 +11,7 @@ using TALVATO.VASW50.NetworkRecorder.UI.CameraLayout;
 using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
 using TALVATO.VASW50.NetworkRecorder.UI.Viewport;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -110,16 +110,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				}
 			}
 			return null;
-		}
-
-		private static object Get(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
-		}
-
-		private static void Invoke(object o, string name, params object[] args)
-		{
-			o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, args);
 		}
 
 		private void Select(Viewport viewport)
@@ -254,7 +244,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			UserManagement.UserAuthority rights = App.UserManager.CurrentUser.APUserAuthority;
 			UC_LiveDisplay_Menu menu = m_pLive.CtrMenu;
-			MenuItem controller = (MenuItem)Get(m_pLive, "menu_CameraController");
+			MenuItem controller = (MenuItem)Field(m_pLive, "menu_CameraController");
 			rights.LiveView[1] = rights.PTZControl[1] = rights.CameraMenuSetup[1] = false;
 			try
 			{
@@ -285,8 +275,8 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			m_pFx.Main.Call("menu_CamLayoutSetting_Click");
 			UC_CameraLayout screen = m_pFx.Main.Field<UC_CameraLayout>("uC_CameraLayout1");
 			Assert.Same(screen, m_pFx.Main.Form.Controls[0]);
-			Label[] slots = (Label[])Get(screen, "allCamera");
-			ListView list = (ListView)Get(screen, "listView1");
+			Label[] slots = (Label[])Field(screen, "allCamera");
+			ListView list = (ListView)Field(screen, "listView1");
 			try
 			{
 				// slot 2 dragged onto slot 17, answered Exchange
@@ -337,17 +327,17 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		public void CameraInformationShowsTheSelectedCamerasSettingsAndCloses()
 		{
 			// the live display's menu is the one a right click on a viewport opens
-			Assert.Same(Get(m_pLive, "contextMenu1"), m_pLive.ViewportGrid[1].ContextMenu);
+			Assert.Same(Field(m_pLive, "contextMenu1"), m_pLive.ViewportGrid[1].ContextMenu);
 			Select(m_pLive.ViewportGrid[1]);
 			string port = null;
 			bool closed = false;
 			WhenModal(delegate(Form f)
 			{
-				port = ((Label)Get(f, "lbl_vPort")).Text;
-				((Button)Get(f, "btn_Close")).PerformClick();
+				port = ((Label)Field(f, "lbl_vPort")).Text;
+				((Button)Field(f, "btn_Close")).PerformClick();
 				closed = !f.Visible;
 			});
-			((MenuItem)Get(m_pLive, "menu_Info")).PerformClick();
+			((MenuItem)Field(m_pLive, "menu_Info")).PerformClick();
 			Assert.Equal(m_pFx.Stand.Ports[1].ToString(), port);
 			Assert.True(closed);
 		}
@@ -372,7 +362,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 					Find<ComboBox>(f, delegate(ComboBox c) { return c.Text.EndsWith(".jpg"); }).Text = file;
 					f.AcceptButton.PerformClick();
 				});
-				((MenuItem)Get(m_pLive, "menu_SaveImage")).PerformClick();
+				((MenuItem)Field(m_pLive, "menu_SaveImage")).PerformClick();
 				Assert.Equal(shown, File.ReadAllBytes(file));
 				Assert.Contains("shot", File.ReadAllText(Path.Combine(dir, "shot.htm")));
 			}
@@ -388,7 +378,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			ShownViewport(0);
 			UI.Print.Print print = m_pFx.Main.Field<UI.Print.Print>("print1");
-			PrintDocument document = (PrintDocument)Get(print, "printDocument1");
+			PrintDocument document = (PrintDocument)Field(print, "printDocument1");
 			PreviewPrintController preview = new PreviewPrintController();
 			PrintController old = document.PrintController;
 			document.PrintController = preview;

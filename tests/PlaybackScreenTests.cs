@@ -15,6 +15,7 @@ using TALVATO.VASW50.NetworkRecorder.StorageManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
 using TALVATO.VASW50.NetworkRecorder.UI.Viewport;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -162,7 +163,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				DateTime now = DateTime.Now;
 				DateTime start = now.AddMinutes(-(now.Minute % 10));
 				SetStart(form, start);
-				Invoke(form, "btn_Search_Click");
+				Invoke(form, "btn_Search_Click", null, EventArgs.Empty);
 				Assert.True(control.SearchFlg);
 				for (int row = 0; row < 2; row++)
 				{
@@ -182,7 +183,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Mouse(control, "OnMouseDown", title + width / 5);
 				Mouse(control, "OnMouseUp", title + width * 4 / 5);
 				Assert.True(control.RangeSetFlg);
-				Invoke(form, "btn_Zoom_Click");
+				Invoke(form, "btn_Zoom_Click", null, EventArgs.Empty);
 				Assert.Equal(control.CopyStartTime, control.StartTime);
 				Assert.Equal(control.CopyEndTime, control.EndTime);
 				Assert.True((control.EndTime - control.StartTime).TotalMinutes < 30);
@@ -207,7 +208,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			SearchDisplayControl control = (SearchDisplayControl)Field(form, "searchDisplayControl1");
 			DateTime now = DateTime.Now;
 			SetStart(form, now.AddMinutes(-(now.Minute % 10)));
-			Invoke(form, "btn_Search_Click");
+			Invoke(form, "btn_Search_Click", null, EventArgs.Empty);
 			control.SelectPoint(0, stored[0].ToLocalTime().AddSeconds(-1));
 			Grid.ReturnToLiveAllViewport();
 
@@ -335,16 +336,5 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		{
 			control.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { new MouseEventArgs(MouseButtons.Left, 1, x, 2, 0) });
 		}
-
-		private static void Invoke(object o, string method, object[] args = null)
-		{
-			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, args ?? new object[] { null, EventArgs.Empty });
-		}
-
-		private static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
 	}
 }

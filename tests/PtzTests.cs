@@ -11,6 +11,7 @@ using TALVATO.VASW50.NetworkRecorder.PlayerManagement;
 using TALVATO.VASW50.NetworkRecorder.UserManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.Viewport;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -67,11 +68,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		private static Viewport Slot
 		{
 			get { return LiveDisplay2.Instance.ViewportGrid[Array.IndexOf(App.LayoutManager.AnLayoutId, 0)]; }
-		}
-
-		private static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(o);
 		}
 
 		private static bool Enabled(string control)

@@ -11,6 +11,7 @@ using TALVATO.VASW50.NetworkRecorder.Recording;
 using TALVATO.VASW50.NetworkRecorder.UI.Main;
 using TALVATO.VASW50.NetworkRecorder.UI.Viewport;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -49,11 +50,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Thread.Sleep(100);
 			}
 			return condition();
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
 		}
 
 		/// <summary>One stored frame of camera cam in the minute of utc, in the storage format.</summary>

@@ -16,6 +16,7 @@ using TALVATO.VASW50.NetworkRecorder.StorageManagement;
 using TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay;
 using TALVATO.VASW50.NetworkRecorder.UI.Viewport;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -104,7 +105,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			}
 			Viewport viewport = ShowCamera(0);
 			Assert.Null(viewport.PlaySound);
-			Invoke(LiveDisplay2.Instance.CtrMenu, "buttonSound_Click");
+			Invoke(LiveDisplay2.Instance.CtrMenu, "buttonSound_Click", null, EventArgs.Empty);
 			PlaySound sound = viewport.PlaySound;
 			Assert.NotNull(sound);
 
@@ -122,7 +123,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			Assert.True(seconds > 0.8, "played in " + seconds + " s, not at the byte rate");
 
 			// sound off: the slot no longer has a player and asks the camera for no audio
-			Invoke(LiveDisplay2.Instance.CtrMenu, "buttonSound_Click");
+			Invoke(LiveDisplay2.Instance.CtrMenu, "buttonSound_Click", null, EventArgs.Empty);
 			Assert.Null(viewport.PlaySound);
 		}
 
@@ -133,7 +134,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			Assert.Equal(ModelAudioProtocol.ModelAudio_HTTP, camera.AudioProtocol);
 			ShowCamera(0);
 			UC_LiveDisplay_Menu menu = LiveDisplay2.Instance.CtrMenu;
-			Invoke(menu, "buttonTalk_Click");
+			Invoke(menu, "buttonTalk_Click", null, EventArgs.Empty);
 			Assert.True(menu.Talk);
 			Assert.True(Support.PumpUntil(() => AudioBytes(m_anPorts[0]) >= 3 * 5900, 10000), "no talk audio reached post_audio.cgi");
 			menu.TalkOff();
@@ -141,7 +142,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			// a camera without HTTP audio gets the demand, the attestation and the audio packets over UDP
 			camera.AudioProtocol = ModelAudioProtocol.ModelAudio_UDP;
 			long before = AudioBytes(m_anPorts[0]);
-			Invoke(menu, "buttonTalk_Click");
+			Invoke(menu, "buttonTalk_Click", null, EventArgs.Empty);
 			Assert.True(Support.PumpUntil(() => AudioBytes(m_anPorts[0]) >= before + 2 * 5900, 10000), "no talk audio reached the camera's audio port");
 			Assert.StartsWith("audio 5912 bytes", Stub(m_anPorts[0], "/stub/last?path=udp_audio"));
 			menu.TalkOff();
@@ -261,29 +262,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				return client.DownloadString("http://127.0.0.1:" + port + path);
 			}
-		}
-
-		private static object Field(object o, string name)
-		{
-			return o.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(o);
-		}
-
-		private static void Invoke(object o, string method)
-		{
-			o.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(o, new object[] { null, EventArgs.Empty });
-		}
-
-		private static string FindUp(string relative)
-		{
-			for (DirectoryInfo d = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); d != null; d = d.Parent)
-			{
-				if (File.Exists(Path.Combine(d.FullName, relative))) return Path.Combine(d.FullName, relative);
-			}
-			for (DirectoryInfo d = new DirectoryInfo(Environment.GetEnvironmentVariable("PWD") ?? "."); d != null; d = d.Parent)
-			{
-				if (File.Exists(Path.Combine(d.FullName, relative))) return Path.Combine(d.FullName, relative);
-			}
-			throw new FileNotFoundException(relative);
 		}
 	}
 }

@@ -4,6 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -27,6 +28,49 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			}
 			Application.DoEvents();
 			return condition();
+		}
+
+		/// <summary>Pumps the UI thread's messages for ms milliseconds.</summary>
+		internal static void Pump(int ms)
+		{
+			for (DateTime end = DateTime.UtcNow.AddMilliseconds(ms); DateTime.UtcNow < end; Thread.Sleep(20))
+			{
+				Application.DoEvents();
+			}
+		}
+
+		/// <summary>The instance field name of owner, private or not.</summary>
+		internal static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).GetValue(owner);
+		}
+
+		internal static object Field(object owner, string name)
+		{
+			return Field<object>(owner, name);
+		}
+
+		/// <summary>Calls the private instance method name of owner with args.</summary>
+		internal static void Invoke(object owner, string name, params object[] args)
+		{
+			owner.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(owner, args);
+		}
+
+		/// <summary>The file at relative path above the test assembly or above the directory the runner was started in.</summary>
+		internal static string FindUp(string relative)
+		{
+			foreach (string start in new string[] { AppDomain.CurrentDomain.BaseDirectory, Environment.GetEnvironmentVariable("PWD") ?? "." })
+			{
+				for (DirectoryInfo d = new DirectoryInfo(start); d != null; d = d.Parent)
+				{
+					string p = Path.Combine(d.FullName, relative);
+					if (File.Exists(p))
+					{
+						return p;
+					}
+				}
+			}
+			throw new FileNotFoundException(relative);
 		}
 
 		/// <summary>A port of 127.0.0.1 on which nothing listens.</summary>

@@ -17,6 +17,7 @@ using TALVATO.VASW50.NetworkRecorder.UI.UserRegistration;
 using TALVATO.VASW50.NetworkRecorder.UI.Viewport;
 using TALVATO.VASW50.NetworkRecorder.UserManagement;
 using App = TALVATO.VASW50.NetworkRecorder.ApplicationData.ApplicationData;
+using static TALVATO.VASW50.NetworkRecorder.Tests.Support;
 
 namespace TALVATO.VASW50.NetworkRecorder.Tests
 {
@@ -51,19 +52,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		private LiveDisplay2 Live
 		{
 			get { return m_pMain.Field<LiveDisplay2>("liveDisplay21"); }
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
-		private static void Pump(int ms)
-		{
-			for (DateTime end = DateTime.UtcNow.AddMilliseconds(ms); DateTime.UtcNow < end; Thread.Sleep(20))
-			{
-				Application.DoEvents();
-			}
 		}
 
 		private static Bitmap Draw(Control control)
@@ -286,19 +274,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				m_pMain.Login("admin", "admin");
 			}
 			Application.DoEvents();
-		}
-
-		private static T Field<T>(object owner, string name)
-		{
-			return (T)owner.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(owner);
-		}
-
-		private static void Pump(int ms)
-		{
-			for (DateTime end = DateTime.UtcNow.AddMilliseconds(ms); DateTime.UtcNow < end; Thread.Sleep(20))
-			{
-				Application.DoEvents();
-			}
 		}
 
 		[Fact]

@@ -45,11 +45,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase
 			}
 		}
 
-		public int PixelPerMinute{
-			get{ return pixelPerMinute; }
-			set{ pixelPerMinute = Math.Max(1, value); Invalidate(); }
-		}
-
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
 			base.OnMouseDown(e);

@@ -58,11 +58,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
 		private SearchDisplayForm SearchForm
 		{
-			get
-			{
-				SearchDisplayForm form = this.Owner as SearchDisplayForm;
-				return (form != null) ? form : SearchDisplayForm.Instance;
-			}
+			get { return (SearchDisplayForm)this.Owner; }
 		}
 
 		/// <summary>

@@ -57,12 +57,6 @@ namespace TALVATO.VASW50.NetworkRecorder.PlayerManagement
 			set { m_nPlaySpeed = value; m_pWake.Set(); }
 		}
 
-		/// <summary>逆再生中 (または最後の再生が逆方向) のとき真。</summary>
-		public bool IsReverse
-		{
-			get { return m_bReverse; }
-		}
-
 		/// <summary>再生中のカメラ番号 (0 始まり)。未再生は -1。</summary>
 		public int CameraID
 		{

@@ -207,26 +207,31 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		}
 
 		/// <summary>
-		/// 格納先フォルダ（m_directory）を含むボリューム。WMI の代わりに、最も長く一致する
-		/// マウント先（ドライブのルート）を選びます。
+		/// 格納先フォルダ（m_directory）を含むボリューム。
 		/// </summary>
 		private DriveInfo TargetDrive
 		{
-			get
+			get { return DriveOf(m_directory); }
+		}
+
+		/// <summary>
+		/// path を含むボリューム。WMI の代わりに、最も長く一致するマウント先（ドライブのルート）を
+		/// 選びます。見つからなければ null。
+		/// </summary>
+		public static DriveInfo DriveOf(string path)
+		{
+			string full = Path.GetFullPath(path).Replace('\\', Path.DirectorySeparatorChar);
+			DriveInfo found = null;
+			foreach (DriveInfo drive in DriveInfo.GetDrives())
 			{
-				string full = Path.GetFullPath(m_directory).Replace('\\', Path.DirectorySeparatorChar);
-				DriveInfo found = null;
-				foreach (DriveInfo drive in DriveInfo.GetDrives())
+				string root = drive.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
+				if ((full + Path.DirectorySeparatorChar).StartsWith(root, StringComparison.OrdinalIgnoreCase)
+					&& (found == null || root.Length > found.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar).Length + 1))
 				{
-					string root = drive.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar) + Path.DirectorySeparatorChar;
-					if ((full + Path.DirectorySeparatorChar).StartsWith(root, StringComparison.OrdinalIgnoreCase)
-						&& (found == null || root.Length > found.RootDirectory.FullName.TrimEnd(Path.DirectorySeparatorChar).Length + 1))
-					{
-						found = drive;
-					}
+					found = drive;
 				}
-				return found;
 			}
+			return found;
 		}
 
 		/// <summary>

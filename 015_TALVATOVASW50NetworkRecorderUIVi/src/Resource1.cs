@@ -33,13 +33,5 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 		{
 			get { return (Bitmap)ResourceManager.GetObject("CommuErr_Net.Image"); }
 		}
-
-		/// <summary>
-		/// カメラの認証に失敗したときの画像
-		/// </summary>
-		public static Bitmap CommuErr_Pass
-		{
-			get { return (Bitmap)ResourceManager.GetObject("CommuErr_Pass.Image"); }
-		}
 	}
 }

@@ -13,9 +13,9 @@ using Microsoft.Win32.SafeHandles;
 
 namespace Microsoft.DirectX.DirectSound
 {
-    public enum CooperativeLevel { Normal = 1, Priority = 2, WritePrimary = 4 }
-    public enum LockFlag { None = 0, FromWriteCursor = 1, EntireBuffer = 2 }
-    public enum BufferPlayFlags { Default = 0, Looping = 1 }
+    public enum CooperativeLevel { Normal = 1 }
+    public enum LockFlag { None = 0 }
+    public enum BufferPlayFlags { Looping = 1 }
     public enum WaveFormatTag : short { Pcm = 1 }
 
     public class WaveFormat
@@ -26,15 +26,6 @@ namespace Microsoft.DirectX.DirectSound
         public short BitsPerSample;
         public short BlockAlign;
         public int AverageBytesPerSecond;
-
-        internal int ByteRate
-        {
-            get
-            {
-                if (AverageBytesPerSecond > 0) return AverageBytesPerSecond;
-                return SamplesPerSecond * Math.Max((int)BlockAlign, 1);
-            }
-        }
     }
 
     public struct BufferPositionNotify
@@ -45,14 +36,12 @@ namespace Microsoft.DirectX.DirectSound
 
     public class Device : IDisposable
     {
-        private Control m_owner;
-        public void SetCooperativeLevel(Control owner, CooperativeLevel level) { m_owner = owner; }
-        public void Dispose() { m_owner = null; }
+        public void SetCooperativeLevel(Control owner, CooperativeLevel level) { }
+        public void Dispose() { }
     }
 
     public class BufferDescription : IDisposable
     {
-        public BufferDescription() { }
         public BufferDescription(WaveFormat format) { Format = format; }
         public bool ControlPositionNotify;
         public bool GlobalFocus;
@@ -68,7 +57,6 @@ namespace Microsoft.DirectX.DirectSound
         internal BufferStatus(SoundCursor cursor) { m_cursor = cursor; }
         public bool Playing { get { return m_cursor.Running; } }
         public bool BufferLost { get { return false; } }
-        public bool Looping { get { return m_cursor.Running && m_cursor.Looping; } }
     }
 
     /// <summary>
@@ -96,7 +84,6 @@ namespace Microsoft.DirectX.DirectSound
         }
 
         internal bool Running { get { return m_running; } }
-        internal bool Looping { get { return m_looping; } }
 
         internal void SetNotifications(BufferPositionNotify[] positions, int count)
         {
@@ -231,7 +218,7 @@ namespace Microsoft.DirectX.DirectSound
         {
             m_data = new byte[desc.BufferBytes];
             // The rate is copied now: the caller may change the format object afterwards.
-            Cursor = new SoundCursor(desc.BufferBytes, desc.Format != null ? desc.Format.ByteRate : 1);
+            Cursor = new SoundCursor(desc.BufferBytes, desc.Format != null ? desc.Format.AverageBytesPerSecond : 1);
             m_status = new BufferStatus(Cursor);
         }
 
@@ -275,17 +262,12 @@ namespace Microsoft.DirectX.DirectSound
         {
             m_cursor.SetNotifications(positions, numberOfPositions);
         }
-        public void SetNotificationPositions(BufferPositionNotify[] positions)
-        {
-            SetNotificationPositions(positions, positions.Length);
-        }
         public void Dispose() { m_cursor.SetNotifications(new BufferPositionNotify[0], 0); }
     }
 
     /// <summary>A capture device with no input: it records silence.</summary>
     public class Capture : IDisposable
     {
-        public Capture() { }
         public Capture(Guid deviceGuid) { }
         public void Dispose() { }
     }
@@ -306,7 +288,7 @@ namespace Microsoft.DirectX.DirectSound
         public CaptureBuffer(CaptureBufferDescription desc, Capture device)
         {
             m_size = desc.BufferBytes;
-            Cursor = new SoundCursor(desc.BufferBytes, desc.Format != null ? desc.Format.ByteRate : 1) { Kind = "capture" };
+            Cursor = new SoundCursor(desc.BufferBytes, desc.Format != null ? desc.Format.AverageBytesPerSecond : 1) { Kind = "capture" };
             // 8-bit PCM is unsigned, so its silence is the mid value.
             m_silence = (byte)(desc.Format != null && desc.Format.BitsPerSample == 8 ? 0x80 : 0);
         }

@@ -11,9 +11,7 @@ namespace TALVATO.VASW50.NetworkRecorder
 	{
 		public enum ShellLinkDisplayMode
 		{
-			Normal = 1,
-			Maximized = 3,
-			Minimized = 7
+			Normal = 1
 		}
 
 		private static readonly byte[] LinkClsid = new Guid("00021401-0000-0000-C000-000000000046").ToByteArray();

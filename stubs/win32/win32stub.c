@@ -7,7 +7,7 @@
  *  winmm  PlaySound             plays nothing: appends "<flags> <sound>" to the file named by the
  *                               environment variable NR_PLAYSOUND_LOG (if set); a null sound is
  *                               logged as "(stop)".
- *  winmm  mixer*                report no mixer device (0 devices, MMSYSERR_BADDEVICEID).
+ *  winmm  mixerGetNumDevs       reports no mixer device (0), so no other mixer call is made.
  *  gdi32  BitBlt                copies the pixels (SRCCOPY): under Mono a Graphics HDC is the
  *                               libgdiplus Graphics itself, whose second field is its cairo
  *                               context; the source context's surface (a window's X drawable or
@@ -21,8 +21,6 @@
 
 #define SPI_GETSCREENSAVEACTIVE 0x0010
 #define SPI_SETSCREENSAVEACTIVE 0x0011
-#define MMSYSERR_BADDEVICEID 2
-#define MMSYSERR_INVALHANDLE 5
 
 static int screen_save_active = 1;
 
@@ -58,13 +56,6 @@ int PlaySound(const char *sound, intptr_t module, int flags)
 }
 
 unsigned int mixerGetNumDevs(void) { return 0; }
-unsigned int mixerGetDevCaps(unsigned int id, void *caps, unsigned int size) { (void)id; (void)caps; (void)size; return MMSYSERR_BADDEVICEID; }
-unsigned int mixerOpen(void *phmx, unsigned int id, intptr_t cb, intptr_t inst, unsigned int flags) { (void)phmx; (void)id; (void)cb; (void)inst; (void)flags; return MMSYSERR_BADDEVICEID; }
-unsigned int mixerGetLineInfo(void *h, void *line, unsigned int flags) { (void)h; (void)line; (void)flags; return MMSYSERR_INVALHANDLE; }
-unsigned int mixerGetLineControls(void *h, void *ctls, unsigned int flags) { (void)h; (void)ctls; (void)flags; return MMSYSERR_INVALHANDLE; }
-unsigned int mixerSetControlDetails(void *h, void *details, unsigned int flags) { (void)h; (void)details; (void)flags; return MMSYSERR_INVALHANDLE; }
-unsigned int mixerGetControlDetails(void *h, void *details, unsigned int flags) { (void)h; (void)details; (void)flags; return MMSYSERR_INVALHANDLE; }
-unsigned int mixerClose(void *h) { (void)h; return MMSYSERR_INVALHANDLE; }
 
 /* The head of a libgdiplus Graphics: its back end, then its cairo context. */
 struct gp_graphics_head { int backend; void *ct; };

@@ -39,7 +39,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		private bool SetFlg;
 		private bool m_bLoading;
 		private int m_nAssaultCount = 0;
-		private volatile Reading reading = null;
 
 		public CameraSettingNew()
 		{
@@ -279,7 +278,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		}
 
 		/// <summary>
-		/// 入力チェック（IP アドレス/URL、タイトル、ポート）。エラーはメッセージを出して行を選択する。
+		/// 入力チェック（IP アドレス/URL、ポート）。エラーはメッセージを出して行を選択する。
 		/// </summary>
 		private bool CheckRow(int i)
 		{
@@ -359,11 +358,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				if (connect.Count > 0)
 				{
 					// 接続したカメラから機種・コーデック・音声対応などを読み込んで保存する
-					reading = new Reading();
+					Reading reading = new Reading();
 					ThreadPool.QueueUserWorkItem(new WaitCallback(LoadFromCameras), new object[] { connect, reading });
 					reading.ShowDialog(this);
 					reading.Dispose();
-					reading = null;
 					ApplicationData.ApplicationData.CameraManager.Save();
 				}
 				ApplicationData.ApplicationData.Copy_ServerSetting();
@@ -391,7 +389,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		/// </summary>
 		private void LoadFromCameras(object obj)
 		{
-			// 取消し後に画面側が reading を null にしても、この読込が開いたダイアログを閉じる
 			object[] args = (object[])obj;
 			foreach (int i in (ArrayList)args[0])
 			{

@@ -113,21 +113,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             this.cameraSetting1.ReloadText();
             
         }
-        /// <summary>
-        /// テキストの再設定
-        /// </summary>
-        public void ReloadDisplay()
-        {
-            // ベースメニューの初期化
-            this.uC_BaseMenu1.InitializeComponentSecond();
-
-            // 表示部分の初期化
-            this.cameraSetting1.ReloadText();
-            // Unlike ReloadText, this also reloads the settings contents after the texts are
-            // reset.
-            this.cameraSetting1.ReloadCameraSetting();
-        
-        }
         #endregion
         #region プロパティ
 

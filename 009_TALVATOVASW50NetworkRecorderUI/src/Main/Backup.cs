@@ -783,7 +783,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			bool ret = false;
             
 			//録画データ保存先ドライブ文字
-			string dataDrive = VolumeOf(ApplicationData.ApplicationData.OtherSettings.DataStoragePath);
+			string dataDrive = WatchDriveCapacity.DriveOf(ApplicationData.ApplicationData.OtherSettings.DataStoragePath).Name;
 
 			//録画データ保存先サイズ
 			long dataSize = 0;
@@ -792,7 +792,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			long useSize = dataSize;
 
 			//バックアップ先ドライブ文字
-			string backupDrive = VolumeOf(this.lbl_Path.Text);
+			string backupDrive = WatchDriveCapacity.DriveOf(this.lbl_Path.Text).Name;
 
 			//空き容量を求める
 			long fSize = new DriveInfo(backupDrive).AvailableFreeSpace;
@@ -829,7 +829,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			bool ret = false;
 
 			//録画データ保存先ドライブ文字
-			string dataDrive = VolumeOf(ApplicationData.ApplicationData.OtherSettings.DataStoragePath);
+			string dataDrive = WatchDriveCapacity.DriveOf(ApplicationData.ApplicationData.OtherSettings.DataStoragePath).Name;
 
 			//録画データ保存先空き容量
             long fSize = new DriveInfo(dataDrive).AvailableFreeSpace;
@@ -861,23 +861,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			if (backupSize < fSize) ret = true;
 
 			return ret;
-		}
-
-		/// <summary>
-		/// The mount point of the volume holding path (its drive letter's root on Windows).
-		/// </summary>
-		private static string VolumeOf(string path)
-		{
-			string full = Path.GetFullPath(path.Replace('\\', Path.DirectorySeparatorChar));
-			string best = Path.GetPathRoot(full);
-			foreach (DriveInfo d in DriveInfo.GetDrives())
-			{
-				string root = d.RootDirectory.FullName;
-				if (full.StartsWith(root) && root.Length > best.Length &&
-					(full.Length == root.Length || root.EndsWith(Path.DirectorySeparatorChar.ToString()) || full[root.Length] == Path.DirectorySeparatorChar))
-					best = root;
-			}
-			return best;
 		}
 
 		/// <summary>

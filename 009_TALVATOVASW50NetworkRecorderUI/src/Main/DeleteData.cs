@@ -86,32 +86,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             this.ResumeLayout(false);
         }
 
-        /// <summary>
-        /// 選択中の削除方法
-        /// </summary>
-        public DeleteType Type
-        {
-            get { return radio_DeleteAll.Checked ? DeleteType.DeleteAll : DeleteType.SelectDateAndTime; }
-        }
-
-        /// <summary>
-        /// 全カメラについて削除を実行する (selectTime はローカル時刻; それ以前の映像を削除)
-        /// </summary>
-        public static void Execute(DeleteType type, DateTime selectTime)
-        {
-            for (int i = 0; i < CameraManager.MaxCameraCount; i++)
-            {
-                if (type == DeleteType.DeleteAll)
-                {
-                    ApplicationData.ApplicationData.VideoStorage.DeleteAll(i);
-                }
-                else if (type == DeleteType.SelectDateAndTime)
-                {
-                    ApplicationData.ApplicationData.VideoStorage.Delete(i, selectTime.ToUniversalTime());
-                }
-            }
-        }
-
         private void btn_OK_Click(object sender, System.EventArgs e)
         {
             System.Resources.ResourceManager LocRM = ApplicationData.ApplicationData.LocRM;
@@ -121,7 +95,19 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
                 return;
             }
             Cursor.Current = Cursors.WaitCursor;
-            Execute(this.Type, dateTimePicker1.Value);
+            // 全カメラについて削除する (指定日時はローカル時刻; それ以前の映像を削除)
+            DeleteType type = radio_DeleteAll.Checked ? DeleteType.DeleteAll : DeleteType.SelectDateAndTime;
+            for (int i = 0; i < CameraManager.MaxCameraCount; i++)
+            {
+                if (type == DeleteType.DeleteAll)
+                {
+                    ApplicationData.ApplicationData.VideoStorage.DeleteAll(i);
+                }
+                else
+                {
+                    ApplicationData.ApplicationData.VideoStorage.Delete(i, dateTimePicker1.Value.ToUniversalTime());
+                }
+            }
             Cursor.Current = Cursors.Default;
             this.DialogResult = DialogResult.OK;
             this.Close();

@@ -64,12 +64,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 		/// </summary>
 		private void CreateCaptureDevice()
 		{
-			int[] samplesPerSecond = { 8000, 12000, 16000, 24000, 32000, 44100, 48000 };
 			applicationDevice = new Capture(CaptureDeviceGuid);
 			InputFormat = new WaveFormat();
 			InputFormat.Channels = 1;
-			InputFormat.SamplesPerSecond = samplesPerSecond[(int)m_nAudioSampling];
-			InputFormat.BitsPerSample = (short)(m_nAudioBitNum == CameraManagement.AudioBitNum.Bit8 ? 8 : 16);
+			InputFormat.SamplesPerSecond = CameraManagement.AudioInfoValue.GetValue(m_nAudioSampling);
+			InputFormat.BitsPerSample = CameraManagement.AudioInfoValue.GetValue(m_nAudioBitNum);
 			InputFormat.BlockAlign = (short)(InputFormat.Channels * InputFormat.BitsPerSample / 8);
 			InputFormat.AverageBytesPerSecond = InputFormat.SamplesPerSecond * InputFormat.BlockAlign;
 		}
