@@ -151,5 +151,51 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				program.WaitForExit();
 			}
 		}
+
+		/// <summary>
+		/// A second start while the program runs (same program folder) shows the program's
+		/// already-running message before any main window (its folder gets no settings).
+		/// </summary>
+		[Fact]
+		public void SecondStartShowsTheAlreadyRunningMessage()
+		{
+			string exe = typeof(Form_Main).Assembly.Location;
+			string first = Path.Combine(Path.GetTempPath(), "mainstart-" + Guid.NewGuid().ToString("N"));
+			string second = first + "-2";
+			Directory.CreateDirectory(first);
+			Directory.CreateDirectory(second);
+			Process running = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" trace") { UseShellExecute = false, WorkingDirectory = first });
+			// Mono's call trace writes the text that MessageBox.Show is given.
+			Process again = null;
+			try
+			{
+				for (int i = 0; i < 150 && !File.Exists(Path.Combine(first, "SettingFiles", "OtherSetting.config")); i++)
+				{
+					Thread.Sleep(200);
+				}
+				again = Process.Start(new ProcessStartInfo("mono", "--trace=M:System.Windows.Forms.MessageBox:Show \"" + exe + "\" trace") { UseShellExecute = false, WorkingDirectory = second, RedirectStandardOutput = true });
+				System.Threading.Tasks.Task<string> shown = System.Threading.Tasks.Task.Run(() =>
+				{
+					string line;
+					while ((line = again.StandardOutput.ReadLine()) != null && !line.Contains("MessageBox:Show"))
+					{
+					}
+					return line;
+				});
+				Assert.True(shown.Wait(30000));
+				Assert.Contains(new System.Resources.ResourceManager("ProtoTypeMain.Lang", typeof(Form_Main).Assembly).GetString("AlreadyRunning"), shown.Result);
+				Assert.False(Directory.Exists(Path.Combine(second, "SettingFiles")));
+			}
+			finally
+			{
+				foreach (Process program in new Process[] { again, running })
+				{
+					if (program != null && !program.HasExited)
+					{
+						program.Kill();
+					}
+				}
+			}
+		}
 	}
 }

@@ -279,11 +279,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 				// the empty catch below, so the process exits silently instead of showing an
 				// error.
 				using (System.Threading.Mutex mutex = new System.Threading.Mutex(false, System.Windows.Forms.Application.ProductName))
+				// Mono's named mutex is seen by its own process only: on Unix a lock on a file beside
+				// the program, named after the product, is taken too, which other processes see.
+				using (FileStream running = (Environment.OSVersion.Platform == PlatformID.Unix) ? new FileStream(Path.Combine(Application.StartupPath, Application.ProductName + ".lock"), FileMode.OpenOrCreate, FileAccess.ReadWrite, FileShare.ReadWrite) : null)
 				{
 					// The named mutex is keyed on the product name, so a second copy fails
-					// WaitOne(0) at once and only shows the already-running message instead of
-					// opening another main window.
-					if (mutex.WaitOne(0, false))
+					// WaitOne(0) (or the lock) at once and only shows the already-running message
+					// instead of opening another main window.
+					if (mutex.WaitOne(0, false) && LockRunning(running))
 					{
 						bool bTrace = false;
 						string[] args = Environment.GetCommandLineArgs();
@@ -337,7 +340,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 						// the current culture's two-letter language before loading the message
 						// text.
 						string culture = System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
-						Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(culture);
+						// Under LANG=C the current culture is the invariant one, whose "iv" names no
+						// culture (CultureNotFoundException): the UI culture is then left as it is.
+						if (!System.Globalization.CultureInfo.CurrentCulture.Equals(System.Globalization.CultureInfo.InvariantCulture))
+							Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo(culture);
 
 						// Load
 						Assembly myAssembly = Assembly.GetExecutingAssembly();
@@ -357,6 +363,26 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			}
 		}
 		
+		/// <summary>
+		/// Locks the first byte of the file for this process; false when another process holds it.
+		/// Without a file (Windows) the mutex alone decides.
+		/// </summary>
+		private static bool LockRunning(FileStream running)
+		{
+			try
+			{
+				if (running != null)
+				{
+					running.Lock(0, 1);
+				}
+				return true;
+			}
+			catch (IOException)
+			{
+				return false;
+			}
+		}
+
 		public static  void Application_ThreadException(Object sender, System.Threading.ThreadExceptionEventArgs e)
 		{
 			ShowErrorMessage(e.Exception, "Application_ThreadException");
