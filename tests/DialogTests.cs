@@ -160,6 +160,45 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		[Fact]
+		public void AClickOnOneRightsCellTurnsThatRightOnAndItIsSaved()
+		{
+			App.UserManager.Copy(new UserManager());
+			App.UserManager.Add(new User("op1", "abcd"));
+			App.UserManager.Save();
+			App.UserManager.CurrentUser = App.UserManager[0];
+			using (UserRegistrationForm dialog = new UserRegistrationForm())
+			{
+				dialog.Show();
+				using (EditAuthentication edit = new EditAuthentication(Field<UserManager>(dialog, "m_workUserManager")[1]))
+				{
+					edit.Show();
+					// a click as Mono's X11 driver delivers it: pointer on camera 3's Live view cell,
+					// left button down, the grid's OnMouseDown
+					DataGrid grid = Field<DataGrid>(edit, "dataGrid1");
+					System.Drawing.Rectangle cell = grid.GetCellBounds(2, 2);
+					FieldInfo buttons = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", BindingFlags.Static | BindingFlags.NonPublic);
+					Cursor.Position = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
+					grid.Focus();
+					buttons.SetValue(null, MouseButtons.Left);
+					Invoke(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
+					buttons.SetValue(null, MouseButtons.None);
+					Pump(200);
+					Field<Button>(edit, "btn_OK").PerformClick();
+				}
+				Field<Button>(dialog, "button_Apply").PerformClick();
+				dialog.Hide();
+			}
+			UserManager reloaded = new UserManager();
+			reloaded.Load();
+			UserAuthority rights = reloaded[1].APUserAuthority;
+			Assert.True(rights.LiveView[2]);
+			int on = 0;
+			foreach (bool[] right in new[] { rights.LiveView, rights.Talk, rights.Playback, rights.Record, rights.PTZControl, rights.CameraMenuSetup })
+				on += Array.FindAll(right, r => r).Length;
+			Assert.Equal(1, on);
+		}
+
+		[Fact]
 		public void ChangePasswordNeedsTheCurrentPassword()
 		{
 			User user = new User("op2", "abcd");

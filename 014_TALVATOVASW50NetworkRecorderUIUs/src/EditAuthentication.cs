@@ -1334,6 +1334,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 				base.SetColumnValueAtRow(source, rowNum, value);
 			}
 
+			private bool m_bClickToggled = false;
+
 			// クリック位置を特定するメソッドを宣言
 			private bool IsClickInCell() 
 			{
@@ -1367,8 +1369,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 				this.ReadOnly = false;
 
 				// セル内をクリックしていて、かつマウスボタンが押されている場合
-				if (IsClickInCell() && System.Windows.Forms.Control.MouseButtons!=0)
+				// Mono's DataGrid calls Edit twice on one click (setting CurrentCell, then in
+				// OnMouseDown): the click toggles once, and the next click again once its message
+				// has been handled.
+				if (IsClickInCell() && System.Windows.Forms.Control.MouseButtons!=0 && !m_bClickToggled)
 				{
+					m_bClickToggled = true;
+					this.DataGridTableStyle.DataGrid.BeginInvoke((MethodInvoker)delegate { m_bClickToggled = false; });
+
 					// 現在のセルの値を取得する
 					object CurrentCellValue = GetColumnValueAtRow(source, rowNum);
 					bool NewValue = !(bool)CurrentCellValue;
