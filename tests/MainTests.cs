@@ -104,6 +104,21 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		[Fact]
+		public void LiveButtonsFollowTheRightsOfTheUserWhoLogsInNext()
+		{
+			ApplicationData.ApplicationData.UserManager.Add(new TALVATO.VASW50.NetworkRecorder.UserManagement.User("op1", "abcd"));
+			LiveDisplay2 live = m_fixture.Field<LiveDisplay2>("liveDisplay21");
+			Func<bool>[] buttons = { () => live.CtrMenu.buttonPrint.Enabled, () => live.CtrMenu.btnOpenCam.Enabled, () => Support.Field<Control>(live.CtrMenu, "buttonTalk").Enabled };
+			m_fixture.Login("admin", "admin");
+			Support.Invoke(live.ViewportGrid[0], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 5, 5, 0));
+			Assert.All(buttons, b => Assert.True(b()));
+
+			m_fixture.Call("menu_LogOff_Click");
+			m_fixture.Login("op1", "abcd");
+			Assert.All(buttons, b => Assert.False(b()));
+		}
+
+		[Fact]
 		public void LogOffReturnsToTheLoginScreen()
 		{
 			m_fixture.Login("admin", "admin");

@@ -1243,7 +1243,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			SearchDisplayForm.Instance.Hide();
 		}
 
-		private void viewportGrid1_SelectionChanged(object sender, Viewport.SelectedViewportChangeEventArgs e)
+		internal void viewportGrid1_SelectionChanged(object sender, Viewport.SelectedViewportChangeEventArgs e)
 		{
             //これをかませないと操作画面上表示上、処理上、矛盾が生じる
             if (m_bSequential == false)

@@ -140,6 +140,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			// 設定メニューは「メインメニュー設定」の権限がある利用者だけ
 			this.menu_Options.Enabled = loginUser.APUserAuthority.MainMenuSetup;
 			ShowLiveDisplay();
+			// The live menu's buttons follow the selected viewport and the rights of the user now
+			// logged in, as a new selection would set them.
+			liveDisplay21.viewportGrid1_SelectionChanged(this, new TALVATO.VASW50.NetworkRecorder.UI.Viewport.SelectedViewportChangeEventArgs(liveDisplay21.ViewportGrid.Selection));
 		}
 
 		/// <summary>
