@@ -218,6 +218,28 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		[Fact]
+		public void ChangePasswordSpeaksTheChosenLanguage()
+		{
+			System.Globalization.CultureInfo previous = Thread.CurrentThread.CurrentUICulture;
+			Thread.CurrentThread.CurrentUICulture = new System.Globalization.CultureInfo("de");	// as the login screen's Deutsch sets it
+			try
+			{
+				using (MessageBoxes boxes = new MessageBoxes(DialogResult.OK))
+				using (ChangePassword dialog = new ChangePassword(new User("op2", "abcd"), "wxyz"))
+				{
+					dialog.Show();
+					Field<Button>(dialog, "button_OK").PerformClick();
+					Assert.Equal(new[] { "Kennwort ändern", "Aktuelles Kennwort", "Das aktuelle Kennwort ist falsch." },
+						new[] { dialog.Text, Field<Label>(dialog, "label_Current").Text, boxes.Texts[0] });
+				}
+			}
+			finally
+			{
+				Thread.CurrentThread.CurrentUICulture = previous;
+			}
+		}
+
+		[Fact]
 		public void BackupCopiesTheRecordingsRestoreBringsThemBackAndTheStorageFolderIsRefused()
 		{
 			string storage = Path.Combine(folder, "storage");

@@ -32,10 +32,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 			this.SuspendLayout();
 			this.label_Message.Location = new Point(16, 14);
 			this.label_Message.Size = new Size(300, 20);
-			this.label_Message.Text = "User ID: " + user.Name;
+			this.label_Message.Text = ApplicationData.ApplicationData.LocRM.GetString("Login.UserID") + ": " + user.Name;
 			this.label_Current.Location = new Point(16, 44);
 			this.label_Current.Size = new Size(120, 20);
-			this.label_Current.Text = "Current password";
+			this.label_Current.Text = ApplicationData.ApplicationData.LocRM.GetString("ChangePassword.Current");
 			this.textBox_Current.Location = new Point(140, 42);
 			this.textBox_Current.Size = new Size(170, 20);
 			this.textBox_Current.MaxLength = 16;
@@ -43,12 +43,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 			this.textBox_Current.Name = "textBox_Current";
 			this.button_OK.Location = new Point(130, 80);
 			this.button_OK.Size = new Size(86, 26);
-			this.button_OK.Text = "OK";
+			this.button_OK.Text = ApplicationData.ApplicationData.LocRM.GetString("Button.OK");
 			this.button_OK.Name = "button_OK";
 			this.button_OK.Click += new EventHandler(this.button_OK_Click);
 			this.button_Cancel.Location = new Point(224, 80);
 			this.button_Cancel.Size = new Size(86, 26);
-			this.button_Cancel.Text = "Cancel";
+			this.button_Cancel.Text = ApplicationData.ApplicationData.LocRM.GetString("Button.Cancel");
 			this.button_Cancel.DialogResult = DialogResult.Cancel;
 			this.AcceptButton = this.button_OK;
 			this.CancelButton = this.button_Cancel;
@@ -64,7 +64,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 			this.ShowInTaskbar = false;
 			this.StartPosition = FormStartPosition.CenterParent;
 			this.Name = "ChangePassword";
-			this.Text = "Change password";
+			this.Text = ApplicationData.ApplicationData.LocRM.GetString("ChangePassword.Title");
 			this.ResumeLayout(false);
 		}
 
@@ -80,7 +80,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 		{
 			if (!Apply())
 			{
-				MessageBox.Show(this, "The current password is wrong.", "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				MessageBox.Show(this, ApplicationData.ApplicationData.LocRM.GetString("ChangePassword.WrongPassword"), "", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 				this.textBox_Current.Clear();
 				this.textBox_Current.Focus();
 				return;
