@@ -208,6 +208,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 					if (program != null && !program.HasExited)
 					{
 						program.Kill();
+						program.WaitForExit();
 					}
 				}
 			}
