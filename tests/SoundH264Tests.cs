@@ -175,6 +175,13 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		[Fact]
 		public void AnH264CameraShowsTheRenderersPictureAndTakesItsStreamSettings()
 		{
+			// HD, H.264 only (README): the slot gets no JPEG picture
+			using (WebClient client = new WebClient())
+			{
+				client.Credentials = new NetworkCredential("guest", Password);
+				client.DownloadString("http://127.0.0.1:" + m_anPorts[1] + "/cgi-bin/cam_set.cgi?definition=1");
+				client.DownloadString("http://127.0.0.1:" + m_anPorts[1] + "/cgi-bin/aspect.cgi?aspect_ratio=3");
+			}
 			Camera camera = Connect(1, 1);
 			Assert.Equal(CameraModelCodec.JpegAndH264, camera.CameraModelCodec);
 
@@ -191,6 +198,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			camera.CameraLiveMode = CameraLiveMode.H264Unicast;
 			Viewport viewport = ShowCamera(1);
 			Assert.True(Support.PumpUntil(() => camera.H264CommState == H264CommState.Live, 10000), "H.264 live view did not start");
+			// the slot's date/time follows the H.264 headers
+			Support.Pump(2000);
+			Assert.True(DateTime.Now - viewport.ImageTime < TimeSpan.FromSeconds(1), "the slot's time stands at " + viewport.ImageTime);
 			using (Bitmap bmp = new Bitmap(viewport.Width, viewport.Height))
 			{
 				viewport.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));

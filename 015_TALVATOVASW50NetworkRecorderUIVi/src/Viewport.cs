@@ -469,9 +469,15 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport
 			{
 				sound.AddAudioData(image.ByteAudio, image.CameraImageInfo, (state == VideoSelectorState.Play) ? m_pPlayer.PlaySpeed : PlaySpeed.X1);
 			}
-			// H.264 の通知（画像なし）はミドルウェアに描き直させる
+			// H.264 の通知（画像なし）は表示時刻を進め、ミドルウェアに描き直させる
 			if (state == VideoSelectorState.Live && e.CameraLiveMode != CameraLiveMode.Jpeg && m_bOnScreen)
 			{
+				lock (m_pImageLock)
+				{
+					m_dtImageTime = DateTime.Now;
+					m_dtRecordTimeUtc = DateTime.UtcNow;
+					m_nImageState = state;
+				}
 				PostUpdate();
 				return;
 			}
