@@ -401,6 +401,9 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Assert.Equal(new[] { 1, 2, 3 }, new[] { shown[0], shown[1], shown[2] });
 				Thread.Sleep(1000);
 				Assert.Equal(shown.Length, c.Snapshot().Length);
+				// Frame skip after Pause shows the very next frame.
+				player.FrameSkipNext(cam);
+				Assert.Equal(shown[shown.Length - 1] + 1, c.Snapshot()[shown.Length]);
 			}
 			finally
 			{

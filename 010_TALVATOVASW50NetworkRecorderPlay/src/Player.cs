@@ -282,6 +282,14 @@ namespace TALVATO.VASW50.NetworkRecorder.PlayerManagement
 					}
 					if (generation != m_nGeneration)
 					{
+						// 一時停止で出さなかったコマの手前にリーダーを戻す (コマ送り・再開はこのコマから)
+						lock (m_pLock)
+						{
+							if (m_pReader != null)
+							{
+								if (m_bReverse) m_pReader.Next(); else m_pReader.Previous();
+							}
+						}
 						return;
 					}
 					m_dtPlaybackTime = info.RecordTimeUtc;
