@@ -446,6 +446,30 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			}
 		}
 
+		[Fact]
+		public void AlarmSkipStopsAtTheFirstImageOfACameraBufferedAlarm()
+		{
+			const int cam = 22, slot = 5;
+			Camera camera = m_pFx.Connect(cam, 3);
+			camera.AlarmSetting.Enabled = true;
+			camera.AlarmSetting.AlarmArea = AlarmArea.EightMB;
+			Player player = App.PlayerManager[slot];
+			try
+			{
+				Thread.Sleep(2000);
+				File.WriteAllText(Path.Combine(m_pFx.AlarmDir, "alarm-" + m_pFx.Ports[3]), "alarm");
+				Assert.True(WaitFor(() => ReadAll(cam).Count >= 3, 30000), "no buffered alarm stored");
+				player.AlarmSkipNext(cam);          // from the start of the storage, before the alarm
+				Assert.Equal(ReadAll(cam)[0].CameraImageInfo.RecordTimeUtc, player.PlaybackTime);
+			}
+			finally
+			{
+				player.Stop();
+				camera.AlarmSetting.Enabled = false;
+				m_pFx.Disconnect(cam);
+			}
+		}
+
 		// ---------------------------------------------------------------- 5. disk watch
 
 		/// <summary>One INDEX/DATA minute of camera cam stored at utc, in the storage format of StoragePair.Store.</summary>

@@ -423,7 +423,8 @@ namespace CameraStub
 				int j = Math.Min(cam.RunTime.Millisecond / step, perSec - 1) + (audio ? (n - 1) / 2 : n - 1);
 				t = start.AddSeconds(j / perSec).AddMilliseconds(j % perSec * step);
 			}
-			// Items after the alarm are sent once the camera has taken them.
+			// Items after the alarm are sent once the camera has taken them. Gain and shutter carry the item's
+			// alarm number (low, high byte): item n of the download, the alarm's first image 1.
 			TimeSpan wait = t - cam.Now;
 			if (wait > TimeSpan.Zero) Thread.Sleep(wait);
 			if (audio && n % 2 == 0)
@@ -432,11 +433,11 @@ namespace CameraStub
 				int hzIndex = cam.I("audio_hz", 1, 6), hz = AudioHz[hzIndex];
 				// 5900 bytes of PCM per item, the packet size the recorder plays (G.711 bytes are doubled by it).
 				byte[] samples = Tone(t, hz, g711 || bit16 ? 2950 : 5900, g711, bit16);
-				byte[] af = Footer(cam, 4, 0x20, 0x10, bit16 ? 0 : 1, hzIndex, 2, t, t.Millisecond >> 8, t.Millisecond & 0xFF);
+				byte[] af = Footer(cam, 4, n & 0xFF, n >> 8, bit16 ? 0 : 1, hzIndex, 2, t, t.Millisecond >> 8, t.Millisecond & 0xFF);
 				return Send(res, 200, g711 ? "audio/g.711" : "audio/pcm", samples.Concat(af).ToArray());
 			}
 			int resol = cam.I("alarm_resol", 1, 6), quality = cam.I("alarm_quality", 2, 5);
-			byte[] footer = Footer(cam, 4, 0x20, 0x10, resol << 4 | quality, cam.I("buffering_rate", 4, 6), 0, t, t.Millisecond / step, 0);
+			byte[] footer = Footer(cam, 4, n & 0xFF, n >> 8, resol << 4 | quality, cam.I("buffering_rate", 4, 6), 0, t, t.Millisecond / step, 0);
 			byte[] jpeg = Draw(cam, resol, quality, t, "ALARM buffer " + n);
 			return Send(res, 200, "image/jpeg", jpeg.Concat(footer).ToArray());
 		}
