@@ -165,17 +165,22 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		public void FullScreenHidesTheMenuFillsTheScreenAndComesBack()
 		{
 			Form form = m_pFx.Main.Form;
-			Rectangle normal = form.Bounds;
-			m_pFx.Main.Call("button_FullScreen_Click");
-			Application.DoEvents();
-			Assert.Null(form.Menu);
-			Assert.Equal(Screen.FromControl(form).Bounds.Size, form.Size);
-			Assert.Equal(form.ClientSize, m_pLive.Size);
+			// under a window manager, which holds a maximized window at the screen's size
+			using (WindowManager())
+			{
+				Pump(300);
+				Rectangle normal = form.Bounds;
+				m_pFx.Main.Call("button_FullScreen_Click");
+				Pump(300);
+				Assert.Null(form.Menu);
+				Assert.Equal(Screen.FromControl(form).Bounds.Size, form.Size);
+				Assert.Equal(form.ClientSize, m_pLive.Size);
 
-			m_pFx.Main.Call("button_FullScreen_Click");
-			Application.DoEvents();
-			Assert.Same(m_pFx.Main.Field<MainMenu>("mainMenu1"), form.Menu);
-			Assert.Equal(normal, form.Bounds);
+				m_pFx.Main.Call("button_FullScreen_Click");
+				Pump(300);
+				Assert.Same(m_pFx.Main.Field<MainMenu>("mainMenu1"), form.Menu);
+				Assert.Equal(normal, form.Bounds);
+			}
 		}
 
 		[Fact]

@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -81,6 +82,32 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			int port = ((IPEndPoint)l.LocalEndpoint).Port;
 			l.Stop();
 			return port;
+		}
+
+		/// <summary>
+		/// A window manager on the test's X display while it lives (Xvfb has none, and without one a
+		/// window is never minimized).
+		/// </summary>
+		internal static IDisposable WindowManager()
+		{
+			Process wm = Process.Start(new ProcessStartInfo("openbox") { UseShellExecute = false });
+			Thread.Sleep(800);
+			return new Stopper(wm);
+		}
+
+		private class Stopper : IDisposable
+		{
+			private readonly Process m_pProcess;
+			public Stopper(Process process) { m_pProcess = process; }
+			public void Dispose()
+			{
+				// (it has already ended when the display has a window manager of its own)
+				if (!m_pProcess.HasExited)
+				{
+					m_pProcess.Kill();
+				}
+				m_pProcess.WaitForExit();
+			}
 		}
 
 		/// <summary>A small real JPEG.</summary>

@@ -986,8 +986,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             m_rcNormalBounds = this.Bounds;
             this.Menu = null;
             this.FormBorderStyle = FormBorderStyle.None;
-            this.WindowState = FormWindowState.Maximized;
-            // ウィンドウマネージャの無い X サーバでは最大化されないので、画面の大きさにする
+            // 最大化せずに画面の大きさにする（最大化するとウィンドウマネージャが最大化のまま保ち、標準で元の大きさに戻せない）
             this.Bounds = Screen.FromControl(this).Bounds;
         }
 
