@@ -277,6 +277,8 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		[Fact]
 		public void LayoutScreenExchangesSlotsTestsAsksOnLeavingAndSets()
 		{
+			// 4x4: cameras 1, 2 and 10 on one page
+			m_pFx.Main.Call("menu_View4x4_Click");
 			m_pFx.Main.Call("menu_CamLayoutSetting_Click");
 			UC_CameraLayout screen = m_pFx.Main.Field<UC_CameraLayout>("uC_CameraLayout1");
 			Assert.Same(screen, m_pFx.Main.Form.Controls[0]);
@@ -315,6 +317,10 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				Assert.Equal(16, App.LayoutManager.AnLayoutId[1]);
 				Assert.Equal(1, App.LayoutManager.AnLayoutId[16]);
 				Assert.Equal(1, m_pLive.ViewportGrid[16].CameraID);
+				// the moved camera's page is counted: SEQ and > reach it
+				Assert.True(m_pLive.CtrMenu.ButtonSequential.Enabled);
+				Invoke(m_pLive, "ButtonSend_Click", null, EventArgs.Empty);
+				Assert.True(m_pLive.ViewportGrid[16].Visible);
 				LayoutManager stored = new LayoutManager(App.CameraManager, App.PlayerManager);
 				stored.Load();
 				Assert.Equal(1, stored.AnLayoutId[16]);

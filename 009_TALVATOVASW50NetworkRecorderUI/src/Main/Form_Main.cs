@@ -730,6 +730,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             menu_Playback.Enabled = true;
             menu_Print.Enabled = true;
             this.Controls.Add(this.liveDisplay21);
+            // 配置・登録カメラが変わっていてもよいように、表示切替と同じくページ数と SEQ ボタンを数え直す
+            liveDisplay21.DoChangeDivision(ApplicationData.ApplicationData.LayoutManager.DisplayMode);
             this.Activate();
         }
 
