@@ -162,6 +162,36 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		[Fact]
+		public void LiveSettingPasteAllThenSetAllWritesThePastedValueToBothCameras()
+		{
+			// the second camera's resolution differs from the first's
+			m_fx.Write(1, "record_set.cgi?normal_resol=3");
+			App.CameraManager[CameraScreensFixture.Cameras[1]].LoadSettingsFromCamera();
+			m_fx.Main.Call("menu_LiveSettingJpeg_Click");
+			CameraSettingJpeg jpeg = m_fx.Main.Field<UC_CameraSettingJpegDisplay>("uC_CameraSettingJpegDisplay1").CtrCameraSetting;
+			PreCameraSettingJpeg row = Field<PreCameraSettingJpeg[]>(jpeg, "myUserControl")[CameraScreensFixture.Cameras[0]];
+			Invoke(row, "panel1_MouseDown", row, new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
+			Field<Button>(jpeg, "CopyButton").PerformClick();
+			Field<Button>(jpeg, "PasteAllButton").PerformClick();
+			// the sending thread reaches the rows once the Sending dialog is up (held at its cancel check till then)
+			object cancelCheck = Field(jpeg, "m_lock_SetAllStatus");
+			Monitor.Enter(cancelCheck);
+			using (System.Windows.Forms.Timer shown = new System.Windows.Forms.Timer())
+			{
+				shown.Interval = 100;
+				shown.Tick += delegate
+				{
+					if (Field<Form>(jpeg, "sending").Visible && Monitor.IsEntered(cancelCheck))
+						Monitor.Exit(cancelCheck);
+				};
+				shown.Start();
+				Assert.Empty(Screen.AnswerMessageBoxes(() => Field<Button>(jpeg, "SetAllButton").PerformClick()));
+			}
+			Assert.Equal(m_fx.Stand.StubValue(0, "normal_resol"), m_fx.Stand.StubValue(1, "normal_resol"));
+			Assert.Empty(Screen.AnswerMessageBoxes(() => jpeg.ButtonClose.PerformClick()));
+		}
+
+		[Fact]
 		public void ChangeIPRefusesAWrongAddressAndTheCameraTakesTheNewOne()
 		{
 			// A stand-in of its own answers the search on 127.0.0.1:10001, where SearchCameraCls sends.

@@ -23,6 +23,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
         /// stay null, so every loop checks CameraManager[i].Enabled before touching an entry.
         /// </summary>
         private PreCameraSettingH264[] myUserControl = new PreCameraSettingH264[128];
+        // 送信する行（Set ボタンが有効な行）。送信スレッドはこれを読む（表示中のダイアログの親は Mono では無効になり、
+        // その間 Set ボタンの Enabled は false を返すため）
+        private bool[] m_abSetRow = new bool[128];
 
 		/// <summary> 
 		/// 必要なデザイナ変数です。
@@ -707,6 +710,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                 }
             }
 
+            for (int i = 0; i < myUserControl.Length; i++)
+            {
+                m_abSetRow[i] = ApplicationData.ApplicationData.CameraManager[i].Enabled && myUserControl[i].askEnabledSetButton();
+            }
             // The dialog is created before the worker is queued, because SetAll calls
             // sending.ok_close() when it ends.
             sending = new Sending();
@@ -796,7 +803,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                     }
 
                     // Cancelされていない && Setボタンが有効
-                    if (!bStatus && myUserControl[i].askEnabledSetButton())
+                    if (!bStatus && m_abSetRow[i])
                     {
                         // Writes the row values into CameraManager before they are sent to the
                         // camera.

@@ -22,6 +22,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		/// is set, so every loop checks Enabled before touching a row.
 		/// </summary>
 		private PreCameraSettingJpeg[] myUserControl = new PreCameraSettingJpeg[128];
+		// 送信する行（Set ボタンが有効な行）。送信スレッドはこれを読む（表示中のダイアログの親は Mono では無効になり、
+		// その間 Set ボタンの Enabled は false を返すため）
+		private bool[] m_abSetRow = new bool[128];
 		public System.Windows.Forms.Panel panel2;
 		private System.Windows.Forms.Panel panel3;
 		private System.Windows.Forms.Label label12;
@@ -632,6 +635,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				}
 			}
 			
+			for(i=0;i<myUserControl.Length;i++)
+			{
+				m_abSetRow[i] = ApplicationData.ApplicationData.CameraManager[i].Enabled && myUserControl[i].askEnabledSetButton();
+			}
 			//「SettingSend」表示//
 			sending = new Sending();	
 			// The worker closes the dialog through ok_close when it finishes. ShowDialog blocks
@@ -716,7 +723,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 					{
 						bSetAllstatus = bSetAllStatus;
 					}
-					if(!bSetAllstatus && myUserControl[i].askEnabledSetButton())
+					if(!bSetAllstatus && m_abSetRow[i])
 					{
 						// Copies the row's values into the camera manager before sending, so
 						// SaveJpegSettingsToCamera sends what is on screen.
