@@ -160,7 +160,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		}
 
 		[Fact]
-		public void AClickOnOneRightsCellTurnsThatRightOnAndItIsSaved()
+		public void EachClickOnARightsCellTogglesItOnceShowsItAndItIsSaved()
 		{
 			App.UserManager.Copy(new UserManager());
 			App.UserManager.Add(new User("op1", "abcd"));
@@ -172,17 +172,41 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				using (EditAuthentication edit = new EditAuthentication(Field<UserManager>(dialog, "m_workUserManager")[1]))
 				{
 					edit.Show();
-					// a click as Mono's X11 driver delivers it: pointer on camera 3's Live view cell,
-					// left button down, the grid's OnMouseDown
+					// clicks as Mono's X11 driver delivers them: pointer on the cell, left button
+					// down, the grid's OnMouseDown; Record of camera 1 (the first click after the
+					// dialog opens), of camera 2, of camera 1, and of camera 1 again (the current cell)
 					DataGrid grid = Field<DataGrid>(edit, "dataGrid1");
-					System.Drawing.Rectangle cell = grid.GetCellBounds(2, 2);
 					FieldInfo buttons = typeof(Form).Assembly.GetType("System.Windows.Forms.XplatUIX11").GetField("MouseState", BindingFlags.Static | BindingFlags.NonPublic);
-					Cursor.Position = grid.PointToScreen(new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2));
-					grid.Focus();
-					buttons.SetValue(null, MouseButtons.Left);
-					Invoke(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0));
-					buttons.SetValue(null, MouseButtons.None);
-					Pump(200);
+					const int record = 5, live = 2;
+					int[] rows = { 0, 1, 0, 0 };
+					bool[] expected = { true, true, false, true };
+					for (int i = 0; i < rows.Length; i++)
+					{
+						System.Drawing.Rectangle cell = grid.GetCellBounds(rows[i], record);
+						System.Drawing.Point middle = new System.Drawing.Point(cell.X + cell.Width / 2, cell.Y + cell.Height / 2);
+						Cursor.Position = grid.PointToScreen(middle);
+						grid.Focus();
+						buttons.SetValue(null, MouseButtons.Left);
+						Invoke(grid, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, middle.X, middle.Y, 0));
+						buttons.SetValue(null, MouseButtons.None);
+						Pump(200);
+						Assert.Equal(expected[i], (bool)grid[rows[i], record]);
+					}
+					// Live view of cameras 1 and 2, set by the Record rule, show a tick (dark pixels);
+					// camera 3's shows none.
+					using (System.Drawing.Bitmap shown = new System.Drawing.Bitmap(grid.Width, grid.Height))
+					{
+						grid.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
+						bool[] ticked = new bool[3];
+						for (int row = 0; row < 3; row++)
+						{
+							System.Drawing.Rectangle cell = grid.GetCellBounds(row, live);
+							for (int y = cell.Top; y < cell.Bottom; y++)
+								for (int x = cell.Left; x < cell.Right; x++)
+									ticked[row] |= shown.GetPixel(x, y).GetBrightness() < 0.2;
+						}
+						Assert.Equal(new[] { true, true, false }, ticked);
+					}
 					Field<Button>(edit, "btn_OK").PerformClick();
 				}
 				Field<Button>(dialog, "button_Apply").PerformClick();
@@ -191,11 +215,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			UserManager reloaded = new UserManager();
 			reloaded.Load();
 			UserAuthority rights = reloaded[1].APUserAuthority;
-			Assert.True(rights.LiveView[2]);
+			Assert.True(rights.Record[0] && rights.Record[1] && rights.LiveView[0] && rights.LiveView[1] && rights.Playback[0] && rights.Playback[1]);
 			int on = 0;
 			foreach (bool[] right in new[] { rights.LiveView, rights.Talk, rights.Playback, rights.Record, rights.PTZControl, rights.CameraMenuSetup })
 				on += Array.FindAll(right, r => r).Length;
-			Assert.Equal(1, on);
+			Assert.Equal(6, on);
 		}
 
 		[Fact]

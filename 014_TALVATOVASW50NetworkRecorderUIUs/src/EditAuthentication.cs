@@ -856,6 +856,15 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 			table.DefaultView.AllowNew = false;
 
 			this.dataGrid1.SetDataBinding(table.DefaultView, "");
+			// Mono's bool columns start as if row 0 were being edited with no value, and paint it
+			// unchecked: that edit is ended, so camera 001 shows its rights.
+			foreach (DataGridColumnStyle style in tableStyle.GridColumnStyles)
+			{
+				if (style is DataGridBoolColumnEX)
+				{
+					this.dataGrid1.EndEdit(style, 0, true);
+				}
+			}
 
 			this.cb_MenuSetup.Checked = currentUser.APUserAuthority.MainMenuSetup;
 
@@ -1332,6 +1341,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 
 				//値を更新させる
 				base.SetColumnValueAtRow(source, rowNum, value);
+				// Mono's DataGrid repaints no cell written through its indexer (the rules, Select all).
+				this.Invalidate();
 			}
 
 			private bool m_bClickToggled = false;
@@ -1387,6 +1398,13 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 
 					this.Invalidate();
 				}
+
+				// Mono's DataGridBoolColumn keeps an edited row and check state of its own, paints
+				// that row from them and writes them back on Commit. The cell is handed to it with
+				// its value and the edit is ended at once: the value stays, and the next click, on
+				// this cell too, comes back to Edit.
+				base.Edit(source, rowNum, bounds, readOnly, instantText, cellIsVisible);
+				this.DataGridTableStyle.DataGrid.EndEdit(this, rowNum, false);
 			}
 		}
 		#endregion
