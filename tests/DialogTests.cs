@@ -194,9 +194,8 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 					}
 					// Live view of cameras 1 and 2, set by the Record rule, show a tick (dark pixels);
 					// camera 3's shows none.
-					using (System.Drawing.Bitmap shown = new System.Drawing.Bitmap(grid.Width, grid.Height))
+					using (System.Drawing.Bitmap shown = Draw(grid))
 					{
-						grid.DrawToBitmap(shown, new System.Drawing.Rectangle(0, 0, grid.Width, grid.Height));
 						bool[] ticked = new bool[3];
 						for (int row = 0; row < 3; row++)
 						{

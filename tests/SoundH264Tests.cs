@@ -201,9 +201,8 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			// the slot's date/time follows the H.264 headers
 			Support.Pump(2000);
 			Assert.True(DateTime.Now - viewport.ImageTime < TimeSpan.FromSeconds(1), "the slot's time stands at " + viewport.ImageTime);
-			using (Bitmap bmp = new Bitmap(viewport.Width, viewport.Height))
+			using (Bitmap bmp = Draw(viewport))
 			{
-				viewport.DrawToBitmap(bmp, new Rectangle(0, 0, bmp.Width, bmp.Height));
 				Assert.Equal(Color.DarkSlateGray.ToArgb(), bmp.GetPixel(bmp.Width / 4, bmp.Height / 4).ToArgb());
 			}
 		}

@@ -14,6 +14,14 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 	/// <summary>Small helpers shared by the test files.</summary>
 	internal static class Support
 	{
+		/// <summary>The control as it paints itself.</summary>
+		internal static Bitmap Draw(Control control)
+		{
+			Bitmap bitmap = new Bitmap(control.Width, control.Height);
+			control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
+			return bitmap;
+		}
+
 		/// <summary>Pumps the UI thread's messages until the condition holds or the time is up.</summary>
 		internal static bool PumpUntil(Func<bool> condition, int ms)
 		{

@@ -54,13 +54,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			get { return m_pMain.Field<LiveDisplay2>("liveDisplay21"); }
 		}
 
-		private static Bitmap Draw(Control control)
-		{
-			Bitmap bitmap = new Bitmap(control.Width, control.Height);
-			control.DrawToBitmap(bitmap, new Rectangle(0, 0, control.Width, control.Height));
-			return bitmap;
-		}
-
 		[Fact]
 		public void ClockCameraAdjustSetsTheCamerasClockToTheNtpServersTime()
 		{
