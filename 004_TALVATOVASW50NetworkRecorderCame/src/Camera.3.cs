@@ -514,7 +514,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                             switch (m_nLiveResolutionH264)
                             {
                                 case (int)(ResolutionH264ID.H264_QVGA):
-                                    PanTiltMaxResolution = new Point(176 * PanTiltPercent.X / 100, 144 * PanTiltPercent.Y / 100);
+                                    PanTiltMaxResolution = new Point(176 * PanTiltPercent.X / 100, 120 * PanTiltPercent.Y / 100);
                                     break;
                                 case (int)(ResolutionH264ID.H264_VGA):
                                     PanTiltMaxResolution = new Point(352 * PanTiltPercent.X / 100, 240 * PanTiltPercent.Y / 100);
