@@ -983,10 +983,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                     return null;
                 }
 
-                using (MemoryStream body = new MemoryStream(m_achByteImage))
-                {
-                    return new Bitmap(body);
-                }
+                // Bitmapが参照している間はストリームを開いたままにする
+                MemoryStream body = new MemoryStream(m_achByteImage);
+                return new Bitmap(body);
             }
         }
 
