@@ -80,11 +80,10 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 						return null;
 					}
 
-					// GDI+ generally needs its source stream kept open for the life of a Bitmap,
-					// so disposing it here can make later use of the image fail.
-					using( MemoryStream ms = new MemoryStream( m_pByteImage ) ) {
-                        m_pImage = new System.Drawing.Bitmap( ms );
-					}
+					// GDI+ needs its source stream kept open for the life of a Bitmap, so it is
+					// not disposed here.
+					MemoryStream ms = new MemoryStream( m_pByteImage );
+					m_pImage = new System.Drawing.Bitmap( ms );
 				}
 
 				// Returns the cached instance; a caller disposing it also affects later readers
