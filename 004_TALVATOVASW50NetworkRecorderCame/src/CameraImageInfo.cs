@@ -269,6 +269,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             set
             {
                 m_chAlarmNoHighest = (byte) (value / 0x10000); // can save in the new area
+                if (value > 0xFFFF) m_chImageFlags |= 0x02;
                 m_chAlarmNoHigh = (byte) (value / 0x100);
                 m_chAlarmNoLow = (byte) (value);
             }
