@@ -256,15 +256,15 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         /// <returns>横画素</returns>
         public static int GetValueWidth(int r, ImageMode im,Definition def, DisplayModeSw dispmodesw)
         {
-            // This width and height branch tests JpegOnly where the string lookup tests H264Only,
-            // so the H264Only mode here reads the three-entry standard table.
+            // This width and height branch tests H264Only as the string lookup does, so the
+            // H264Only mode here reads the five-entry H264Only table.
             if (def == Definition.HD)
             {                
                 // The HD width table has five entries while the HD string list has four, so width
                 // and string rows only line up for indices 0 and 1.
                 if (dispmodesw == DisplayModeSw.HD)
                     return anValueWidthHDH264[r];
-                else if (dispmodesw == DisplayModeSw.JpegOnly)
+                else if (dispmodesw == DisplayModeSw.H264Only)
                     return anValueWidthH264Only[r];
                 else
                     return anValueWidthStandardH264[r];
@@ -291,7 +291,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 // Index 4 gives 1080, paired with width 1920.
                 if (dispmodesw == DisplayModeSw.HD)
                     return anValueHeightHDH264[r];
-                else if (dispmodesw == DisplayModeSw.JpegOnly)
+                else if (dispmodesw == DisplayModeSw.H264Only)
                     return anValueHeightH264Only[r];
                 else
                     return anValueHeightStandardH264[r];		
