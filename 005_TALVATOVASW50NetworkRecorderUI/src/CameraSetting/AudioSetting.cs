@@ -577,7 +577,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 						// including rows that will not be sent.
 						for (j=0; j<myUserControl.Length; j++)
 						{
-							if (myUserControl[j].askEnabledSetButton())
+							if (ApplicationData.ApplicationData.CameraManager[j].Enabled && myUserControl[j].askEnabledSetButton())
 							{
 								propertySet(j,false);
 								myUserControl[j].enabledSetButton();
@@ -660,6 +660,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			catch(Exception)
 			{
+				sending.ok_close();
 			}
 		}
 
@@ -1146,6 +1147,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			catch(Exception)
 			{
+				reading.ok_close();
 			}
 		}
 
