@@ -151,12 +151,17 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				CameraSettingH264 h264 = m_fx.Main.Field<UC_CameraSettingH264Display>("uC_CameraSettingH264Display1").CtrCameraSetting;
 				PreCameraSettingH264[] rows = Field<PreCameraSettingH264[]>(h264, "myUserControl");
 				Assert.False(Field<Control>(rows[id], "customTextBox1").Enabled);
+				// a row's Set leaves the camera's live audio as it was
+				App.CameraManager[id].EnableAudio = true;
+				Screen.AnswerMessageBoxes(() => Invoke(rows[id], "setButton_Click", null, EventArgs.Empty));
+				Assert.True(App.CameraManager[id].EnableAudio);
 				Screen.AnswerMessageBoxes(() => h264.ButtonClose.PerformClick(), DialogResult.No);
 				Assert.Same(m_fx.Main.Field<LiveDisplay2>("liveDisplay21"), Current);
 			}
 			finally
 			{
 				App.CameraManager[CameraScreensFixture.Cameras[2]].Enabled = false;
+				App.CameraManager[id].EnableAudio = false;
 				m_fx.Write(1, "cam_set.cgi?title=CAM2");
 			}
 		}

@@ -694,7 +694,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                     {
                         for (i = 0; i < myUserControl.Length; i++)
                         {
-                            if (myUserControl[i].askEnabledSetButton())
+                            if (ApplicationData.ApplicationData.CameraManager[i].Enabled && myUserControl[i].askEnabledSetButton())
                             {
                                 propertySet(i, false);
 
@@ -1048,6 +1048,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             // follows.
             bool bEnabled;
             bool bEnableAudioLiveRec;
+            bool bEnableAudio;
             int nOldIndex = nIndex;
 
             // Points the Camera* properties at this camera.
@@ -1059,6 +1060,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                 // row, not CameraManager.
                 bEnabled = CameraEnabled;
                 bEnableAudioLiveRec = ApplicationData.ApplicationData.CameraManager[index].EnableAudioLiveRec;
+                bEnableAudio = ApplicationData.ApplicationData.CameraManager[index].EnableAudio;
 
                 // These flags are cleared while the fields are written and then restored at the
                 // end, so the camera is never seen enabled with half-written settings.
@@ -1090,9 +1092,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                 }
 
                 ApplicationData.ApplicationData.CameraManager[index].EnableAudioH264 = CameraEnableAudioH264;
-                // Restores Enabled from the row and audio live recording as it was before.
+                // Restores Enabled from the row and the audio flags as they were before.
                 ApplicationData.ApplicationData.CameraManager[index].Enabled = bEnabled;
                 ApplicationData.ApplicationData.CameraManager[index].EnableAudioLiveRec = bEnableAudioLiveRec;
+                ApplicationData.ApplicationData.CameraManager[index].EnableAudio = bEnableAudio;
             }
 
             // Restores the selected row for the UI.
