@@ -1194,12 +1194,16 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				{
 					if(ApplicationData.ApplicationData.CameraManager[i].ConnectionStatus != ConnectionStatus.Success)
 					{
-						ErrorResult errResult = new ErrorResult();
-						errResult.ShowDialog(this);
+						this.BeginInvoke(new MethodInvoker(ShowReloadError));
 						break;
 					}
 				}
 			}
+		}
+		private void ShowReloadError()
+		{
+			ErrorResult errResult = new ErrorResult();
+			errResult.ShowDialog(this);
 		}
 		//カメラとの再接続ではない
 		public void Reload()
