@@ -749,6 +749,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				return;
 			}
 
+			bSetStatus = false;
 			sending = new Sending();
 			ThreadPool.QueueUserWorkItem( new WaitCallback(SendSetting) ,true);
 
@@ -815,11 +816,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		/// </summary>
 		private void Setting()
 		{
-			// bSetStatus is cleared here before it is read, so a Cancel that arrived before this
-			// point is discarded and the write still runs; only a Cancel landing between this line
-			// and the read below stops it.
-			bSetStatus = false;
-
+			// bSetStatus is cleared before the work is queued, so a Cancel that arrives before
+			// the read below stops the write.
 			bool bStatus = false;
 			lock(m_lock_SetStatus)
 			{
@@ -839,9 +837,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 						// by the camera manager, so this order decides what counts as not
 						// accepted.
 						Thread.Sleep(500);
-						CheckDifferentContents();
-						page.SetSupportedItemsEnabled( m_nID );
-						page.propertyGet(m_nID);
+						this.Invoke(new MethodInvoker(RefreshAfterSetting));
 					}
 				}
 				catch (Exception)
@@ -859,6 +855,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			// Must run on every path, including when the send was skipped or threw, or the modal
 			// Sending dialog never closes and setButton_Click stays blocked.
 			sending.ok_close();
+		}
+
+		private void RefreshAfterSetting()
+		{
+			AudioSetting page = this.Parent.Parent as AudioSetting;
+			CheckDifferentContents();
+			page.SetSupportedItemsEnabled( m_nID );
+			page.propertyGet(m_nID);
 		}
 
 		/// <summary>
@@ -936,7 +940,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			{
 				ReturnMessage += string.Format(ApplicationData.ApplicationData.LocRM.GetString("SettingWarning") + "\n");
 				sCameraNo = String.Format("{0:000}",(m_nID + 1));
-				ReturnMessage += string.Format("\n CAM" + sCameraNo + " (" + this.customTextBox1.Text + ")");
+				ReturnMessage += "\n CAM" + sCameraNo + " (" + this.customTextBox1.Text + ")";
 
 				if((DifferentContents & 0x00000001) == 0x00000001)
 				{
