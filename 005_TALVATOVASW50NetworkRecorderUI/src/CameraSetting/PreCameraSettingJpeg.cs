@@ -395,6 +395,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                                         object[] itemObject = { "320x240", "640x480", "800x600", "1024x768", "1280x960", "1600x1200", "2288x1712" };
                                         comboBox3.Items.AddRange(itemObject);
                                     }
+                                    else
+                                    {
+                                        comboBox3.Text = "640x480";
+                                        object[] itemObject = { "320x240", "640x480", "800x600", "1024x768", "1280x960", "1600x1200", "2288x1712" };
+                                        comboBox3.Items.AddRange(itemObject);
+                                    }
                                 }
                                 else if(ApplicationData.ApplicationData.CameraManager[m_nID].DispModeSw == DisplayModeSw.DisplayMode_16_9Only)
                                 {
@@ -781,6 +787,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             {
                 // sending must exist before the work item is queued. The worker closes this dialog
                 // with ok_close when it finishes.
+                bSetStatus = false;
                 sending = new Sending();
                 System.Threading.ThreadPool.QueueUserWorkItem(new System.Threading.WaitCallback(SendSetting), true);
                 // ShowDialog blocks until the worker closes the dialog or the user cancels. Cancel
@@ -846,7 +853,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
         /// </summary>
         private void Setting()
         {
-            bSetStatus = false;
             bool bSetStatus_;
             lock(m_lock_SetStatus)
             {
@@ -863,9 +869,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                         // Leaves 500 ms after the read-back before comparing and refreshing the
                         // row.
                         Thread.Sleep(500);
-                        CheckDifferentContents();
-                        parent.SetSupportedItemsEnabled(m_nID);
-                        parent.propertyGet(m_nID);
+                        this.Invoke(new MethodInvoker(RefreshRowAfterSend));
                     }
                 }
                 catch (Exception)
@@ -878,6 +882,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 
             }
             sending.ok_close();
+        }
+
+        private void RefreshRowAfterSend()
+        {
+            CameraSettingJpeg parent = this.Parent.Parent as CameraSettingJpeg;
+            CheckDifferentContents();
+            parent.SetSupportedItemsEnabled(m_nID);
+            parent.propertyGet(m_nID);
         }
 
         #region 設定内容の差異(カメラタイトル、ビットレートなど)を調べる
@@ -956,7 +968,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             {
                 strMessage += string.Format(ApplicationData.ApplicationData.LocRM.GetString("SettingWarning") + "\n" );
                 // For m_nID = 4 and title "Gate", this line reads "CAM005 (Gate)".
-                strMessage += string.Format("\n CAM{0:000} (" + customTextBox1.Text + ")" , m_nID + 1);
+                strMessage += string.Format("\n CAM{0:000} ({1})" , m_nID + 1, customTextBox1.Text);
 
                 // Audio
                 if ((DifferentContents & 0x01) == 0x01)
