@@ -214,7 +214,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                 {
                     if (m_pImage != null)
                     {
-                        m_pImage.Dispose();
                         m_pImage = null;
                     }
                     return (Bitmap)rm.GetObject("CommuErr_Net.Image");
