@@ -222,8 +222,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase
 			}
 			
 			// Drawn from a copy, so MakeTransparent never alters the assigned image.
-			Bitmap bmp = new Bitmap(normalImage);
-			DrawButton(g,bmp);
+			using(Bitmap bmp = new Bitmap(normalImage))
+			{
+				DrawButton(g,bmp);
+			}
 		}
 
 		/// <summary>
@@ -236,8 +238,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase
 				return;
 			}
 
-			Bitmap bmp = new Bitmap(disableImage);
-			DrawButton( g , bmp );
+			using(Bitmap bmp = new Bitmap(disableImage))
+			{
+				DrawButton( g , bmp );
+			}
 		}
 
 		/// <summary>
@@ -250,8 +254,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CustomControlBase
 				return;
 			}
 
-			Bitmap bmp = new Bitmap(pressedImage); 
-			DrawButton(g,bmp);
+			using(Bitmap bmp = new Bitmap(pressedImage))
+			{
+				DrawButton(g,bmp);
+			}
 		}
 
 		/// <summary>
