@@ -281,7 +281,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
 				// Any failure while querying is swallowed, so the controls stay in the disabled
 				// state set before.
-				setButtonEnable( model ,curCameraID);
+				this.Invoke(new MethodInvoker(delegate { setButtonEnable( model ,curCameraID); }));
 			}
 			catch(Exception)
 			{
