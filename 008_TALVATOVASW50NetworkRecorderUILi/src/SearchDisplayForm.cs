@@ -832,8 +832,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 					}
 				}
 			}
-			catch (System.Exception)
+			catch (System.Exception ex)
 			{
+				System.Windows.Forms.MessageBox.Show(ex.Message);
 			}
 			finally
 			{
