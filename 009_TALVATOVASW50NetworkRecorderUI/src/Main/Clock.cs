@@ -519,19 +519,17 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 		private bool RegistNTPInfo()
 		{
 			//NTPサーバーアドレスの設定
-			timesync.NTPServer =   	text_NtpServer.Text;
-			timesync.Enable = chkBox_Enable.Checked;
-			timesync.CameraAdjust = chkBox_Camera.Checked;
+			this.Invoke( new MethodInvoker( ReadNTPInputs ) );
 
 			//同期化動作の実行
-			if( chkBox_Enable.Checked || chkBox_Camera.Checked )
+			if( timesync.Enable || timesync.CameraAdjust )
 			{
 				// A failed sync only warns; the settings below are saved whether or not it
 				// succeeded, and also when no sync is run.
 				if( timesync.SyncAdjust() == false )									//-NTP取得失敗-
 				{
 					//エラーダイアログの表示
-					MessageBox.Show( this, ApplicationData.ApplicationData.LocRM.GetString("Clock.NTPServerError") , "", MessageBoxButtons.OK, MessageBoxIcon.Warning );
+					this.Invoke( new MethodInvoker( ShowNTPServerError ) );
 				}
 			}
             
@@ -546,6 +544,18 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 			return true;			
 		}
 		
+		private void ReadNTPInputs()
+		{
+			timesync.NTPServer =   	text_NtpServer.Text;
+			timesync.Enable = chkBox_Enable.Checked;
+			timesync.CameraAdjust = chkBox_Camera.Checked;
+		}
+
+		private void ShowNTPServerError()
+		{
+			MessageBox.Show( this, ApplicationData.ApplicationData.LocRM.GetString("Clock.NTPServerError") , "", MessageBoxButtons.OK, MessageBoxIcon.Warning );
+		}
+
 		private void chkBox_Enable_CheckedChanged(object sender, System.EventArgs e)
 		{
 		
