@@ -1256,8 +1256,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             oPerfCounter.CounterName = bMono ? "% Processor Time" : "% Idle Time";
             oPerfCounter.InstanceName = "_Total";
 
-            DateTime tm1 = System.DateTime.Now;
-            DateTime tm2 = System.DateTime.Now;
+            DateTime tm1 = System.DateTime.UtcNow;
+            DateTime tm2 = System.DateTime.UtcNow;
             // UtcNow is used for the high-load timer so that local clock shifts do not distort the
             // 30 s interval.
             tm = System.DateTime.UtcNow;     //沸騰検知開始
@@ -1273,7 +1273,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
                 //Jpegの枚数取得
                 int jpg_count = ApplicationData.ApplicationData.LayoutManager.Jpeg_GetLiveCount();
-                tm2 = System.DateTime.Now;
+                tm2 = System.DateTime.UtcNow;
 
                 //ループ開始からの経過時間取得
                 TimeSpan tmToday = tm2 - tm1;
@@ -1460,7 +1460,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
                     {
 
                         //10回分のCPU Spikeまたは予備ループ回数経過時にタイムアウト発生
-                        if (loop_max > loop_time)
+                        if (loop_max > loop_time && loop_time > 0)
                         {
                             //最小ループ時間を更新する
                             loop_max = loop_time;
