@@ -224,11 +224,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 		{
 			byte[] Avails = null;
 
-			if(applicationBuffer == null)
+			CaptureBuffer lockedBuffer = applicationBuffer;
+			if(lockedBuffer == null)
 			{
 				return;
 			}
-			lock( applicationBuffer )
+			lock( lockedBuffer )
 			{
 				if( applicationBuffer == null || applicationBuffer.Disposed )
 					return;
@@ -289,7 +290,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 								// Sending stops at the first true result from SendCaptureSound,
 								// and any chunks left are not sent. A true result also turns talk
 								// off below.
-								while (Length != 0 && !bTalk)
+								while (Length != 0 && !bTalk && m_pViewPortGrid.Selection != null)
 								{
 									if( ( m_pViewPortGrid.Selection != null ) )
 									{
