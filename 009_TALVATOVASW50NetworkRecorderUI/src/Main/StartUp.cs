@@ -340,6 +340,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 					// Put the checkbox back to the last applied state so it matches StartupFlag
 					// again.
 					chkBox_Enable.Checked = StartupFlag;
+					ApplicationData.ApplicationData.OtherSettings.StartupEnabled = StartupFlag;
+					ApplicationData.ApplicationData.OtherSettings.Save();	//保存
 				}
 			}
 			return true;
