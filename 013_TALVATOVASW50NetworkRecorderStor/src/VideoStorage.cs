@@ -113,17 +113,23 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement {
 			return new StorageReader(cameraid,utc);
 		}
 
+		private static readonly object m_InitLock = new object();
+
 		/// <summary>
 		/// Initalize object lock to avoid access error.
 		/// </summary>
 		private static void InitializeLockObject() {
 			//object lockを初期化する
-			if ( StoragePair.m_apPairLock == null ) {
-				// This is a fixed table of 128 lock objects that StoragePair uses; it is filled
-				// only the first time it is found null.
-				StoragePair.m_apPairLock = new object[128];
-				for (int i = 0; i < 128; i++) {
-					StoragePair.m_apPairLock[i] = new object();
+			lock ( m_InitLock ) {
+				if ( StoragePair.m_apPairLock == null ) {
+					// This is a fixed table of 128 lock objects that StoragePair uses; it is filled
+					// only the first time it is found null.
+					object[] apLock = new object[128];
+					for (int i = 0; i < 128; i++) {
+						apLock[i] = new object();
+					}
+					Thread.MemoryBarrier();
+					StoragePair.m_apPairLock = apLock;
 				}
 			}
 		}
