@@ -47,11 +47,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
         private EventSignal nowEventSignalPositionMain2;
         private EventSignal nowEventSignalPositionSub2;
         /// <summary>
-        /// Shared by all four play threads; it is set and used only inside the lock on the buffer
-        /// being written.
-        /// </summary>
-        private int nextWritePosition = 0;
-        /// <summary>
         /// All zeros, and its length must stay 5900: inserted copies are recognised in PlayAudio by
         /// that length and played as silence.
         /// </summary>
@@ -603,6 +598,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                     if (null == secondaryBuffer || true == secondaryBuffer.Disposed) return;
                     // Write one segment ahead of the one that signalled, e.g. OffsetSecond fills
                     // 11800-17699 while 5900-11799 finishes; OffsetEnd wraps to 0.
+                    int nextWritePosition = 0;
                     switch (eventSignal)
                     {
                         case EventSignal.OffsetStart:
@@ -728,7 +724,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                 {
                     if (null != secondaryBufferMain)
                     {
-                        m_pAudioDataListMain.Add(audioBytes);
+                        lock (m_pAudioDataListMain) m_pAudioDataListMain.Add(audioBytes);
                         //----------------------------------------------------------------------
                         // ﾃﾞｰﾀを追加した際に再生中であれば何もせずに抜ける
                         // 再生中でなければ無音を挿入して無音中の音像ﾃﾞｰﾀをﾘｾｯﾄして再生する
@@ -741,7 +737,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                             for (int i = 0; i < StartingSilentInsertCount; ++i)
                             {
                                 LogOut.WriteLine("■無音挿入！");
-                                m_pAudioDataListMain.Insert(0, SilentAudioData);
+                                lock (m_pAudioDataListMain) m_pAudioDataListMain.Insert(0, SilentAudioData);
                             }
                             //BUGﾌｧｲﾙにするとRestoreBufferDataしても　イベント値が他のバッファを見に行ってNotificationEventに違うバッファのIndEvent値入れられちゃうので、5/31戻す
                             RestoreBufferData(secondaryBufferMain);
@@ -758,12 +754,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                 {
                     if (null != secondaryBufferMain2)
                     {
-                        m_pAudioDataListMain.Add( audioBytes );
+                        lock (m_pAudioDataListMain) m_pAudioDataListMain.Add( audioBytes );
                         if( false == secondaryBufferMain2.Status.Playing )
                         {
                             for (int i = 0; i < StartingSilentInsertCount; ++i)
                             {
-                                m_pAudioDataListMain.Insert( 0, SilentAudioData );
+                                lock (m_pAudioDataListMain) m_pAudioDataListMain.Insert( 0, SilentAudioData );
                             }
                             //BUGﾌｧｲﾙにするとRestoreBufferDataしても　イベント値が他のバッファを見に行ってNotificationEventに違うバッファのIndEvent値入れられちゃうので、5/31戻す
                             RestoreBufferData( secondaryBufferMain2 );
@@ -794,7 +790,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                 {
                     if (null != secondaryBufferSub)
                     {
-                        m_pAudioDataListSub.Add(audioBytes);
+                        lock (m_pAudioDataListSub) m_pAudioDataListSub.Add(audioBytes);
                         //----------------------------------------------------------------------
                         // ﾃﾞｰﾀを追加した際に再生中であれば何もせずに抜ける
                         // 再生中でなければ無音を挿入して無音中の音像ﾃﾞｰﾀをﾘｾｯﾄして再生する
@@ -803,7 +799,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                         {
                             for (int i = 0; i < StartingSilentInsertCount; ++i)
                             {
-                                m_pAudioDataListSub.Insert(0, SilentAudioData);
+                                lock (m_pAudioDataListSub) m_pAudioDataListSub.Insert(0, SilentAudioData);
                             }
                             RestoreBufferData(secondaryBufferSub);
                             int now = (int)nowEventSignalPositionSub + 1;
@@ -817,12 +813,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                 {
                     if (null != secondaryBufferSub2)
                     {
-                        m_pAudioDataListSub.Add(audioBytes);
+                        lock (m_pAudioDataListSub) m_pAudioDataListSub.Add(audioBytes);
                         if (false == secondaryBufferSub2.Status.Playing)
                         {
                             for (int i = 0; i < StartingSilentInsertCount; ++i)
                             {
-                                m_pAudioDataListSub.Insert(0, SilentAudioData);
+                                lock (m_pAudioDataListSub) m_pAudioDataListSub.Insert(0, SilentAudioData);
                             }
                             RestoreBufferData(secondaryBufferSub2);
                             int now = (int)nowEventSignalPositionSub2 + 1;
