@@ -261,6 +261,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 			catch (Exception)
 			{
 				// セーブ中のエラーは常にスルーする。
+				sending.ok_close();
 			}
 		}
 
@@ -1464,6 +1465,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 			catch (Exception)
 			{
 				// ロード中のエラーは常にスルーする。
+				reading.ok_close();
 			}
 		}
 

@@ -770,8 +770,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
         }
 
         /// <summary>
-        /// Thread-pool entry point. Any exception is caught so it does not end the process. In that
-        /// case ok_close may not run, and the dialog then stays open until the user cancels it.
+        /// Thread-pool entry point. Any exception is caught so it does not end the process, and the
+        /// dialog is closed then too.
         /// </summary>
         private void SendSetAll(object obj)
         {
@@ -782,6 +782,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             }
             catch (Exception)
             {
+                sending.ok_close();
             }
         }
 
@@ -1308,6 +1309,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             }
             catch (Exception)
             {
+                reading.ok_close();
             }
         }
 

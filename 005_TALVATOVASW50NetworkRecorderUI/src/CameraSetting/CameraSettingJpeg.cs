@@ -694,8 +694,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		}
 
 		/// <summary>
-		/// Runs on a thread pool thread. Any exception is swallowed, so the dialog closes only if
-		/// SetAll reaches ok_close.
+		/// Runs on a thread pool thread. Any exception is swallowed, and the dialog is closed
+		/// then too.
 		/// </summary>
 		private void SendSetAll(object obj)
 		{
@@ -705,6 +705,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			catch(Exception)
 			{
+				sending.ok_close();
 			}
 		}
 
@@ -1136,6 +1137,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			catch(Exception)
 			{
+				reading.ok_close();
 			}
 		}
 		private void ReloadSetting()
