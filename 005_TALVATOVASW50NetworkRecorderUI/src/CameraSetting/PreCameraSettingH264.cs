@@ -813,6 +813,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				return;
 			}
 
+			bSetStatus = false;
 			sending = new Sending();
 			// Start the worker before ShowDialog. ShowDialog blocks until the worker calls
 			// ok_close or the user cancels.
@@ -879,9 +880,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		/// </summary>
 		private void Setting()
 		{
-			// Clear the cancel flag first. setButton_Click sets it to true under m_lock_SetStatus
-			// when the dialog returns Cancel.
-			bSetStatus = false;
+			// setButton_Click clears the cancel flag before queuing this, and sets it to true under
+			// m_lock_SetStatus when the dialog returns Cancel.
 			bool bStatus;
 			CameraSettingH264 parent;
 
@@ -906,9 +906,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 						// CheckDifferentContents must run before propertyGet. propertyGet may
 						// overwrite the controls with the read-back values, and the compare would
 						// then find no difference.
-						CheckDifferentContents();
-						parent.SetSupportedItemsEnabled(m_nID);
-						parent.propertyGet(m_nID);
+						this.Invoke(new MethodInvoker(RefreshRowAfterSend));
 					}
 				}
 				catch (Exception)
@@ -922,6 +920,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			// Closes the dialog on every path, including cancel and exceptions. If it were
 			// skipped, ShowDialog in setButton_Click would never return.
 			sending.ok_close();
+		}
+
+		private void RefreshRowAfterSend()
+		{
+			CameraSettingH264 parent = this.Parent.Parent as CameraSettingH264;
+			CheckDifferentContents();
+			parent.SetSupportedItemsEnabled(m_nID);
+			parent.propertyGet(m_nID);
 		}
 
 		/// <summary>
