@@ -71,7 +71,6 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
         public static string DefaultLanguage = System.Globalization.CultureInfo.CurrentCulture.TwoLetterISOLanguageName;
 
         const string SettingFileFolder = ".\\SettingFiles\\";
-//Upd20140605
         const string ServerFolder = @"\ServerSetting\";
         /// <summary>
         /// ServerFolder already ends with a backslash, so the combined path holds a doubled
@@ -192,7 +191,6 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
             }
         }
 
-//Upd20140605
         /// <summary>
         /// SERVERのみ カメラ設定をデータ格納先に書き込む
         /// </summary>

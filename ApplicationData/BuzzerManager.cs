@@ -290,9 +290,6 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
         /// <summary>
         /// ブザー音スレッド
         /// </summary>
-        /// <remarks>
-        /// Register_upd_27
-        /// </remarks>
         private void BuzzerPlayThread()
         {
             bool BuzzerExistFlag;

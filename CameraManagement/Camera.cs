@@ -520,7 +520,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         /// <summary>
         /// オーディオフィルタ設定
         /// </summary>
-        private int m_nAudioFilter = 5; // HKD-AF003（BP1.6k,8k,10kに対応させるため変更）
+        private int m_nAudioFilter = 5; // BP1.6k,8k,10kに対応させるため変更
 
         /// <summary>
         /// オーディオアウトレベル

@@ -5,7 +5,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
     using System.IO;
     using System.Runtime.Serialization.Formatters.Soap;
 
-    // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
+    // WJHB対応.
     [Serializable]
     public class CameraSetting
     {
@@ -45,7 +45,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         private int[] m_RtspPort = new int[0x80];
         [NonSerialized]
         private int[] m_UniPortH264 = new int[0x80];
-        // @CMN@    [REQ_CAMERAMANAGE_002]   RTP対応.
+        // RTP対応.
         [NonSerialized]
         private LiveRateH264[] m_liveRateH264 = new LiveRateH264[0x80];
         private bool[] m_enabled = new bool[0x80];
@@ -67,13 +67,13 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         [NonSerialized]
         private static CameraSetting _instance;
 
-        // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
+        // WJHB対応.
         [NonSerialized]
         private AudioBitNum[] m_PC2CameraAudioBitNum = new AudioBitNum[0x80];
         [NonSerialized]
         private AudioSamplingHz[] m_PC2CameraAudioHz = new AudioSamplingHz[0x80];
 
-        // @CMN@    [REQ_CAMERAMANAGE_003]   AAC対応.
+        // AAC対応.
         [NonSerialized]
         private AudioCodecMode[] m_PC2CameraAudioCodecMode = new AudioCodecMode[0x80];
 
@@ -240,7 +240,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             }
         }
 
-        // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
+        // WJHB対応.
         public bool[] EnableAudio
         {
             get
@@ -493,7 +493,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             }
         }
 
-        // @CMN@    [REQ_CAMERAMANAGE_003]   AAC対応.
+        // AAC対応.
         public AudioCodecMode[] PC2CameraAudioCodecMode
         {
             get
@@ -626,7 +626,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 this.m_quality[i] = Quality.Enhanced;
                 this.m_Resolution[i] = 2;
 
-                // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
+                // WJHB対応.
                 this.m_bAudioSupported[i] = true;
                 this.m_bEnableAudio[i] = false;
                 this.m_Audioport[i] = 0x8625;
@@ -638,7 +638,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 this.m_PC2CameraAudioHz[i] = AudioSamplingHz.Hz12000;
                 this.m_PC2CameraAudioBitNum[i] = AudioBitNum.Bit16;
 
-                // @CMN@    [REQ_CAMERAMANAGE_002]   RTP対応.
+                // RTP対応.
                 this.m_liveRateH264[i] = LiveRateH264.LiveRateH264_N5ips_P5ips;
                 this.m_qualityH264[i] = Quality.Enhanced;
                 this.m_ResolutionH264[i] = 2;
@@ -658,7 +658,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 this.m_CameraAudioMutePanTilt[i] = 0;
                 this.m_CameraAudioMuteZoom[i] = 0;
 
-                // @CMN@    [REQ_CAMERAMANAGE_003]   AAC対応.
+                // AAC対応.
                 this.m_PC2CameraAudioCodecMode[i] = AudioCodecMode.LPCM;
 
                 this.m_Definition[i] = CameraManagement.Definition.SD;
@@ -810,7 +810,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             int next = 0;
             Stream NextEnvelope() => new MemoryStream(System.Text.Encoding.UTF8.GetBytes(next < envelopes.Length ? envelopes[next++] + SoapEnvelopeEnd : ""));
             {
-                // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
+                // WJHB対応.
                 CameraSetting.Instance = (CameraSetting)formatter.Deserialize(NextEnvelope());
 
                 try
@@ -865,7 +865,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                
                 #region 互換性追加分
 
-                // @CMN@    [REQ_CAMERAMANAGE_001]   WJHB対応.
+                // WJHB対応.
 
                 // 音声に関する変数
                 // ライブ映像取得中に音声取得
@@ -1148,7 +1148,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                     }
                 }
 
-                // @CMN@    [REQ_CAMERAMANAGE_003]   AAC対応.
+                // AAC対応.
                 if (CameraSetting.Instance.m_PC2CameraAudioCodecMode == null)
                 {
                     CameraSetting.Instance.m_PC2CameraAudioCodecMode = new AudioCodecMode[0x80];

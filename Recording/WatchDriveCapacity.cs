@@ -240,7 +240,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		private WatchDriveCapacity()
 		{
 			timer1 = new System.Windows.Forms.Timer();
-			//修正_000010_20060130
 			timer1.Enabled = false;
 			// Interval is 30 seconds. The timer stays off until TimerEnabled is set.
 			timer1.Interval = 30000;
@@ -252,7 +251,6 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		/// </summary>
 		private void timer1_Tick(object sender, System.EventArgs e)
 		{
-			//修正_000011_20060203
 			Thread thr = new Thread(new ThreadStart(this.CheckThread));
 			thr.Name = "Check HD";
 			thr.IsBackground = true;

@@ -519,7 +519,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			g.Dispose();		
 		}
 
-		// Cr10/10/03 CameraAudioOutputタンを押した時のイベント
+		// CameraAudioOutputタンを押した時のイベント
 		private void checkBox3_CheckedChanged(object sender, System.EventArgs e)
 		{
 			// CameraAudioOutputタンを押した時にcalledされる

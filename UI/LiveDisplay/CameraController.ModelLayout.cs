@@ -272,9 +272,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 				// The camera ID is read when the thread runs, not when it was started.
 				int curCameraID = getCameraID();
 
-				/// ------------------------------------------------------------------------
-				/// RC12-No.97
-				/// ------------------------------------------------------------------------
 				ApplicationData.CameraManager[curCameraID].LoadSettingsFromCamera();
 
 				CameraModel model = ApplicationData.CameraManager[curCameraID].CameraModel;

@@ -80,7 +80,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 			object[] objs = work.ToArray();
 			listBox_User.Items.AddRange(objs);
 
-			// #12202 check Software Model
+			// check Software Model
 			if(OtherSettings.SoftModel_enum.VASR50 == ApplicationData.ApplicationData.OtherSettings.SoftwareModel)	{
 				// VASR50
 				label1.Enabled  = false;
@@ -761,7 +761,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 				ChangePassword changePassword = new ChangePassword(user , this.Password);
 				changePassword.ShowDialog(this);
 				bool isChange = changePassword.Ret;
-                // #2964 Formの解放
+                // Formの解放
                 changePassword.Dispose();
 				if( isChange) {
 					 
@@ -815,7 +815,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 			if(user != null) {
 				EditAuthentication edit = new EditAuthentication(user);
 				edit.ShowDialog(this);
-                // #2964 Formの解放
+                // Formの解放
                 edit.Dispose();
 			}
 		}
@@ -1182,7 +1182,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 					this.button_delete.Enabled = true;
 				}
 
-				// #12202 check Software Model
+				// check Software Model
 				if(OtherSettings.SoftModel_enum.VASR50 != ApplicationData.ApplicationData.OtherSettings.SoftwareModel)	{
 					this.button_Edit.Enabled = true;
 				}
