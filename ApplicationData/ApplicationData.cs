@@ -140,7 +140,7 @@ namespace TALVATO.VASW50.NetworkRecorder.ApplicationData
             // Runs after the server branch, so the saved one-screen mode is what gets loaded.
             LayoutManager.Load();
             VideoStorage.StorageFolder = OtherSettings.DataStoragePath;              //データ格納先
-            WatchDriveCapacity.Instance.RockSpace = OtherSettings.DataStorageCapacity; //ドライブ空き容量
+            WatchDriveCapacity.Instance.LockSpace = OtherSettings.DataStorageCapacity; //ドライブ空き容量
             // Only RecStop makes the drive watcher stop recording when space runs out. Every other
             // FullyRecord value leaves it recording.
             if (OtherSettings.DataStorageFullyRecord == OtherSettings.FullyRecord.RecStop)

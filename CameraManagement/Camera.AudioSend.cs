@@ -231,7 +231,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 }
 
                 CameraImageInfo info = new CameraImageInfo(
-                    m_pNowRecieveType,
+                    m_pNowReceiveType,
                     (byte)0,
                     (byte)0,
                     bytAudioInfo,
@@ -442,7 +442,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 }
 
                 CameraImageInfo info = new CameraImageInfo(
-                    m_pNowRecieveType,
+                    m_pNowReceiveType,
                     (byte)0,
                     (byte)0,
                     bytAudioInfo,
@@ -629,7 +629,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         /// <summary>
         /// ユーザーIDとパスワードのハッシュ値を取得
         /// </summary>
-        byte[] GetUserAndPathHash(string userID, string pass)
+        byte[] GetUserAndPasswordHash(string userID, string pass)
         {
             // The ID and password are concatenated with no separator and encoded in Shift_JIS
             // before hashing, so the camera must hash the same bytes the same way.
@@ -638,7 +638,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             byte[] hash;
 
             // ハッシュ値を取得
-            EncryptSHA1(data, out hash);
+            ComputeSHA1(data, out hash);
             return hash;
         }
 
@@ -688,19 +688,19 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         {
             try
             {
-                if (m_pH264PouseImage != null)
+                if (m_pH264PauseImage != null)
                 {
-                    lock (m_pH264PouseImage)
+                    lock (m_pH264PauseImage)
                     {
                         // An empty-sized pause image counts as no image: the scaled copy and the
                         // image are released and the method returns false.
-                        if (m_pH264PouseImage.Size.IsEmpty)
+                        if (m_pH264PauseImage.Size.IsEmpty)
                         {
                             if (m_pH264PauseByteScfImage != null)
                             {
                                 m_pH264PauseByteScfImage = null;
                             }
-                            H264ImageClaer();
+                            H264ImageClear();
                             return false;
                         }
                     }
@@ -708,10 +708,10 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             }
             catch (Exception) 
             {
-                if (m_pH264PouseImage != null
+                if (m_pH264PauseImage != null
                     && m_pH264PauseByteScfImage != null)
                 {
-                    H264ImageClaer();
+                    H264ImageClear();
                 }
                 return false;
             }
@@ -722,7 +722,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         /// <summary>
         /// H264画像の参照をなくす
         /// </summary>
-        private void H264ImageClaer()
+        private void H264ImageClear()
         {
             // This locks on this, while H264JpegSetImage locks on the image object, so the two
             // locks do not exclude each other. A null image is absorbed by the empty catch.
@@ -731,8 +731,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 try
                 {
                     // 一時停止を解除
-                    m_pH264PouseImage.Dispose();
-                    m_pH264PouseImage = null;
+                    m_pH264PauseImage.Dispose();
+                    m_pH264PauseImage = null;
                 }
                 catch (Exception)
                 {
@@ -745,7 +745,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         /// <summary>
         /// SHA1で暗号化
         /// </summary>
-        void EncryptSHA1(byte[] data, out byte[] hash)
+        void ComputeSHA1(byte[] data, out byte[] hash)
         {
             // SHA1CryptoServiceProviderオブジェクトを作成
             System.Security.Cryptography.SHA1 sha1 =

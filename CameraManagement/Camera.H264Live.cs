@@ -501,11 +501,11 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                     if (nRet == (int)H264Middle.SFNetErr.SF_NORMAL)
                     {
                         // 録画中画像クリア
-                        if (m_pH264PouseImage != null)
+                        if (m_pH264PauseImage != null)
                         {
                             // Clears any paused image left from an earlier stop, so the live
                             // picture is not covered by it.
-                            H264ImageClaer();
+                            H264ImageClear();
                         }
 
                         if (m_pH264PauseByteScfImage != null)
@@ -552,9 +552,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 if (m_H264CommState == H264CommState.Live)
                 {
                     // 録画中画像クリア
-                    if (m_pH264PouseImage != null)
+                    if (m_pH264PauseImage != null)
                     {
-                        H264ImageClaer();
+                        H264ImageClear();
                     }
                     if (m_pH264PauseByteScfImage != null)
                     {
@@ -773,9 +773,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 return false;
             }
             m_H264CommState = H264CommState.Live;
-            if (m_pH264PouseImage != null)
+            if (m_pH264PauseImage != null)
             {
-                H264ImageClaer();
+                H264ImageClear();
             }
             m_pH264PauseByteScfImage = null;
             return true;
@@ -899,9 +899,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                 if (nRet == (int)H264Middle.SFNetErr.SF_NORMAL)
                 {
                     // 録画中画像クリア
-                    if (m_pH264PouseImage != null)
+                    if (m_pH264PauseImage != null)
                     {
-                        H264ImageClaer();
+                        H264ImageClear();
                     }
 
                     if (m_pH264PauseByteScfImage != null)

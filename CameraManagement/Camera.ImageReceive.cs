@@ -580,8 +580,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 							{
 								ImgType = 2;
 							}
-							// Read [m_pNowRecieveType] of parameter 
-							m_pNowRecieveType = (ImageType)(byte)ImgType;
+							// Read [m_pNowReceiveType] of parameter 
+							m_pNowReceiveType = (ImageType)(byte)ImgType;
 
 							CameraImageInfo img;
 							if (ContentType == "audio/pcm" || ContentType == "audio/g.711")

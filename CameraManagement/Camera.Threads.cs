@@ -418,15 +418,15 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                         // and the bitmap is captured only when none exists.
                         if (!H264JpegSetImage() && m_pH264PauseByteScfImage != null)
                         {
-                            m_pH264PouseImage = CaptureBufferAsBitmap();
+                            m_pH264PauseImage = CaptureBufferAsBitmap();
                         }
 
                         if (m_pH264PauseByteScfImage == null)
                         {
                             m_pH264PauseByteScfImage = H264GetBMPImage();
-                            if (m_pH264PouseImage == null)
+                            if (m_pH264PauseImage == null)
                             {
-                                m_pH264PouseImage = CaptureBufferAsBitmap();
+                                m_pH264PauseImage = CaptureBufferAsBitmap();
                             }
                         }
 
@@ -477,15 +477,15 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                                         {
                                             if (!H264JpegSetImage() && m_pH264PauseByteScfImage != null)
                                             {
-                                                m_pH264PouseImage = CaptureBufferAsBitmap();
+                                                m_pH264PauseImage = CaptureBufferAsBitmap();
                                             }
 
                                             if (m_pH264PauseByteScfImage == null)
                                             {
                                                 m_pH264PauseByteScfImage = H264GetBMPImage();
-                                                if (m_pH264PouseImage == null)
+                                                if (m_pH264PauseImage == null)
                                                 {
-                                                    m_pH264PouseImage = CaptureBufferAsBitmap();
+                                                    m_pH264PauseImage = CaptureBufferAsBitmap();
                                                 }
                                             }
 
@@ -528,7 +528,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 
                                         if (!H264JpegSetImage() && m_pH264PauseByteScfImage != null)
                                         {
-                                            m_pH264PouseImage = CaptureBufferAsBitmap();
+                                            m_pH264PauseImage = CaptureBufferAsBitmap();
                                         }
 
                                         // No BMP snapshot is taken while the graph is in
@@ -536,9 +536,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                                         if (H264Status != H264Middle.GraphState.MLSTATE_NOTINIT && m_pH264PauseByteScfImage == null)
                                         {
                                             m_pH264PauseByteScfImage = H264GetBMPImage();
-                                            if (m_pH264PouseImage == null)
+                                            if (m_pH264PauseImage == null)
                                             {
-                                                m_pH264PouseImage = CaptureBufferAsBitmap();
+                                                m_pH264PauseImage = CaptureBufferAsBitmap();
                                             }
                                         }
 

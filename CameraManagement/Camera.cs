@@ -495,7 +495,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         /// <summary>
         /// カメラから読み出した画像タイプ
         /// </summary>
-        private ImageType m_pNowRecieveType;
+        private ImageType m_pNowReceiveType;
 
         /// <summary>
         /// バッファ状態
@@ -560,7 +560,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         private byte[] m_pH264PauseByteScfImage = null;
         private uint m_pH264PauseImageSize = 0;
         private bool m_pH264PauseImageing = false;
-        private Bitmap m_pH264PouseImage = null;
+        private Bitmap m_pH264PauseImage = null;
         private int BITMAPCOREHEADER = 26;
         private uint m_pH264PauseMaxSize;
 
@@ -777,7 +777,7 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             byte[] packet = new byte[DemandAttestationHeaderSize];
             BitConverter.GetBytes(IPAddress.HostToNetworkOrder((short)DemandAttestationHeaderSize)).CopyTo(packet, 0);
             BitConverter.GetBytes(IPAddress.HostToNetworkOrder(ComDemandAttestation)).CopyTo(packet, 2);
-            GetUserAndPathHash(UserName, Password).CopyTo(packet, DemandSendHeaderSize);
+            GetUserAndPasswordHash(UserName, Password).CopyTo(packet, DemandSendHeaderSize);
             m_pAttestationTimeUtc = DateTime.UtcNow;
             m_pOldAudioSendTimeUtc = DateTime.UtcNow;
             SendData(packet);
@@ -931,9 +931,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             m_bH264Running = false;
             m_pH264TimerEvent.Set();
             m_pH264ThreadRequestEvent.Set();
-            if (m_pH264PouseImage != null)
+            if (m_pH264PauseImage != null)
             {
-                H264ImageClaer();
+                H264ImageClear();
             }
             if (m_pH264PauseByteScfImage != null)
             {
@@ -1306,9 +1306,9 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         {
             get
             {
-                if (m_pH264PouseImage != null)
+                if (m_pH264PauseImage != null)
                 {
-                    return m_pH264PouseImage;
+                    return m_pH264PauseImage;
                 }
                 return null;
             }

@@ -20,24 +20,24 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
         DateTime m_dtRecordTimeUtc;
         DateTime m_dtImageTime;
 
-        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlramNoLow, byte QualityAndResolution, 
+        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlarmNoLow, byte QualityAndResolution, 
                                byte Rate, DateTime datetime, byte flags)
         {
              
             m_nImageType = type;
             m_chAlarmNoHigh = AlarmNoHigh;
-            m_chAlarmNoLow = AlramNoLow;
+            m_chAlarmNoLow = AlarmNoLow;
             m_chQualityAndResolution = QualityAndResolution;
             m_chRate = Rate;
             m_dtImageTime = datetime;
             m_chFlags = flags;
         }
-        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlramNoLow, byte QualityAndResolution, 
+        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlarmNoLow, byte QualityAndResolution, 
                                byte Rate, DateTime datetime, byte flags, byte framenumber)
         {
             m_nImageType = type;
             m_chAlarmNoHigh = AlarmNoHigh;
-            m_chAlarmNoLow = AlramNoLow;
+            m_chAlarmNoLow = AlarmNoLow;
             m_chQualityAndResolution = QualityAndResolution;
             m_chRate = Rate;
             m_dtImageTime = datetime;
@@ -45,24 +45,24 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             m_nFrameNumber = framenumber;
         }
 
-        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlramNoLow, byte Rate, byte QualityAndResolution,
+        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlarmNoLow, byte Rate, byte QualityAndResolution,
                                DateTime recordutc, DateTime imagetime, byte flags)
         {
             m_nImageType = type;
             m_chAlarmNoHigh = AlarmNoHigh;
-            m_chAlarmNoLow = AlramNoLow;
+            m_chAlarmNoLow = AlarmNoLow;
             m_chRate = Rate;
             m_chQualityAndResolution = QualityAndResolution;
             m_dtRecordTimeUtc = recordutc;
             m_dtImageTime = imagetime;
             m_chFlags = flags;
         }
-        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlramNoLow, byte Rate, byte QualityAndResolution,
+        public CameraImageInfo(ImageType type, byte AlarmNoHigh, byte AlarmNoLow, byte Rate, byte QualityAndResolution,
                                DateTime recordutc, DateTime imagetime, byte flags, byte framenumber)
         {
             m_nImageType = type;
             m_chAlarmNoHigh = AlarmNoHigh;
-            m_chAlarmNoLow = AlramNoLow;
+            m_chAlarmNoLow = AlarmNoLow;
             m_chRate = Rate;
             m_chQualityAndResolution = QualityAndResolution;
             m_dtRecordTimeUtc = recordutc;
@@ -71,14 +71,14 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             m_nFrameNumber = framenumber;
         }
 
-        public CameraImageInfo(ImageType type, byte AlarmNoHighest, byte AlarmNoHigh, byte AlramNoLow, 
+        public CameraImageInfo(ImageType type, byte AlarmNoHighest, byte AlarmNoHigh, byte AlarmNoLow, 
                                byte QualityAndResolution, byte Rate, DateTime datetime, byte flags, byte framenumber, 
                                byte imageflags)
         {
             m_nImageType = type;
             m_chAlarmNoHighest = AlarmNoHighest;
             m_chAlarmNoHigh = AlarmNoHigh;
-            m_chAlarmNoLow = AlramNoLow;
+            m_chAlarmNoLow = AlarmNoLow;
             m_chQualityAndResolution = QualityAndResolution;
             m_chRate = Rate;
             m_dtImageTime = datetime;
@@ -87,14 +87,14 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
             m_chImageFlags = imageflags;
         }
 
-        public CameraImageInfo(ImageType type, byte AlarmNoHighest, byte AlarmNoHigh, byte AlramNoLow, byte Rate, 
+        public CameraImageInfo(ImageType type, byte AlarmNoHighest, byte AlarmNoHigh, byte AlarmNoLow, byte Rate, 
                                byte QualityAndResolution, DateTime recordutc, DateTime imagetime, byte flags,
                                byte framenumber, byte imageflags)
         {
             m_nImageType = type;
             m_chAlarmNoHighest = AlarmNoHighest;
             m_chAlarmNoHigh = AlarmNoHigh;
-            m_chAlarmNoLow = AlramNoLow;
+            m_chAlarmNoLow = AlarmNoLow;
             m_chRate = Rate;
             m_chQualityAndResolution = QualityAndResolution;
             m_dtRecordTimeUtc = recordutc;

@@ -20,7 +20,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 		private const long CAPACITY_LIMIT = 104857600L;	// (100*1024*1024)
 
 		private System.Windows.Forms.Timer timer1;		// 30秒インターバルでHDDの空き容量を調べる
-		private int m_rockSpace;						// HDDの空き状態確認のため4タイルのJPEG画像を記録する時間
+		private int m_lockSpace;						// 要ロック容量（MB）：空き容量から残す、最低4タイル記録分の容量
 		private long maxSize;
 		private State m_state;
 		private string m_drive;
@@ -98,12 +98,12 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 			get { return m_errorPercent; }
 		}
 		/// <summary>
-		/// HDDの空き状態確認のため4タイルのJPEG画像を記録する時間
+		/// 要ロック容量（MB）：空き容量から残す、最低4タイル記録分の容量
 		/// </summary>
-		public int RockSpace
+		public int LockSpace
 		{
-			set { m_rockSpace = value; }
-			get { return m_rockSpace; }
+			set { m_lockSpace = value; }
+			get { return m_lockSpace; }
 		}
 		/// <summary>
 		/// H D D のドライブ名（'E'など）を取得／設定します。
@@ -367,11 +367,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 
 						//=== mod_2007.02.07 警告/重大警告タイミング修正 ====
 						//削除タイミングを考慮し最低4タイル記録分の容量を残すようにする
-						long rockSpace = m_rockSpace * 1024L * 1024L;		// 要ロック容量（単位バイト）
+						long lockSpace = m_lockSpace * 1024L * 1024L;		// 要ロック容量（単位バイト）
 						//20%オーバーしても書き込みが可能なようにマージンを増す
-						rockSpace = (long)(rockSpace * 1.2);
+						lockSpace = (long)(lockSpace * 1.2);
 						//要ロック容量を差し引く
-						freeSpace -= (long)rockSpace;
+						freeSpace -= (long)lockSpace;
 						long maxDiskSize = maxSize;
 						//(注)SystemStorage.xmlで、警告／重大警告とも"0"で保存された場合は、
 						//Nullであることを通知する"-1"がm_warningPercentとm_errorPercent とに保存されてくる。
@@ -595,11 +595,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 					// 空き容量を取得
 					freeSpace = (long)this.TargetDiskFreeSpace;
 
-					long rockSpace = m_rockSpace * 1024L * 1024L;		// 要ロック容量（単位バイト）
+					long lockSpace = m_lockSpace * 1024L * 1024L;		// 要ロック容量（単位バイト）
 					//20%オーバーしても書き込みが可能なようにマージンを増す
-					rockSpace = (long)(rockSpace * 1.2);
+					lockSpace = (long)(lockSpace * 1.2);
 					//要ロック容量を差し引く
-					freeSpace -= (long)rockSpace;
+					freeSpace -= (long)lockSpace;
 					// Uses the same reserve as checkRemainderHardDisk, so deletion stops exactly
 					// when that check would leave Stop.
 					if (freeSpace <= 0)

@@ -510,13 +510,13 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				lock (states) { states.Add(e.State); }
 				// Space was made: the deletion run stops after its first pass.
-				watch.RockSpace = 0;
+				watch.LockSpace = 0;
 			};
 			WatchDriveCapacity.Watch += onWatch;
 			try
 			{
 				watch.IsRecStop = false;                         // overwrite mode
-				watch.RockSpace = ReserveLargerThanAnyDisk;
+				watch.LockSpace = ReserveLargerThanAnyDisk;
 				watch.Drive = m_pFx.Storage;
 				lock (states) { Assert.Equal(new[] { State.Stop }, states.ToArray()); }
 
@@ -528,7 +528,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			finally
 			{
 				WatchDriveCapacity.Watch -= onWatch;
-				watch.RockSpace = 0;
+				watch.LockSpace = 0;
 				watch.Drive = m_pFx.Storage;
 				watch.IsRecStop = true;
 			}
@@ -543,7 +543,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			try
 			{
 				watch.IsRecStop = true;
-				watch.RockSpace = ReserveLargerThanAnyDisk;
+				watch.LockSpace = ReserveLargerThanAnyDisk;
 				watch.Drive = m_pFx.Storage;
 				Assert.False(watch.IsRecordable);
 				Thread.Sleep(1000);
@@ -551,7 +551,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			}
 			finally
 			{
-				watch.RockSpace = 0;
+				watch.LockSpace = 0;
 				watch.Drive = m_pFx.Storage;
 			}
 			Assert.True(watch.IsRecordable);

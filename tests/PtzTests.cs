@@ -252,7 +252,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			Assert.True(Support.PumpUntil(() => Last() == "command=18&num=20", 5000), Last());
 
 			// TPD_110V gets the zoom slider and the diagonal buttons
-			Panel.setAllControlDispable();
+			Panel.setAllControlDisable();
 			Panel.setControlEnable(CameraModel.TPD_110V);
 			Assert.True(Enabled("zoomSlidebar"));
 			Assert.True(Enabled("btnRightUp"));

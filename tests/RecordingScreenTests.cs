@@ -218,18 +218,18 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				Assert.True(WaitFor(() => Count(cam) >= 1, 20000), "not recording");
 				watch.IsRecStop = true;
-				watch.RockSpace = 1 << 30;		// 1 PB reserve: more than the free space of any volume
+				watch.LockSpace = 1 << 30;		// 1 PB reserve: more than the free space of any volume
 				watch.Drive = m_pFx.Storage;
 				Assert.True((bool)diskFull.GetValue(App.BuzzerManager));
 				Assert.True(WaitFor(() => !App.LiveRecorderManager[cam].Recording, 10000), "recorder not stopped");
 
-				watch.RockSpace = 0;
+				watch.LockSpace = 0;
 				watch.Drive = m_pFx.Storage;
 				Assert.False((bool)diskFull.GetValue(App.BuzzerManager));
 			}
 			finally
 			{
-				watch.RockSpace = 0;
+				watch.LockSpace = 0;
 				watch.Drive = m_pFx.Storage;
 				App.LiveRecorderManager[cam].Stop();
 				m_pFx.Disconnect(cam);

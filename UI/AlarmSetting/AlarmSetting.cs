@@ -76,7 +76,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 		int hoge = 0;
 		AlarmSettingBuffer buf = new AlarmSettingBuffer();
 
-		private int m_nAssaultCount = 0;
+		private int m_nEntryCount = 0;
 		private volatile Reading reading = null;
 		private volatile Sending sending = null;
 		private System.Windows.Forms.Label label10;
@@ -1255,7 +1255,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 				// The counter rejects a nested call while one is already running, for example a
 				// close click while a dialog from the first call is open. The finally block
 				// decrements it on every path, including early returns.
-				if (Interlocked.Increment(ref m_nAssaultCount) > 1)
+				if (Interlocked.Increment(ref m_nEntryCount) > 1)
 				{
 					m_CloseCancel = true;
 					return;
@@ -1312,7 +1312,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 			}
 			finally
 			{
-				Interlocked.Decrement(ref m_nAssaultCount);
+				Interlocked.Decrement(ref m_nEntryCount);
 			}
 		}
 

@@ -26,7 +26,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraLayout
 		/// スロット同士のドラッグの結果：0 なし、1 移動（コピー）、2 入れ替え
 		/// </summary>
 		private int isCopyMode = 0;
-		private int m_nAssaultCount = 0;
+		private int m_nEntryCount = 0;
 		private bool initializeFlg = false;
 
 		private Panel pnl_Base;

@@ -383,7 +383,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraLayout
 			// A re-entrant call while a check is already running returns false at once, without
 			// prompting; the counter is decremented on every path, including that early one, so it
 			// returns to its prior value.
-			if (Interlocked.Increment(ref m_nAssaultCount) > 1)
+			if (Interlocked.Increment(ref m_nEntryCount) > 1)
 				retValue = false;
 
 			if (retValue)
@@ -431,7 +431,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraLayout
 					}
 				}
 			}
-			Interlocked.Decrement(ref m_nAssaultCount);
+			Interlocked.Decrement(ref m_nEntryCount);
 			return retValue;
 		}
 

@@ -61,7 +61,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		
 		private bool m_CloseCancel;
 		private bool m_AllAudioOutCheck = false;
-		private int		m_nAssaultCount = 0;
+		private int		m_nEntryCount = 0;
 		
 		private bool	SetFlg;
 		private System.Windows.Forms.Button BrowserButton;
@@ -1241,7 +1241,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				// This guards against re-entry, for example a repeated click on Close while a
 				// dialog is open. Only the first caller goes on. Any nested caller reports
 				// CloseCancel and returns, and the finally block always balances the count.
-				if (Interlocked.Increment(ref m_nAssaultCount) > 1)
+				if (Interlocked.Increment(ref m_nEntryCount) > 1)
 				{
 					// 連打防止リターン
 					this.m_CloseCancel = true;
@@ -1324,7 +1324,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			finally
 			{
-				Interlocked.Decrement(ref m_nAssaultCount);
+				Interlocked.Decrement(ref m_nEntryCount);
 			}
 		}
 		private void ViewCameraButton_Click(object sender, System.EventArgs e)

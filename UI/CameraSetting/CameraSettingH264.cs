@@ -1401,7 +1401,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
         /// <summary>
         /// カメラ設定画面を閉じてよいかの判定をします。(CheckValueChange)
         /// </summary>
-        private int m_nAssaultCount = 0;
+        private int m_nEntryCount = 0;
 
         /// <summary>
         /// Asks whether pending changes should be applied before closing. The result is left in
@@ -1414,7 +1414,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                 // Re-entry guard. A second call while the first is still inside (for example, from
                 // a modal dialog's message loop) refuses the close at once. The finally block
                 // decrements the counter on every path.
-                if (Interlocked.Increment(ref m_nAssaultCount) > 1)
+                if (Interlocked.Increment(ref m_nEntryCount) > 1)
                 {
                     m_CloseCancel = true;
                     return;
@@ -1491,7 +1491,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             }
             finally
             {
-                Interlocked.Decrement(ref m_nAssaultCount);
+                Interlocked.Decrement(ref m_nEntryCount);
             }
         }
 

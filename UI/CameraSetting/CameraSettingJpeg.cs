@@ -104,7 +104,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		private bool m_AllAudioRecCheck = false;
 		
 		//----AssaultCount
-		private int m_nAssaultCount = 0;
+		private int m_nEntryCount = 0;
 		#endregion
 
 		public CameraSettingJpeg()
@@ -1246,7 +1246,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 				// Counts how many calls are in progress. A second entry while the first is still
 				// in its dialog only sets CloseCancel and leaves at once. The finally block always
 				// decrements.
-				if (Interlocked.Increment(ref m_nAssaultCount) > 1)
+				if (Interlocked.Increment(ref m_nEntryCount) > 1)
 				{
 					m_CloseCancel = true;
 				}
@@ -1327,7 +1327,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			finally
 			{
-				Interlocked.Decrement(ref m_nAssaultCount);
+				Interlocked.Decrement(ref m_nEntryCount);
 			}
 		}
 		private void ViewCameraButton_Click(object sender, System.EventArgs e)

@@ -38,7 +38,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		private bool m_CloseCancel;
 		private bool SetFlg;
 		private bool m_bLoading;
-		private int m_nAssaultCount = 0;
+		private int m_nEntryCount = 0;
 
 		public CameraSettingNew()
 		{
@@ -428,7 +428,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 		{
 			try
 			{
-				if (Interlocked.Increment(ref m_nAssaultCount) > 1)
+				if (Interlocked.Increment(ref m_nEntryCount) > 1)
 				{
 					m_CloseCancel = true;
 				}
@@ -459,7 +459,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			}
 			finally
 			{
-				Interlocked.Decrement(ref m_nAssaultCount);
+				Interlocked.Decrement(ref m_nEntryCount);
 			}
 		}
 		#endregion

@@ -107,7 +107,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         /// <summary>
         /// Only enables controls for the model and never disables any, so it expects
-        /// setAllControlDispable to have run first; otherwise controls from the previous camera
+        /// setAllControlDisable to have run first; otherwise controls from the previous camera
         /// stay enabled.
         /// </summary>
         public void setControlEnable(CameraModel model)
@@ -177,7 +177,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <summary>
         /// Also disables both clipping view buttons, which setAllControlEnable never re-enables.
         /// </summary>
-        public void setAllControlDispable()
+        public void setAllControlDisable()
         {
             this.btnZoomIn.Enabled = false;
             this.btnFocusNear.Enabled = false;
@@ -225,9 +225,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// With bAlarm true, everything is disabled except the clipping view buttons, which stay
         /// usable.
         /// </summary>
-        public void setAllControlDispable(bool bAlarm)
+        public void setAllControlDisable(bool bAlarm)
         {
-            this.setAllControlDispable();
+            this.setAllControlDisable();
             if (bAlarm)
             {
                 this.btnClippingView_Off.Enabled = true;

@@ -213,7 +213,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 
 			// Everything is disabled first, so each early return below leaves a panel with no
 			// usable controls.
-			setAllControlDispable();
+			setAllControlDisable();
 
 			// During sequential playback the selection keeps changing, so PTZ stays disabled.
 			if( LiveDisplay2.Instance.SequentialFlg == true)

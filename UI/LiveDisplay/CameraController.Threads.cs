@@ -331,7 +331,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             // the UI thread. Invoke blocks the worker until the control has been updated.
             if (this.prgClippingZoom.InvokeRequired)
             {
-                SetPrgberValueDelegate del = new SetPrgberValueDelegate(this.SetClippingValue);
+                SetClippingValueDelegate del = new SetClippingValueDelegate(this.SetClippingValue);
                 this.Invoke(del, new object[] { val });
             }
             else
@@ -454,7 +454,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         public void ZoomPosition_ThreadStart()
         {
             //スレッド起動
-            Thread thGetZoomPosition = new Thread(new ThreadStart(this.GetZoomPostion));
+            Thread thGetZoomPosition = new Thread(new ThreadStart(this.GetZoomPosition));
             thGetZoomPosition.Name = "GetZoomPosition";
             thGetZoomPosition.IsBackground = true;
             thGetZoomPosition.Start();
@@ -626,7 +626,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <summary>
         /// ズーム追従スレッド
         /// </summary>
-        private void GetZoomPostion()
+        private void GetZoomPosition()
         {
             int pcamid;
 
@@ -676,7 +676,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                             }
                             else
                             {
-                                this.setAllControlDispable(true);
+                                this.setAllControlDisable(true);
                             }
                         }
                         oldcambufalm = cambufalm;
@@ -730,7 +730,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                                 //マウスホイール動作から２カウント経過後、カウンタ-が１の場合はワンショット送出
                                 bool isTele_countIs1 = CameraController.tele_count == 1;
                                 bool isWheel_flg = this.wheel_flg != WheelFlag.Tele_Continue;
-                                bool isIsWide_countIs2 = CameraController.wide_count == 1;
+                                bool isWide_countIs1 = CameraController.wide_count == 1;
                                 bool isWide_flg = this.wheel_flg != WheelFlag.Wide_Continue;
 
                                 // A wheel count of exactly 1 sends a single zoom step. A count
@@ -739,7 +739,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                                 {
                                     ZoomIn_OneStep();
                                 }
-                                else if (isIsWide_countIs2 && isWide_flg)
+                                else if (isWide_countIs1 && isWide_flg)
                                 {
                                     ZoomOut_OneStep();
                                 }

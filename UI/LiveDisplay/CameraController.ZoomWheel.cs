@@ -606,7 +606,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		private delegate void SetDirectPosiEnableDelegate( bool de );
 		private delegate void SetDirectPosiLocationDelegate( Point de );
 		private delegate void SetDirectPosiVisibleDelegate( bool de );
-		private delegate void SetPrgberValueDelegate( int val );
+		private delegate void SetClippingValueDelegate( int val );
 		private delegate void SetRemoteGrayEnableDelegate( bool de );
 		private delegate void SetRemoteGrayVisibleDelegate( bool de );
 		private delegate void SetRemoteRedEnableDelegate( bool de );

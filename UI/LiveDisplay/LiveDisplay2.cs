@@ -849,7 +849,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                 ThreadStart();
                 m_pSequentialEvent.Set();
                 m_bRunning = true;
-                CameraController.Instance.setAllControlDispable();
+                CameraController.Instance.setAllControlDisable();
                 lock (uC_LiveDisplay_Menu1.ButtonSequential)
                 {
                     uC_LiveDisplay_Menu1.ButtonSequential.PressedFlg = true;
@@ -1401,7 +1401,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		{
             if (viewportGrid1.Selection == null)
             {
-                CameraController.Instance.setAllControlDispable();
+                CameraController.Instance.setAllControlDisable();
             }
             else
             {
@@ -1413,7 +1413,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		{
             if (viewportGrid1.Selection == null)
             {
-                PlayRecController.Instance.setAllControlDispable();
+                PlayRecController.Instance.setAllControlDisable();
             }
             else
             {
@@ -1428,7 +1428,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         {
             if (viewportGrid1.Selection == null)
             {
-                SearchDisplayForm.Instance.setAllControlDispable();
+                SearchDisplayForm.Instance.setAllControlDisable();
             }
             else
             {

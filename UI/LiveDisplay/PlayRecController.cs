@@ -23,7 +23,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		private PlayRecController()
 		{
 			InitializeComponent();
-			setAllControlDispable();
+			setAllControlDisable();
 		}
 
 		/// <summary>
@@ -144,7 +144,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			this.btn_Live.Enabled = (selection != null);
 		}
 
-		public void setAllControlDispable()
+		public void setAllControlDisable()
 		{
 			this.dynamicScale1.Enabled = false;
 			this.btn_Play.Enabled = false;

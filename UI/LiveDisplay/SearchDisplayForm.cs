@@ -1007,7 +1007,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 			e.Graphics.DrawImage(button.BackgroundImage, button.ClientRectangle);
 		}
 
-		public void setAllControlDispable()
+		public void setAllControlDisable()
 		{
 			this.cmbBox_sMinute.Enabled = false;
 			this.picBox_AllowRight.Enabled = false;

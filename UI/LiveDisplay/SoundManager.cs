@@ -590,7 +590,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <summary>
         /// Backing delegate for StateChanged. It is read without a lock in PreFilterMessage.
         /// </summary>
-        private StateChangedEventHandler h;
+        private StateChangedEventHandler m_pStateChanged;
 
         /// <summary>Event raised when the master volume or the mute state is changed</summary>
         public event StateChangedEventHandler StateChanged
@@ -599,12 +599,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
             [MethodImpl(MethodImplOptions.Synchronized)]
             add
             {
-                h += value;
+                m_pStateChanged += value;
             }
             [MethodImpl(MethodImplOptions.Synchronized)]
             remove
             {
-                h -= value;
+                m_pStateChanged -= value;
             }
         }
 
@@ -622,8 +622,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
                     m_bVolumeChanged = true;
                     m_bMuteChanged = true;
                     // Handlers run on the UI thread that pumps the owner's messages.
-                    if (h != null)
-                        h(this);
+                    if (m_pStateChanged != null)
+                        m_pStateChanged(this);
                     break;
                 case MM_MIXM_LINE_CHANGE:
                     // You will not be able to get this. If some sound device is switched, this function will be called.

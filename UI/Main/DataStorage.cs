@@ -188,7 +188,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
             // 起動時 (ApplicationData.Load) と同じ反映
             VideoStorage.StorageFolder = os.DataStoragePath;
-            WatchDriveCapacity.Instance.RockSpace = os.DataStorageCapacity;
+            WatchDriveCapacity.Instance.LockSpace = os.DataStorageCapacity;
             WatchDriveCapacity.Instance.IsRecStop = (os.DataStorageFullyRecord == OtherSettings.FullyRecord.RecStop);
             WatchDriveCapacity.Instance.DeleteDay = os.DataStorageAutoDelete ? os.DataStorageDeleteDay : 0;
             WatchDriveCapacity.Instance.Drive = os.DataStoragePath;

@@ -34,19 +34,19 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
             {
                 // Handlers added here are what the performance watcher raises, from its pool
                 // thread, when high load persists.
-                g += value;
+                m_pModalPopUpDisp += value;
             }
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
             remove
             {
-                g -= value;
+                m_pModalPopUpDisp -= value;
             }
         }
         #endregion
 
         #region Fields (screens and state)
         // ModalPopUpDisp のハンドラ
-        private ModalPopUpDispEventHandler g;
+        private ModalPopUpDispEventHandler m_pModalPopUpDisp;
         // タスクトレイのメニュー（最小化中のトレイアイコンが持つ）
         private System.Windows.Forms.ContextMenu contextMenu1;
         private System.Windows.Forms.NotifyIcon notifyIcon1;
@@ -1576,7 +1576,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Main
 
                                 // The handlers run on this pool thread, not the UI thread, and the
                                 // loop waits until they return.
-                                chform.g.Invoke("WarningPerformance");
+                                chform.m_pModalPopUpDisp.Invoke("WarningPerformance");
 
                                 // Resetting the start time spaces repeated warnings 30 s apart.
                                 tm = System.DateTime.UtcNow;

@@ -462,7 +462,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 			return true;
 		}
 
-		private bool checkTiemrSetting()
+		private bool checkTimerSetting()
 		{
 			bool result = false;
 			string messageString = "";
@@ -627,7 +627,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 			if(nowTabPage != 0){
 				//検査追加
 				//｢重複設定があります。時刻設定で重複がないかを確認してください。」
-				bool result = this.checkTiemrSetting();
+				bool result = this.checkTimerSetting();
 				if(!result)
 				{
 					// Only a timer tab index, 1 to 128, is reselected; otherwise the handler
@@ -743,7 +743,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 				{
 					//検査追加
 					//	｢重複設定があります。時刻設定で重複がないかを確認してください。」
-					bool result = this.checkTiemrSetting();
+					bool result = this.checkTimerSetting();
 					if(!result)
 					{
 						if(nBufIndex < 1 || nBufIndex > 128)

@@ -176,13 +176,13 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
                 // Cleared first so each play thread leaves its loop after the wake-up below
                 // instead of waiting again.
                 Playing = false;
-                DisposeSecandaryBuffer( secondaryBufferMain, ref nowEventSignalPositionMain, ref NotificationEventMain );
+                DisposeSecondaryBuffer( secondaryBufferMain, ref nowEventSignalPositionMain, ref NotificationEventMain );
                 //----------------------------------------------------------------------
                 // 両方Dispose実施した後にデバイスを破壊すること 
                 //----------------------------------------------------------------------
-                DisposeSecandaryBuffer( secondaryBufferMain2, ref nowEventSignalPositionMain2, ref NotificationEventMain2);
-                DisposeSecandaryBuffer( secondaryBufferSub, ref nowEventSignalPositionSub, ref NotificationEventSub );
-                DisposeSecandaryBuffer( secondaryBufferSub2, ref nowEventSignalPositionSub2, ref NotificationEventSub2 );
+                DisposeSecondaryBuffer( secondaryBufferMain2, ref nowEventSignalPositionMain2, ref NotificationEventMain2);
+                DisposeSecondaryBuffer( secondaryBufferSub, ref nowEventSignalPositionSub, ref NotificationEventSub );
+                DisposeSecondaryBuffer( secondaryBufferSub2, ref nowEventSignalPositionSub2, ref NotificationEventSub2 );
                 // The device goes last, after all four buffers created on it are disposed.
                 if (null != m_pDevice)
                 {
@@ -206,7 +206,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.Viewport{
         //----------------------------------------------------------------------
         // セカンダリバッファリソース解放
         //----------------------------------------------------------------------
-        private void DisposeSecandaryBuffer(SecondaryBuffer secondaryBuffer, 
+        private void DisposeSecondaryBuffer(SecondaryBuffer secondaryBuffer, 
                                             ref EventSignal eventSignal, 
                                             ref AutoResetEvent[] autoResetEvent )
         {
