@@ -54,7 +54,6 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
 				}
 				// The HD and H264Only pair forces unicast live mode and turns alarm off; both are
 				// changed under the same lock as the mode itself.
-				DisplayModeSw nOldDispModeSw=m_nDispModeSw;
 				lock(this) {
 					m_nDispModeSw = value;
 					if (Definition == Definition.HD && m_nDispModeSw == DisplayModeSw.H264Only) {

@@ -371,7 +371,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 						//20%オーバーしても書き込みが可能なようにマージンを増す
 						lockSpace = (long)(lockSpace * 1.2);
 						//要ロック容量を差し引く
-						freeSpace -= (long)lockSpace;
+						freeSpace -= lockSpace;
 						long maxDiskSize = maxSize;
 						//(注)SystemStorage.xmlで、警告／重大警告とも"0"で保存された場合は、
 						//Nullであることを通知する"-1"がm_warningPercentとm_errorPercent とに保存されてくる。
@@ -599,7 +599,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Recording
 					//20%オーバーしても書き込みが可能なようにマージンを増す
 					lockSpace = (long)(lockSpace * 1.2);
 					//要ロック容量を差し引く
-					freeSpace -= (long)lockSpace;
+					freeSpace -= lockSpace;
 					// Uses the same reserve as checkRemainderHardDisk, so deletion stops exactly
 					// when that check would leave Stop.
 					if (freeSpace <= 0)

@@ -550,8 +550,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 
 		private void SetAllButton_Click(object sender, System.EventArgs e)
 		{
-			bool	bresult;
-			bresult = SetAllButton_Click2();
+			SetAllButton_Click2();
 		}
 
 		private bool SetAllButton_Click2()

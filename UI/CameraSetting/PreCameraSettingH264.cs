@@ -315,7 +315,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
             {
                 al2.Add(ApplicationData.ApplicationData.LocRM.GetString("PreCameraSetting.RTP"));
                 this.comboBox2.Items.AddRange(al2.ToArray());
-                this.comboBox2.SelectedIndex = (int)0;
+                this.comboBox2.SelectedIndex = 0;
                 this.comboBox2.Enabled = false;
                 this.checkBox_Multicast.Checked = true;
                 this.checkBox_Multicast.Enabled = false;
@@ -1324,7 +1324,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                         {
                             al2.Add(ApplicationData.ApplicationData.LocRM.GetString("PreCameraSetting.RTP"));
                             this.comboBox2.Items.AddRange(al2.ToArray());
-                            this.comboBox2.SelectedIndex = (int)0;
+                            this.comboBox2.SelectedIndex = 0;
                             this.checkBox_Multicast.Checked = true;
                         }
                         else

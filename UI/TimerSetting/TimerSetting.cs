@@ -697,16 +697,16 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 			this.timerSettingControl.Reload();
 
 			//設定をONOFFする間違いを修正
-			this.timerSettingControl.Over24Checked = !(bool)(workTimer[(int)index].Over24Checked);
+			this.timerSettingControl.Over24Checked = !(bool)(workTimer[index].Over24Checked);
 			this.timerSettingControl.clickOver24();
 
 			for(int i = 0;i < 8;i++)
 			{
-				this.timerSettingControl.StartHour[i].SelectedIndex = (int)(workTimer[(int)index].StartHour[i]);
-				this.timerSettingControl.StartMinute[i].SelectedIndex = (int)(workTimer[(int)index].StartMinute[i]);
-				this.timerSettingControl.EndHour[i].SelectedIndex = (int)(workTimer[(int)index].EndHour[i]);
-				this.timerSettingControl.EndMinute[i].SelectedIndex = (int)(workTimer[(int)index].EndMinute[i]);
-				if((bool)(workTimer[(int)index].SetChecked[i]))
+				this.timerSettingControl.StartHour[i].SelectedIndex = (int)(workTimer[index].StartHour[i]);
+				this.timerSettingControl.StartMinute[i].SelectedIndex = (int)(workTimer[index].StartMinute[i]);
+				this.timerSettingControl.EndHour[i].SelectedIndex = (int)(workTimer[index].EndHour[i]);
+				this.timerSettingControl.EndMinute[i].SelectedIndex = (int)(workTimer[index].EndMinute[i]);
+				if((bool)(workTimer[index].SetChecked[i]))
 				{
 					this.timerSettingControl[i].radioOn.Checked = true;
 				}
@@ -714,23 +714,23 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 				{
 					this.timerSettingControl[i].radioOff.Checked = true;
 				}
-				this.timerSettingControl.Day[i].SelectedIndex = (int)(workTimer[(int)index].Day[i]);
+				this.timerSettingControl.Day[i].SelectedIndex = (int)(workTimer[index].Day[i]);
 			}
 		}
 
 
 		private void SaveTimerSetting(int index)
 		{
-			workTimer[(int)index].Over24Checked = this.timerSettingControl.Over24Checked;
+			workTimer[index].Over24Checked = this.timerSettingControl.Over24Checked;
 			for(int i = 0;i < 8;i++)
 			{
-				workTimer[(int)index].StartHour[i] = this.timerSettingControl.StartHour[i].SelectedIndex;
-				workTimer[(int)index].StartMinute[i] = this.timerSettingControl.StartMinute[i].SelectedIndex;
-				workTimer[(int)index].EndHour[i] = this.timerSettingControl.EndHour[i].SelectedIndex;
-				workTimer[(int)index].EndMinute[i] = this.timerSettingControl.EndMinute[i].SelectedIndex;
+				workTimer[index].StartHour[i] = this.timerSettingControl.StartHour[i].SelectedIndex;
+				workTimer[index].StartMinute[i] = this.timerSettingControl.StartMinute[i].SelectedIndex;
+				workTimer[index].EndHour[i] = this.timerSettingControl.EndHour[i].SelectedIndex;
+				workTimer[index].EndMinute[i] = this.timerSettingControl.EndMinute[i].SelectedIndex;
 				//ここでcheckBox
-				workTimer[(int)index].SetChecked[i] = this.timerSettingControl.Checked[i].Checked;
-				workTimer[(int)index].Day[i] = this.timerSettingControl.Day[i].SelectedIndex;
+				workTimer[index].SetChecked[i] = this.timerSettingControl.Checked[i].Checked;
+				workTimer[index].Day[i] = this.timerSettingControl.Day[i].SelectedIndex;
 			}
 		}
 
@@ -811,16 +811,16 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.TimerSetting
 				for(int current = 0;current <128;current++)
 				{
 					//全タブ貼り付け
-					this.workTimer[(int)current].Over24Checked = this.BufTimer.Over24Checked;
+					this.workTimer[current].Over24Checked = this.BufTimer.Over24Checked;
 
 					for(int i = 0;i < 8;i++)
 					{
-						this.workTimer[(int)current].StartHour[i] = this.BufTimer.StartHour[i];
-						this.workTimer[(int)current].StartMinute[i] = this.BufTimer.StartMinute[i];
-						this.workTimer[(int)current].EndHour[i] = this.BufTimer.EndHour[i];
-						this.workTimer[(int)current].EndMinute[i] = this.BufTimer.EndMinute[i];
-						this.workTimer[(int)current].SetChecked[i] = this.BufTimer.SetChecked[i];
-						this.workTimer[(int)current].Day[i] = this.BufTimer.Day[i];
+						this.workTimer[current].StartHour[i] = this.BufTimer.StartHour[i];
+						this.workTimer[current].StartMinute[i] = this.BufTimer.StartMinute[i];
+						this.workTimer[current].EndHour[i] = this.BufTimer.EndHour[i];
+						this.workTimer[current].EndMinute[i] = this.BufTimer.EndMinute[i];
+						this.workTimer[current].SetChecked[i] = this.BufTimer.SetChecked[i];
+						this.workTimer[current].Day[i] = this.BufTimer.Day[i];
 					}
 					if(this.nowTabPage == current + 1)
 					{

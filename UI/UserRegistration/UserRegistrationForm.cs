@@ -1194,7 +1194,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.UserRegistration
 		private void listBox_User_DoubleClick(object sender, System.EventArgs e)
 		{
 			ListBox list = (ListBox)sender;
-			int count = list.SelectedIndex ;
 
 			for(int i=0 ; i<10 ; i++) {
 				if(null != m_workUserManager[i] && m_workUserManager[i].Name.Equals(list.Text)) {
