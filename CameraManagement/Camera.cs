@@ -983,7 +983,8 @@ namespace TALVATO.VASW50.NetworkRecorder.CameraManagement
                     return null;
                 }
 
-                // Bitmapが参照している間はストリームを開いたままにする
+                // GDI+ needs its source stream kept open for the life of a Bitmap, so it is not
+                // disposed here.
                 MemoryStream body = new MemoryStream(m_achByteImage);
                 return new Bitmap(body);
             }

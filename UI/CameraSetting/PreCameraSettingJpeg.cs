@@ -376,9 +376,8 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                             {
                                 comboBox3.Items.Clear();
 
-                                // For a 16:9 sensor, a 4:3-only display mode still offers the full
-                                // 4:3 list up to 2288x1712. A 16:9 sensor with no fixed display
-                                // mode falls through to the full 4:3 list.
+                                // For a 16:9 sensor, any display mode but 16:9-only (4:3-only or
+                                // none fixed) offers the full 4:3 list up to 2288x1712.
                                 if (ApplicationData.ApplicationData.CameraManager[m_nID].ResolutionType == ResolutionType._16_9type &&
                                     ApplicationData.ApplicationData.CameraManager[m_nID].DispModeSw != DisplayModeSw.DisplayMode_1_1Only)
                                 {
@@ -387,12 +386,6 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                                         comboBox3.Text = "1920x1080";
 
                                         object[] itemObject = { "640x360", "1024x576", "1280x720", "1920x1080" };
-                                        comboBox3.Items.AddRange(itemObject);
-                                    }
-                                    else if (ApplicationData.ApplicationData.CameraManager[m_nID].DispModeSw == DisplayModeSw.DisplayMode_4_3Only)
-                                    {
-                                        comboBox3.Text = "640x480";
-                                        object[] itemObject = { "320x240", "640x480", "800x600", "1024x768", "1280x960", "1600x1200", "2288x1712" };
                                         comboBox3.Items.AddRange(itemObject);
                                     }
                                     else
