@@ -200,6 +200,11 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			// a click 45 px right and 20 px down on the panorama (marker centred): pan 90.00, tilt 190.00 - 20.00
 			int marker = ((PictureBox)Field(Panel, "picDirectPosi")).Height / 2;
 			Sends("command=54&Pan=9000&Tilt=" + (19000 - (20 - marker) * 200), CameraModel.PTZx30, "picPanorama_MouseDown");
+			// with no viewport selected (its page left the screen) a press or click does nothing
+			typeof(ViewportGrid).GetMethod("Select", BindingFlags.Instance | BindingFlags.NonPublic, null, new[] { typeof(Viewport) }, null)
+				.Invoke(LiveDisplay2.Instance.ViewportGrid, new object[] { null });
+			foreach (string handler in new[] { "btnUp_MouseDown", "btnUp_Click", "btnZoomIn_Click", "btnPanTilt_MouseUp", "picPanorama_MouseDown" })
+				Call(Panel, handler);
 			Panel.Close();
 		}
 

@@ -236,12 +236,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnUp_Click(object sender, EventArgs e)
         {
-            // The camera model is looked up through getCameraID before checking the selection, so
-            // the ID is read even when nothing is selected; only the opecmd assignment depends on
-            // the selection.
-            int cameraID = this.getCameraID();
+            // The camera model is looked up through getCameraID only once a viewport is selected;
+            // with no selection the click does nothing.
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -256,9 +255,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnDown_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -270,9 +269,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnLeft_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -284,9 +283,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnRight_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if(ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -298,9 +297,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnLeftUp_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -312,9 +311,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnRightUp_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -326,9 +325,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnLeftDown_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -340,9 +339,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void btnRightDown_Click(object sender, EventArgs e)
         {
-            int cameraID = this.getCameraID();
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null)
             {
+                int cameraID = this.getCameraID();
                 if (ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.TPD_110V ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.HD1200 ||
                     ApplicationData.ApplicationData.CameraManager[cameraID].CameraModel == CameraModel.CL500 ||
@@ -666,11 +665,11 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void ZoomIn_OneStep()
         {
-            int cameraID = this.getCameraID();
             // While continue_flg is set, single-step zoom requests are dropped so they do not
             // interleave with a continuous zoom already in progress.
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null && !continue_flg)
             {
+                int cameraID = this.getCameraID();
                 try
                 {
                     Thread thread = new Thread(new ThreadStart(this.ControllerBtnZoomIn))
@@ -705,10 +704,10 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         }
         private void ZoomOut_OneStep()
         {
-            int cameraID = this.getCameraID();
             // Same guard as ZoomIn_OneStep: no single-step zoom out while continue_flg is set.
             if (LiveDisplay2.Instance.ViewportGrid.Selection != null && !continue_flg)
             {
+                int cameraID = this.getCameraID();
                 try
                 {
                     Thread thread = new Thread(new ThreadStart(this.ControllerBtnZoomUp))

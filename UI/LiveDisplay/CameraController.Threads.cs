@@ -924,10 +924,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <param name="e"></param>
         private void btnUp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int pcamid = this.getCameraID();
-
             if (bool.Equals(LiveDisplay2.Instance.ViewportGrid.Selection != null, true))
             {
+                int pcamid = this.getCameraID();
                 // Continuous pan/tilt on button press is issued only for these two models; for
                 // other models the press sends nothing.
                 if (bool.Equals(ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT211 || ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT311, true))
@@ -944,10 +943,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <param name="e"></param>
         private void btnDown_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int pcamid = this.getCameraID();
-
             if (bool.Equals(LiveDisplay2.Instance.ViewportGrid.Selection != null, true))
             {
+                int pcamid = this.getCameraID();
                 if (bool.Equals(ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT211 || ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT311, true))
                 {
                     CameraController.opecmd = OpeCmd.Down_Continue;
@@ -962,10 +960,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <param name="e"></param>
         private void btnLeft_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int pcamid = this.getCameraID();
-
             if (bool.Equals(LiveDisplay2.Instance.ViewportGrid.Selection != null, true))
             {
+                int pcamid = this.getCameraID();
                 if (bool.Equals(ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT211 || ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT311, true))
                 {
                     CameraController.opecmd = OpeCmd.Left_Continue;
@@ -980,10 +977,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <param name="e"></param>
         private void btnRight_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int pcamid = this.getCameraID();
-
             if (bool.Equals(LiveDisplay2.Instance.ViewportGrid.Selection != null, true))
             {
+                int pcamid = this.getCameraID();
                 if (bool.Equals(ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT211 || ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT311, true))
                 {
                     CameraController.opecmd = OpeCmd.Right_Continue;
@@ -998,10 +994,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <param name="e"></param>
         private void btnLeftUp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int pcamid = this.getCameraID();
-
             if (bool.Equals(LiveDisplay2.Instance.ViewportGrid.Selection != null, true))
             {
+                int pcamid = this.getCameraID();
                 if (bool.Equals(ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT211 || ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT311, true))
                 {
                     CameraController.opecmd = OpeCmd.LeftUp_Continue;
@@ -1016,10 +1011,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
         /// <param name="e"></param>
         private void btnRightUp_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
         {
-            int pcamid = this.getCameraID();
-
             if (bool.Equals(LiveDisplay2.Instance.ViewportGrid.Selection != null, true))
             {
+                int pcamid = this.getCameraID();
                 if (bool.Equals(ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT211 || ApplicationData.ApplicationData.CameraManager[pcamid].CameraModel == CameraModel.Sharp_PT311, true))
                 {
                     CameraController.opecmd = OpeCmd.RightUp_Continue;

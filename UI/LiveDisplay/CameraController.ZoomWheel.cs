@@ -128,9 +128,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		private void btnLeftDown_MouseDown(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			//左
-			int nCameraID = getCameraID();
 			if( LiveDisplay2.Instance.ViewportGrid.Selection != null)
 			{
+				int nCameraID = getCameraID();
 				// Only these two models accept diagonal continuous moves; for any other camera the
 				// press is ignored.
 				if ( ApplicationData.ApplicationData.CameraManager[nCameraID].CameraModel == CameraModel.sncrz30n ||
@@ -145,9 +145,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		{
 			{
 				//右
-				int nCameraID = getCameraID();
 				if( LiveDisplay2.Instance.ViewportGrid.Selection != null)
 				{
+					int nCameraID = getCameraID();
 					if ( ApplicationData.ApplicationData.CameraManager[nCameraID].CameraModel == CameraModel.sncrz30n ||
 					     ApplicationData.ApplicationData.CameraManager[nCameraID].CameraModel == CameraModel.scbgm42n )
 					{
@@ -160,9 +160,9 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 		private void btnPanTilt_MouseUp(object sender, System.Windows.Forms.MouseEventArgs e)
 		{
 			// パンチルト stop
-			int nCameraID = getCameraID();
 			if( LiveDisplay2.Instance.ViewportGrid.Selection != null)
 			{
+				int nCameraID = getCameraID();
 				if ( ApplicationData.ApplicationData.CameraManager[nCameraID].CameraModel == CameraModel.sncrz30n ||
 				     ApplicationData.ApplicationData.CameraManager[nCameraID].CameraModel == CameraModel.scbgm42n )
 				{
@@ -334,9 +334,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.LiveDisplay
 				if( e.Button == MouseButtons.Left )
 				{
 					// SP2-0 ドームズーム追加
-					int nCameraID = getCameraID();
-		        
-			        if ( LiveDisplay2.Instance.ViewportGrid.Selection != null && ApplicationData.ApplicationData.CameraManager[nCameraID].CameraJpegFooterStatus == CameraJpegFooterStatus.HasAttached )
+			        if ( LiveDisplay2.Instance.ViewportGrid.Selection != null && ApplicationData.ApplicationData.CameraManager[getCameraID()].CameraJpegFooterStatus == CameraJpegFooterStatus.HasAttached )
 					{
 						// Moves Y up by half the height of the position marker so the click refers
 						// to the marker's centre.
