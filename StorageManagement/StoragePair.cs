@@ -457,10 +457,10 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
                         if (m_brIndexReader != null)
                         {
                             string src = Path.Combine(m_strIndexPath, string.Format(TimeFolderNameFormat, m_dtPlaybackTime));
-                            // The index is cut at the reader's position, which after a step is at
-                            // or just past the current record. The data file is cut at the current
-                            // frame's offset.
-                            long pos = m_brIndexReader.BaseStream.Position;
+                            // The index is cut at the start of the current record: after a forward
+                            // step the reader stands one 32-byte record past it. The data file is
+                            // cut at the current frame's offset, so both start at the same frame.
+                            long pos = m_brIndexReader.BaseStream.Position - (m_bSearchForFuture ? 32 : 0);
 
                             // The files must be closed before TrimFile opens them with
                             // FileShare.None.

@@ -473,7 +473,7 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 		// ---------------------------------------------------------------- 5. disk watch
 
 		/// <summary>One INDEX/DATA minute of camera cam stored at utc, in the storage format of StoragePair.Store.</summary>
-		private void WriteMinute(int cam, DateTime utc, int n)
+		private void WriteMinute(int cam, DateTime utc, params int[] frames)
 		{
 			string minute = utc.ToString("yyyyMMdd") + "/" + utc.ToString("HH") + "/" + utc.ToString("mm");
 			string name = string.Format("CAM{0:D3}", cam + 1);
@@ -481,13 +481,17 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			string index = Path.Combine(m_pFx.Storage, "INDEX", name, minute);
 			Directory.CreateDirectory(Path.GetDirectoryName(data));
 			Directory.CreateDirectory(Path.GetDirectoryName(index));
-			CameraImage image = Frame(cam, ImageType.Jpeg, n, 0);
-			File.WriteAllBytes(data, image.ByteImage);
+			using (FileStream ds = File.Create(data))
 			using (FileStream fs = File.Create(index))
 			{
-				byte[] len = BitConverter.GetBytes(image.ByteImage.Length);
-				fs.Write(len, 0, len.Length);
-				image.CameraImageInfo.WriteTo(fs, utc);
+				for (int i = 0; i < frames.Length; i++)
+				{
+					CameraImage image = Frame(cam, ImageType.Jpeg, frames[i], 0);
+					ds.Write(image.ByteImage, 0, image.ByteImage.Length);
+					byte[] len = BitConverter.GetBytes(image.ByteImage.Length);
+					fs.Write(len, 0, len.Length);
+					image.CameraImageInfo.WriteTo(fs, utc.AddSeconds(i));
+				}
 			}
 		}
 
@@ -555,6 +559,23 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 				watch.Drive = m_pFx.Storage;
 			}
 			Assert.True(watch.IsRecordable);
+		}
+
+		/// <summary>Deleting the past from a frame reached by a step forward keeps that frame and the later ones, each with its own data.</summary>
+		[Fact]
+		public void DeletePastAfterAStepForwardKeepsTheCurrentFrameWithItsData()
+		{
+			const int cam = 32;
+			DateTime minute = DateTime.UtcNow.Date.AddDays(-1);
+			WriteMinute(cam, minute, 1, 2, 3, 4);
+			using (StorageReader reader = VideoStorage.CreateReader(cam, minute.AddSeconds(2)))
+			{
+				Assert.Equal(3, reader.Next().FrameNo);
+				reader.DeletePast();
+			}
+			List<CameraImage> left = ReadAll(cam);
+			Assert.Equal(new[] { 3, 4 }, left.ConvertAll(Marker).ToArray());
+			Assert.Equal(Frame(cam, ImageType.Jpeg, 3, 0).ByteImage, left[0].ByteImage);
 		}
 
 		// ---------------------------------------------------------------- 6. settings
