@@ -614,7 +614,7 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
 							// The page shows the image's own time, not the rebuilt alarm time dt
 							// that is written to the file.
 							String displayDate = String.Format( "{0:yyyyMMddHHmmss}", info.ImageTime);
-							dateList.Add( displayDate );
+							dateList.Add( "\"" + displayDate + "\"" );
 
 							// ファイルの書き込み
 							bool write = reader.SaveAs( savefile, dt );
@@ -685,6 +685,24 @@ namespace TALVATO.VASW50.NetworkRecorder.StorageManagement
 				if( info == null || info.RecordTimeUtc > end )
 				{
 					imgNum--;
+				}
+
+				// The viewer page beside the images: how many were written (filename_0001.jpg on) and
+				// the time of each.
+				using ( FileStream file = File.Open( savePath + ".htm", FileMode.Create ) )
+				{
+					StringBuilder strbuilder = new StringBuilder();
+					strbuilder.Append( ImageViewerHTML1 );
+					strbuilder.AppendFormat( ResMan.GetString("ImageViewer.HTMLLang"),
+						imgNum,
+						filename,
+						nextImage.ImageTime,
+						"new Array(" + String.Join( ",", (string[])dateList.ToArray( typeof(string) ) ) + ")",
+						0);
+					strbuilder.Append( ImageViewerHTML2 );
+
+					byte[] dataarray = Encoding.UTF8.GetBytes( strbuilder.ToString() );
+					file.Write( dataarray, 0, dataarray.Length );
 				}
 			}
 			finally

@@ -251,6 +251,10 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			{
 				Assert.Equal(stored[i], Trailer(File.ReadAllBytes(jpegs[i])));
 			}
+			// the viewer page beside them counts the three images and lists their times
+			string page = File.ReadAllText(jpegs[0].Substring(0, jpegs[0].Length - "_0001.jpg".Length) + ".htm");
+			Assert.Contains("var MAXODR = \"3\"", page);
+			Assert.Equal(3, page.Split(new[] { "new Array(" }, StringSplitOptions.None)[1].Split(')')[0].Split(',').Length);
 			string[] sound = Directory.GetFiles(folders[0], "SOUND.AD*");
 			Assert.Single(sound);
 			// each block with its 8-byte time header
