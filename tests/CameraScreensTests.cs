@@ -87,8 +87,20 @@ namespace TALVATO.VASW50.NetworkRecorder.Tests
 			ComboBox filter = Field<ComboBox>(row, "comboBox5");
 
 			filter.SelectedIndex = 2;
-			// the camera takes the value: no SettingWarning
-			Assert.Empty(Screen.AnswerMessageBoxes(() => Field<Button>(display.CtrCameraSetting, "SetAllButton").PerformClick()));
+			// the camera takes the value: no SettingWarning; the worker leaves the rows and buttons to
+			// the UI thread (with this check on, Mono refuses a control's handle to other threads)
+			bool check = Control.CheckForIllegalCrossThreadCalls;
+			Control.CheckForIllegalCrossThreadCalls = true;
+			try
+			{
+				Assert.Empty(Screen.AnswerMessageBoxes(() => Field<Button>(display.CtrCameraSetting, "SetAllButton").PerformClick()));
+			}
+			finally
+			{
+				Control.CheckForIllegalCrossThreadCalls = check;
+			}
+			Assert.False(row.askEnabledSetButton());
+			Assert.False(Field<Button>(display.CtrCameraSetting, "SetAllButton").Enabled);
 			Assert.Equal("2", m_fx.Stand.StubValue(0, "filter"));
 			Assert.Equal(2, App.CameraManager[CameraScreensFixture.Cameras[0]].AudioFilter);
 

@@ -684,7 +684,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 						// 設定を保存するかどうかチェックする。Enableなら保存する。
 						if (m_abSetRow[i])
 						{
-							propertySet(i,false);
+							this.Invoke(new MethodInvoker(delegate { propertySet(i,false); }));
 							
 							// Validならカメラに設定する
 							if (myUserControl[i].retEnabled())
@@ -699,9 +699,12 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 										// The half-second pause gives the camera time to apply the
 										// change before the row is compared and refreshed.
 										System.Threading.Thread.Sleep(500);	// カメラに設定を反映させる時間を与える
-										myUserControl[i].CheckDifferentContents();
-										SetSupportedItemsEnabled(i);
-										propertyGet(i);
+										this.Invoke(new MethodInvoker(delegate
+										{
+											myUserControl[i].CheckDifferentContents();
+											SetSupportedItemsEnabled(i);
+											propertyGet(i);
+										}));
 									}
 								}
 								catch (Exception e)
@@ -711,7 +714,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 
 							// The Set button is reset even when the send failed or the row was
 							// invalid, because the value was already saved locally by propertySet.
-							myUserControl[i].enabledSetButton();
+							this.Invoke(new MethodInvoker(myUserControl[i].enabledSetButton));
 						} // 保存っていうのはカメラへの設定
 					}
 				}
@@ -719,7 +722,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			ApplicationData.ApplicationData.CameraManager.Save();	// カメラ設定を保存する
 
 			// ボタンを押すとSetButtonは無効になる
-			enabledSetAllButton();
+			this.Invoke(new MethodInvoker(delegate { enabledSetAllButton(); }));
 			sending.ok_close();
 
 		}

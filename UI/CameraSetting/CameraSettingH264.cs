@@ -808,7 +808,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                     {
                         // Writes the row values into CameraManager before they are sent to the
                         // camera.
-                        propertySet(i, false);
+                        this.Invoke(new MethodInvoker(delegate { propertySet(i, false); }));
 
                         // Rows whose enabled check fails keep their local values but are not sent
                         // to a camera.
@@ -826,11 +826,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                                     // and refreshed from the values just read.
                                     Thread.Sleep(500);
 
-                                    myUserControl[i].CheckDifferentContents();
+                                    this.Invoke(new MethodInvoker(delegate
+                                    {
+                                        myUserControl[i].CheckDifferentContents();
 
-                                    this.SetSupportedItemsEnabled(i);
+                                        this.SetSupportedItemsEnabled(i);
 
-                                    propertyGet(i);
+                                        propertyGet(i);
+                                    }));
                                 }
                             }
                             catch (Exception)
@@ -839,14 +842,14 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                         }
                         // Runs even when the send failed or threw, so the row's Set button state
                         // is always re-evaluated.
-                        myUserControl[i].enabledSetButton();
+                        this.Invoke(new MethodInvoker(myUserControl[i].enabledSetButton));
                     }
                 }
             }
 
             // Saved once after all cameras rather than once per camera.
             ApplicationData.ApplicationData.CameraManager.Save();
-            enabledSetAllButton();
+            this.Invoke(new MethodInvoker(delegate { enabledSetAllButton(); }));
 
             sending.ok_close();
         }
@@ -1332,7 +1335,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                     {
                         // re=true: only the audio setting is written back before the camera values
                         // overwrite the row.
-                        propertySet(i, true);
+                        this.Invoke(new MethodInvoker(delegate { propertySet(i, true); }));
 
                         try
                         {
@@ -1341,21 +1344,24 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
                             // Pause after loading, as in SetAll, before the row is refreshed.
                             Thread.Sleep(500);
 
-                            SetSupportedItemsEnabled(i);
+                            this.Invoke(new MethodInvoker(delegate
+                            {
+                                SetSupportedItemsEnabled(i);
 
-                            propertyGet(i);
+                                propertyGet(i);
+                            }));
                         }
                         catch (Exception)
                         {
                         }
 
-                        myUserControl[i].enabledSetButton();
+                        this.Invoke(new MethodInvoker(myUserControl[i].enabledSetButton));
                     }
                 }
             }
 
             ApplicationData.ApplicationData.CameraManager.Save();
-            enabledSetAllButton();
+            this.Invoke(new MethodInvoker(delegate { enabledSetAllButton(); }));
 
             // Closes the Reading dialog, which unblocks ReloadButton_Click.
             if (reading != null)
