@@ -321,12 +321,15 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 											// result.
 											ApplicationData.ApplicationData.CameraManager[i].LoadSettingsFromCamera();
 											Thread.Sleep(500);
-											myUserControl[i].CheckDifferentContents();
-											ReloadCameraSettingOne(i);
-											myUserControl[i].setAlarmProperty(i);
-											if (bChanged)
-												myUserControl[i].EnabledSet(true);
-											myUserControl[i].SetAudioSupportedItemsEnabled();// 音声録音コントロールの有効･無効を設定する。
+											this.Invoke(new MethodInvoker(delegate
+											{
+												myUserControl[i].CheckDifferentContents();
+												ReloadCameraSettingOne(i);
+												myUserControl[i].setAlarmProperty(i);
+												if (bChanged)
+													myUserControl[i].EnabledSet(true);
+												myUserControl[i].SetAudioSupportedItemsEnabled();// 音声録音コントロールの有効･無効を設定する。
+											}));
 										}
 									}
 									else
@@ -335,12 +338,15 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 										{
 											ApplicationData.ApplicationData.CameraManager[i].LoadSettingsFromCamera();
 											Thread.Sleep(500);
-											myUserControl[i].CheckDifferentContents();
-											ReloadCameraSettingOne(i);
-											myUserControl[i].setAlarmProperty(i);
-											if (bChanged)
-												myUserControl[i].EnabledSet(true);
-											myUserControl[i].SetAudioSupportedItemsEnabled();// 音声録音コントロールの有効･無効を設定する。
+											this.Invoke(new MethodInvoker(delegate
+											{
+												myUserControl[i].CheckDifferentContents();
+												ReloadCameraSettingOne(i);
+												myUserControl[i].setAlarmProperty(i);
+												if (bChanged)
+													myUserControl[i].EnabledSet(true);
+												myUserControl[i].SetAudioSupportedItemsEnabled();// 音声録音コントロールの有効･無効を設定する。
+											}));
 										}
 									}
 								}
@@ -366,7 +372,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 
 			// These steps run only after every camera has been handled or skipped. The dialog
 			// closes last, so the UI thread resumes only once the save has finished.
-			enabledSetAllButton();
+			this.Invoke(new MethodInvoker(enabledSetAllButton));
 			ApplicationData.ApplicationData.AlarmRecorderManager.Save();
 
 			sending.ok_close();
@@ -1505,12 +1511,15 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 							{
 								ApplicationData.ApplicationData.CameraManager[i].LoadSettingsFromCamera();
 								Thread.Sleep(500);
-								ReloadCameraSettingOne(i);
-								myUserControl[i].setAlarmProperty(i);
-								if (bChanged)
-									myUserControl[i].EnabledSet(true);
+								this.Invoke(new MethodInvoker(delegate
+								{
+									ReloadCameraSettingOne(i);
+									myUserControl[i].setAlarmProperty(i);
+									if (bChanged)
+										myUserControl[i].EnabledSet(true);
 
-								myUserControl[i].SetAudioSupportedItemsEnabled();// 音声録音コントロールの有効･無効を設定する。
+									myUserControl[i].SetAudioSupportedItemsEnabled();// 音声録音コントロールの有効･無効を設定する。
+								}));
 							}
 							else
 							{
@@ -1536,7 +1545,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.AlarmSetting
 			ApplicationData.ApplicationData.Copy_ServerSetting();
 			//------------
 
-			enabledSetAllButton();
+			this.Invoke(new MethodInvoker(enabledSetAllButton));
 			// The null check guards against the reload dialog not having been assigned.
 			if(this.reading != null)
 			{

@@ -1181,14 +1181,17 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 								// The pause between reading the camera and updating the row
 								// mirrors the one in SetAll.
 								System.Threading.Thread.Sleep(500);	// 描画時間を取れるようにスレッドを止める
-								SetSupportedItemsEnabled(i);
-								propertyGet(i);
+								this.Invoke(new MethodInvoker(delegate
+								{
+									SetSupportedItemsEnabled(i);
+									propertyGet(i);
+								}));
 							}
 							catch(Exception e)
 							{
 							}
 
-							myUserControl[i].enabledSetButton();
+							this.Invoke(new MethodInvoker(myUserControl[i].enabledSetButton));
 						}
 					}
 				}
@@ -1199,7 +1202,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			ApplicationData.ApplicationData.CameraManager.Save();	// カメラ設定をファイルに保存する
 			ApplicationData.ApplicationData.Copy_ServerSetting();
 			// ボタンを押すとSetButtonは無効になる
-			enabledSetAllButton();
+			this.Invoke(new MethodInvoker(delegate { enabledSetAllButton(); }));
 
 			// reading is checked before use because this runs on the pool thread.
 			if(reading != null)

@@ -728,7 +728,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 					{
 						// Copies the row's values into the camera manager before sending, so
 						// SaveJpegSettingsToCamera sends what is on screen.
-						propertySet(i, false);
+						this.Invoke(new MethodInvoker(delegate { propertySet(i, false); }));
 						if(myUserControl[i].retEnabled())		//カメラに反映
 						{
 							try
@@ -742,24 +742,27 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 									// Waits half a second between the read-back and the refresh of
 									// the row.
 									System.Threading.Thread.Sleep(500);
-									myUserControl[i].CheckDifferentContents();
-									SetSupportedItemsEnabled(i);
-									propertyGet(i);
+									this.Invoke(new MethodInvoker(delegate
+									{
+										myUserControl[i].CheckDifferentContents();
+										SetSupportedItemsEnabled(i);
+										propertyGet(i);
+									}));
 								}
 							}
 							catch(Exception)
 							{
 							}
 						}
-						myUserControl[i].enabledSetButton();
+						this.Invoke(new MethodInvoker(myUserControl[i].enabledSetButton));
 					}
 					// Runs for every enabled camera, including skipped ones, so AudioSupported
 					// follows the row's state.
-					ApplicationData.ApplicationData.CameraManager[i].AudioSupported = myUserControl[i].AudioItemsEnabled;
+					this.Invoke(new MethodInvoker(delegate { ApplicationData.ApplicationData.CameraManager[i].AudioSupported = myUserControl[i].AudioItemsEnabled; }));
 				}
 			}
 			ApplicationData.ApplicationData.CameraManager.Save();
-			enabledSetAllButton();
+			this.Invoke(new MethodInvoker(delegate { enabledSetAllButton(); }));
 
 			sending.ok_close();
 		}
@@ -1159,21 +1162,24 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 					{
 						// With re true, only Enabled and the audio flags are stored before the
 						// camera read replaces the other values.
-						propertySet(i, true);                    //外からUserControlのデータ
+						this.Invoke(new MethodInvoker(delegate { propertySet(i, true); }));                    //外からUserControlのデータ
 
 						try
 						{
 							ApplicationData.ApplicationData.CameraManager[i].LoadJpegSettingsFromCamera();   //カメラのデータ読み込み
 
 							System.Threading.Thread.Sleep(500);
-							SetSupportedItemsEnabled(i);
-							propertyGet(i);
+							this.Invoke(new MethodInvoker(delegate
+							{
+								SetSupportedItemsEnabled(i);
+								propertyGet(i);
+							}));
 						}
 						catch(Exception)
 						{
 						}
 
-						myUserControl[i].enabledSetButton();
+						this.Invoke(new MethodInvoker(myUserControl[i].enabledSetButton));
 					}
 				}
 			}
@@ -1182,7 +1188,7 @@ namespace TALVATO.VASW50.NetworkRecorder.UI.CameraSetting
 			// Runs after the save, so it sees the settings just read back.
 			ApplicationData.ApplicationData.Copy_ServerSetting();
 
-			enabledSetAllButton();
+			this.Invoke(new MethodInvoker(delegate { enabledSetAllButton(); }));
 
 			// Closes the "Please wait" dialog before the error dialog below is shown.
 			if(reading != null)
